@@ -1,0 +1,138 @@
+namespace MSO1800
+{
+    partial class SPI
+    {
+        private System.ComponentModel.IContainer components = null;
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(SPI));
+            this.vScrollBar1 = new System.Windows.Forms.VScrollBar();
+            this.toolStrip1 = new System.Windows.Forms.ToolStrip();
+            this.printToolStripButton = new System.Windows.Forms.ToolStripButton();
+            this.btnScreenCapture = new System.Windows.Forms.ToolStripButton();
+            this.BitOrderMenu = new System.Windows.Forms.ToolStripSplitButton();
+            this.lSBMSBToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.mSBLSBToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.printDialog1 = new System.Windows.Forms.PrintDialog();
+            this.saveFileDialog1 = new System.Windows.Forms.SaveFileDialog();
+            this.toolStrip1.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // vScrollBar1
+            // 
+            this.vScrollBar1.Dock = System.Windows.Forms.DockStyle.Right;
+            this.vScrollBar1.Location = new System.Drawing.Point(273, 0);
+            this.vScrollBar1.Name = "vScrollBar1";
+            this.vScrollBar1.Size = new System.Drawing.Size(17, 271);
+            this.vScrollBar1.TabIndex = 1;
+            this.vScrollBar1.Scroll += new System.Windows.Forms.ScrollEventHandler(this.vScrollBar1_Scroll);
+            // 
+            // toolStrip1
+            // 
+            this.toolStrip1.BackColor = System.Drawing.SystemColors.Control;
+            this.toolStrip1.GripStyle = System.Windows.Forms.ToolStripGripStyle.Hidden;
+            this.toolStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.printToolStripButton,
+            this.btnScreenCapture,
+            this.BitOrderMenu});
+            this.toolStrip1.Location = new System.Drawing.Point(0, 0);
+            this.toolStrip1.Name = "toolStrip1";
+            this.toolStrip1.Size = new System.Drawing.Size(273, 25);
+            this.toolStrip1.TabIndex = 2;
+            this.toolStrip1.Text = "toolStrip1";
+            // 
+            // printToolStripButton
+            // 
+            this.printToolStripButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
+            this.printToolStripButton.Image = ((System.Drawing.Image)(resources.GetObject("printToolStripButton.Image")));
+            this.printToolStripButton.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.printToolStripButton.Name = "printToolStripButton";
+            this.printToolStripButton.Size = new System.Drawing.Size(23, 22);
+            this.printToolStripButton.Text = "&Print";
+            this.printToolStripButton.Click += new System.EventHandler(this.printToolStripButton_Click);
+            // 
+            // btnScreenCapture
+            // 
+            this.btnScreenCapture.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
+            this.btnScreenCapture.Image = global::MSO1800.Properties.Resources.Black_and_white_camera_icon;
+            this.btnScreenCapture.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.btnScreenCapture.Name = "btnScreenCapture";
+            this.btnScreenCapture.Size = new System.Drawing.Size(23, 22);
+            this.btnScreenCapture.Text = "Screen capture";
+            this.btnScreenCapture.Click += new System.EventHandler(this.btnScreenCapture_Click);
+            // 
+            // BitOrderMenu
+            // 
+            this.BitOrderMenu.AccessibleName = "Bit order";
+            this.BitOrderMenu.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
+            this.BitOrderMenu.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.lSBMSBToolStripMenuItem,
+            this.mSBLSBToolStripMenuItem});
+            this.BitOrderMenu.Image = ((System.Drawing.Image)(resources.GetObject("BitOrderMenu.Image")));
+            this.BitOrderMenu.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.BitOrderMenu.Name = "BitOrderMenu";
+            this.BitOrderMenu.Size = new System.Drawing.Size(64, 22);
+            this.BitOrderMenu.Text = "Bit order";
+            // 
+            // lSBMSBToolStripMenuItem
+            // 
+            this.lSBMSBToolStripMenuItem.Name = "lSBMSBToolStripMenuItem";
+            this.lSBMSBToolStripMenuItem.Size = new System.Drawing.Size(130, 22);
+            this.lSBMSBToolStripMenuItem.Text = "LSB..MSB";
+            this.lSBMSBToolStripMenuItem.Click += new System.EventHandler(this.lSBMSBToolStripMenuItem_Click);
+            // 
+            // mSBLSBToolStripMenuItem
+            // 
+            this.mSBLSBToolStripMenuItem.Name = "mSBLSBToolStripMenuItem";
+            this.mSBLSBToolStripMenuItem.Size = new System.Drawing.Size(130, 22);
+            this.mSBLSBToolStripMenuItem.Text = "MSB..LSB";
+            this.mSBLSBToolStripMenuItem.Click += new System.EventHandler(this.mSBLSBToolStripMenuItem_Click);
+            // 
+            // printDialog1
+            // 
+            this.printDialog1.UseEXDialog = true;
+            // 
+            // SPI
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.ClientSize = new System.Drawing.Size(290, 271);
+            this.Controls.Add(this.toolStrip1);
+            this.Controls.Add(this.vScrollBar1);
+            this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
+            this.Name = "SPI";
+            this.Text = "SPI";
+            this.Load += new System.EventHandler(this.SPI_Load);
+            this.MouseUp += new System.Windows.Forms.MouseEventHandler(this.SPI_MouseUp);
+            this.Paint += new System.Windows.Forms.PaintEventHandler(this.SPI_Paint);
+            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.SPI_FormClosed);
+            this.MouseDown += new System.Windows.Forms.MouseEventHandler(this.SPI_MouseDown);
+            this.MouseMove += new System.Windows.Forms.MouseEventHandler(this.SPI_MouseMove);
+            this.toolStrip1.ResumeLayout(false);
+            this.toolStrip1.PerformLayout();
+            this.ResumeLayout(false);
+            this.PerformLayout();
+
+        }
+
+        public System.Windows.Forms.VScrollBar vScrollBar1;
+        private System.Windows.Forms.ToolStrip toolStrip1;
+        private System.Windows.Forms.ToolStripButton printToolStripButton;
+        private System.Windows.Forms.ToolStripButton btnScreenCapture;
+        private System.Windows.Forms.PrintDialog printDialog1;
+        private System.Windows.Forms.SaveFileDialog saveFileDialog1;
+        private System.Windows.Forms.ToolStripSplitButton BitOrderMenu;
+        private System.Windows.Forms.ToolStripMenuItem lSBMSBToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem mSBLSBToolStripMenuItem;
+    }
+}
