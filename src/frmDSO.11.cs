@@ -67,16 +67,16 @@ namespace MSO1800 {
 			gbTrigChan.Enabled = tabVertical.Enabled = knobTriggerLevel.Enabled = knobVDiv.Enabled = label3.Enabled = btnAuto.Enabled = btnNormal.Enabled = btnSingle.Enabled = knobOffset.Enabled = label1.Enabled = toolStrip4.Enabled = toolStrip3.Enabled = cbTrigDelay.Enabled = label5.Enabled = knobRate.Enabled = true;
 			cbSPIMode.Enabled = tbTrigWord.Enabled = txtPulseWidthTitle.Enabled = txtPulseWidthTitle.Enabled = cbPulseWidth.Enabled = txtPulseWidthTitle.Enabled = cbPulseWidth.Enabled = labelSerialWord1.Enabled = labelSerialWord2.Enabled = labelSerialWord3.Enabled = labelSerialWord4.Enabled = tbSerialWd1.Enabled = tbSerialWd2.Enabled = tbSerialWd3.Enabled = tbSerialWd4.Enabled = true;
 			switch (Disp.DisplayMode) {
-				case Disp.DispModeLA:
+				case (byte)DispModes.DISP_LA_TIMING:
 					btnTimingLA.Checked = true;
 				break;
-				case Disp.DispModeDSO:
+				case (byte)DispModes.DISP_DSO_TIMING:
 					btnTimingDSO.Checked = true;
 				break;
-				case Disp.DispModeMSO:
+				case (byte)DispModes.DISP_MSO_TIMING:
 					btnTimingMSO.Checked = true;
 				break;
-				case Disp.DispModeFFT:
+				case (byte)DispModes.DISP_FFT:
 					toolStripFFTSetup.Visible = true;
 					if (HW.vars.DSOD[0].NumDSOCh > 1) {
 						toolStripFFTSetup2.Visible = true;
@@ -104,10 +104,10 @@ namespace MSO1800 {
 					}
 						
 				break;
-				case Disp.DispModeXY:
+				case (byte)DispModes.DISP_XY:
 					btnXY.Checked = true;
 				break;
-				case Disp.DispModeTDR:
+				case (byte)DispModes.DISP_TDR:
 					toolStripTDR.Visible = true;
 					TDRstep.Visible = false;
 					btnTDR.Checked = true;
@@ -126,7 +126,7 @@ namespace MSO1800 {
 		/// </summary>
 		void btnTDR_Click(object sender, EventArgs e) {
 			helpProvider1.SetHelpKeyword(tbTrigWord, "1032");
-			Disp.DisplayMode = Disp.DispModeTDR;
+			Disp.DisplayMode = (byte)DispModes.DISP_TDR;
 
 			// InitDone marks the snapshot as filled; restoring is skipped until this has happened
 			// once.
@@ -229,12 +229,12 @@ namespace MSO1800 {
 		/// restored after.
 		/// </summary>
 		void btnXY_Click(object sender, EventArgs e) {
-			if (Disp.DisplayMode == Disp.DispModeTDR) {
+			if (Disp.DisplayMode == (byte)DispModes.DISP_TDR) {
 				RestoreSettingsFromBeforeTDR();
 			}
 			bool dataV = HW.vars.DSOD[ActiveMSO].DataValid;
 			helpProvider1.SetHelpKeyword(tbTrigWord, "1008");
-			Disp.DisplayMode = Disp.DispModeXY;
+			Disp.DisplayMode = (byte)DispModes.DISP_XY;
 			SetupDispButtonsAndBars();
 			SetupKnobRate();
 			HW.vars.DSOD[ActiveMSO].DataValid = dataV;
@@ -242,12 +242,12 @@ namespace MSO1800 {
 		}
 
 		void btnFFT_Click(object sender, EventArgs e) {
-			if (Disp.DisplayMode == Disp.DispModeTDR) {
+			if (Disp.DisplayMode == (byte)DispModes.DISP_TDR) {
 				RestoreSettingsFromBeforeTDR();
 			}
 			bool dataV = HW.vars.DSOD[ActiveMSO].DataValid;
 			helpProvider1.SetHelpKeyword(tbTrigWord, "1009");
-			Disp.DisplayMode = Disp.DispModeFFT;
+			Disp.DisplayMode = (byte)DispModes.DISP_FFT;
 			SetupDispButtonsAndBars();
 			SetupKnobRate();
 			// The spectrum is recomputed for every unit, not only the active one, and each unit
@@ -260,12 +260,12 @@ namespace MSO1800 {
 		}
 		
 		void btnTimingLA_Click(object sender, EventArgs e) {
-			if (Disp.DisplayMode == Disp.DispModeTDR) {
+			if (Disp.DisplayMode == (byte)DispModes.DISP_TDR) {
 				RestoreSettingsFromBeforeTDR();
 			}
 			bool dataV = HW.vars.DSOD[ActiveMSO].DataValid;
 			helpProvider1.SetHelpKeyword(tbTrigWord, "1022");
-			Disp.DisplayMode = Disp.DispModeLA;
+			Disp.DisplayMode = (byte)DispModes.DISP_LA_TIMING;
 			SetupDispButtonsAndBars();
 			SetupKnobRate();
 			HW.vars.DSOD[ActiveMSO].DataValid = dataV;
@@ -273,12 +273,12 @@ namespace MSO1800 {
 		}
 		
 		void btnTimingMSO_Click(object sender, EventArgs e) {
-			if (Disp.DisplayMode == Disp.DispModeTDR) {
+			if (Disp.DisplayMode == (byte)DispModes.DISP_TDR) {
 				RestoreSettingsFromBeforeTDR();
 			}
 			bool dataV = HW.vars.DSOD[ActiveMSO].DataValid;
 			helpProvider1.SetHelpKeyword(tbTrigWord, "1008");
-			Disp.DisplayMode = Disp.DispModeMSO;
+			Disp.DisplayMode = (byte)DispModes.DISP_MSO_TIMING;
 			SetupDispButtonsAndBars();
 			SetupKnobRate();
 			HW.vars.DSOD[ActiveMSO].DataValid = dataV;
@@ -286,12 +286,12 @@ namespace MSO1800 {
 		}
 
 		void btnTimingDSO_Click(object sender, EventArgs e) {
-			if (Disp.DisplayMode == Disp.DispModeTDR) {
+			if (Disp.DisplayMode == (byte)DispModes.DISP_TDR) {
 				RestoreSettingsFromBeforeTDR();
 			}
 			bool dataV = HW.vars.DSOD[ActiveMSO].DataValid;
 			helpProvider1.SetHelpKeyword(tbTrigWord, "1008");
-			Disp.DisplayMode = Disp.DispModeDSO;
+			Disp.DisplayMode = (byte)DispModes.DISP_DSO_TIMING;
 			SetupDispButtonsAndBars();
 			SetupKnobRate();
 			HW.vars.DSOD[ActiveMSO].DataValid = dataV;
@@ -408,7 +408,7 @@ namespace MSO1800 {
 			long tmp;
 			
 			if ((xx >= Disp.DataDSOArea.X) && (xx <= (Disp.DataDSOArea.X + Disp.DataDSOArea.Width)) && (yy >= Disp.DataDSOArea.Y) && (yy <= (Disp.DataDSOArea.Y + Disp.DataDSOArea.Height))) {
-				if (Disp.DisplayMode == Disp.DispModeFFT) {
+				if (Disp.DisplayMode == (byte)DispModes.DISP_FFT) {
 					// The spectrum view has its data shifted right by MarginLeftFFT, so the mouse
 					// x is moved into the same frame before it is compared.
 					xx -= Disp.MarginLeftFFT;
@@ -428,7 +428,7 @@ namespace MSO1800 {
 				// marker positions times the zoom.
 				tmp = (long)(Disp.ScrollPos * Disp.HorzZoomFactor) + (long)(xx - Disp.DataDSOArea.X);
 				
-				if (Disp.DisplayMode != Disp.DispModeTDR) {
+				if (Disp.DisplayMode != (byte)DispModes.DISP_TDR) {
 					if ((tmp >= HW.vars.TrigPosition * Disp.HorzZoomFactor - Buffer) && (tmp <= HW.vars.TrigPosition * Disp.HorzZoomFactor + Buffer)) {
 						ret = 3;
 					} else if ((tmp >= Disp.CurAPos * Disp.HorzZoomFactor - Buffer) && (tmp <= Disp.CurAPos * Disp.HorzZoomFactor + Buffer)) {

@@ -3,12 +3,13 @@ using System.Windows.Forms;
 using System.IO;
 using System.Drawing;
 
-using static MSO1800.HW;
 
 namespace MSO1800
 {
     public partial class frmDSO : Form
     {
+        private hwvarType vars { get { return HW.vars; } }
+
         /// <summary>
         /// Reads a .msd or .mss file as INI-like sections and restores per-unit settings and
         /// samples into vars.DSOD, Setup and Disp. Afterwards it sends pattern data to each
@@ -699,7 +700,7 @@ namespace MSO1800
                                             case "fftmode":
 
                                                 vars.DSOD[m].FFTMode =
-                                                    toolStripFFTType.SelectedIndex = ConvertStringToInt(s2);
+                                                    (byte)(toolStripFFTType.SelectedIndex = ConvertStringToInt(s2));
                                                 break;
 
                                             case "fftdcsuppression":
@@ -1253,22 +1254,22 @@ namespace MSO1800
                                                     // button. Unknown values keep the current mode.
                                                     switch (byteVal)
                                                     {
-                                                        case (byte)DSO_MODE.DSO:
+                                                        case (byte)DispModes.DISP_DSO_TIMING:
                                                             btnTimingDSO.PerformClick();
                                                             break;
-                                                        case (byte)DSO_MODE.LA:
+                                                        case (byte)DispModes.DISP_LA_TIMING:
                                                             btnTimingLA.PerformClick();
                                                             break;
-                                                        case (byte)DSO_MODE.MSO:
+                                                        case (byte)DispModes.DISP_MSO_TIMING:
                                                             btnTimingMSO.PerformClick();
                                                             break;
-                                                        case (byte)DSO_MODE.FFT:
+                                                        case (byte)DispModes.DISP_FFT:
                                                             btnFFT.PerformClick();
                                                             break;
-                                                        case (byte)DSO_MODE.TDR:
+                                                        case (byte)DispModes.DISP_TDR:
                                                             btnTDR.PerformClick();
                                                             break;
-                                                        case (byte)DSO_MODE.DXDY:
+                                                        case (byte)DispModes.DISP_XY:
                                                             btnXY.PerformClick();
                                                             break;
                                                     }
@@ -1666,7 +1667,7 @@ namespace MSO1800
                     {
                         // Every connected unit is sent its pattern data, which was restored before
                         // the units were swapped into serial order.
-                        PGSendDataToMSO(HW.vars.serialPort1[m], timer1, m);
+                        HW.PGSendDataToMSO(HW.vars.serialPort1[m], timer1, m);
                         // This marks ActiveMSO, not unit m, so the flag is set on one unit however
                         // many are connected.
                         vars.DSOD[ActiveMSO].HardwareNeedsConfiguringPG = true;

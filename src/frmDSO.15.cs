@@ -2,7 +2,6 @@ using System.Windows.Forms;
 using System;
 using System.IO;
 using System.Linq;
-using MSO2000;
 
 namespace MSO1800
 {

@@ -124,6 +124,8 @@ namespace MSO1800
             public int[] TimeDivList;
             public int[] RateList;
             public int[] TrigDelayMemory;
+            // Two further views that DisplayBody draws; no mode button selects them.
+            public const byte CompXY = 7, OffsetXY = 8;
 
             /// <summary>
             /// Out-of-range input is clamped, not refused. For example, 1500 is stored as 1000 and
@@ -253,7 +255,8 @@ namespace MSO1800
             MaxVertDivisions = 8,
             LALineHeightDefault = 20,
             MaxDelayDivisions = 100,
-            FastestsampleInterval = 5
+            FastestsampleInterval = 5,
+            MaxBufLenDisp = 1000
         }
 
         public enum DispModes : byte
@@ -265,6 +268,23 @@ namespace MSO1800
             DISP_TDR = 4,
             DISP_NETWORK_ANALYSIS = 5,
             DISP_XY = 6
+        }
+
+        /// <summary>
+        /// Values of TrigChan for the serial trigger sources, as the trigger source items set them.
+        /// </summary>
+        public enum TriggerConditions : byte
+        {
+            SERIAL_I2C = 3,
+            SERIAL_SPI = 4
+        }
+
+        /// <summary>
+        /// Values of TrigModeDSO: 0 edge, 1 pulse width greater or equal, 2 pulse width less than.
+        /// </summary>
+        public enum DSOTriggerModes : byte
+        {
+            DSOEDGE = 0
         }
 
         public enum LAPulseWidthDefines : byte

@@ -20,12 +20,12 @@ namespace MSO1800
         public void DisplayI2C(Graphics ggg, int DispLeft, int DispTop, int DispWidth, int DispHeight, int ScrollPos,
                                 byte[] DataBuffer, bool DrawBackground, int UnitNum)
         {
-            Brush TextBrush = Setup.GetBrush((int)PEN_TYPE.ANALOG_TEXT, UnitNum, (int)BRUSH_TYPE.ANALOG_TEXT);
+            Brush TextBrush = Setup.GetBrush(0, UnitNum, (int)frmSetup.ColorListDef.Text);
 
             // Draw Background
             if (Disp.ScreenDisplay == true ||  Disp.PrintColorScheme == 2)
             {
-                ggg.FillRectangle(Setup.GetBrush((int)PEN_TYPE.ANALOG_TEXT, UnitNum, (int)BRUSH_TYPE.SPI_I2C_BACK), DispLeft, DispTop, DispWidth, DispHeight);
+                ggg.FillRectangle(Setup.GetBrush(0, UnitNum, (int)frmSetup.ColorListDef.Background), DispLeft, DispTop, DispWidth, DispHeight);
             }
 
             ggg.DrawString("Time", Disp.FontLA, TextBrush, DispLeft + 2, DispTop);
@@ -184,19 +184,19 @@ namespace MSO1800
                 // the same sample overlap on one row.
                 if (Disp.CurAPos == i)
                 {
-                    ggg.DrawLine(Setup.GetPen((int)PEN_TYPE.ANALOG_TEXT, UnitNum, (int)BRUSH_TYPE.CURSOR_A),
+                    ggg.DrawLine(Setup.GetPen(0, UnitNum, (int)frmSetup.ColorListDef.CurA),
                         DispLeft + 2, (float)InfoLine + (float)(LineHt / 2) - 2.0F, Right, (float)InfoLine + (float)(LineHt / 2) - 2.0F);
                     ValidInfo = true;
                 }
                 if (Disp.CurBPos == i)
                 {
-                    ggg.DrawLine(Setup.GetPen((int)PEN_TYPE.ANALOG_TEXT, UnitNum, (int)BRUSH_TYPE.CURSOR_B),
+                    ggg.DrawLine(Setup.GetPen(0, UnitNum, (int)frmSetup.ColorListDef.CurB),
                         DispLeft + 2, (float)InfoLine + (float)(LineHt / 2) - 2.0F, Right, (float)InfoLine + (float)(LineHt / 2) - 2.0F);
                     ValidInfo = true;
                 }
                 if (HW.vars.TrigPosition == i)
                 {
-                    ggg.DrawLine(Setup.GetPen((int)PEN_TYPE.ANALOG_TEXT, UnitNum, (int)BRUSH_TYPE.TRIGGER_LINE),
+                    ggg.DrawLine(Setup.GetPen(0, UnitNum, (int)frmSetup.ColorListDef.Trig),
                         DispLeft + 2, (float)InfoLine + (float)(LineHt / 2) - 2.0F, Right, (float)InfoLine + (float)(LineHt / 2) - 2.0F);
                     ValidInfo = true;
                 }
@@ -238,12 +238,12 @@ namespace MSO1800
             string PosStr = " ";
             string DisplayLA = " ";
             string DisplayDSO = " ";
-            Brush TextBrush = Setup.GetBrush((int)PEN_TYPE.ANALOG_TEXT, UnitNum, (int)BRUSH_TYPE.ANALOG_TEXT);
+            Brush TextBrush = Setup.GetBrush(0, UnitNum, (int)frmSetup.ColorListDef.Text);
 
             // Draw Background
             if (Disp.ScreenDisplay == true ||  Disp.PrintColorScheme == 2)
             {
-                ggg.FillRectangle(Setup.GetBrush((int)PEN_TYPE.ANALOG_TEXT, UnitNum, (int)BRUSH_TYPE.SPI_I2C_BACK), DispLeft, DispTop, DispWidth, DispHeight);
+                ggg.FillRectangle(Setup.GetBrush(0, UnitNum, (int)frmSetup.ColorListDef.Background), DispLeft, DispTop, DispWidth, DispHeight);
             }
             // In RIS mode (RisFactor > 1) the table is not built. A short panel shows the notice
             // at the top, and a taller one shows it halfway down.
@@ -301,17 +301,17 @@ namespace MSO1800
 
                 if (Disp.CurAPos == i)
                 {
-                    ggg.DrawLine(Setup.GetPen((int)PEN_TYPE.ANALOG_TEXT, UnitNum, (int)BRUSH_TYPE.CURSOR_A),
+                    ggg.DrawLine(Setup.GetPen(0, UnitNum, (int)frmSetup.ColorListDef.CurA),
                         DispLeft + 2, (float)(DispTop + (Line * LineHt)) + (float)(LineHt / 2) - 2.0F, Right, (float)(DispTop + (Line * LineHt)) + (float)(LineHt / 2) - 2);
                 }
                 if (Disp.CurBPos == i)
                 {
-                    ggg.DrawLine(Setup.GetPen((int)PEN_TYPE.ANALOG_TEXT, UnitNum, (int)BRUSH_TYPE.CURSOR_B),
+                    ggg.DrawLine(Setup.GetPen(0, UnitNum, (int)frmSetup.ColorListDef.CurB),
                       DispLeft + 2, (float)(DispTop + (Line * LineHt)) + (float)(LineHt / 2) - 2.0F, Right, (float)(DispTop + (Line * LineHt)) + (float)(LineHt / 2) - 2);
                 }
                 if (HW.vars.TrigPosition == i)
                 {
-                    ggg.DrawLine(Setup.GetPen((int)PEN_TYPE.ANALOG_TEXT, UnitNum, (int)BRUSH_TYPE.TRIGGER_LINE),
+                    ggg.DrawLine(Setup.GetPen(0, UnitNum, (int)frmSetup.ColorListDef.Trig),
                       DispLeft + 2, (float)(DispTop + (Line * LineHt)) + (float)(LineHt / 2) - 2.0F, Right, (float)(DispTop + (Line * LineHt)) + (float)(LineHt / 2) - 2);
                 }
             }
@@ -650,7 +650,7 @@ namespace MSO1800
             // Draw Background
             if (DrawBackground == true)
             {
-                ggg.FillRectangle(Setup.GetBrush((int)PEN_TYPE.ANALOG_TEXT, UnitNum, (int)BRUSH_TYPE.SPI_I2C_BACK), Left, T_Top, Width, Height);
+                ggg.FillRectangle(Setup.GetBrush(0, UnitNum, (int)frmSetup.ColorListDef.Background), Left, T_Top, Width, Height);
             }
 
             // Draw Channel Names
@@ -660,9 +660,9 @@ namespace MSO1800
             {
                 // The channel brushes are consecutive from CHANNEL_0, so incrementing ChanBrush
                 // picks each channel's colour.
-                for (Chan = 0, ChanBrush = (byte)BRUSH_TYPE.CHANNEL_0; Chan < 8; Chan++, ChanBrush++)
+                for (Chan = 0, ChanBrush = (byte)frmSetup.ColorListDef.LA0; Chan < 8; Chan++, ChanBrush++)
                 {
-                    ggg.DrawString(Setup.NameLA[UnitNum][Chan], Disp.FontLAChanName, Setup.GetBrush((int)PEN_TYPE.ANALOG_TEXT, UnitNum, ChanBrush),
+                    ggg.DrawString(Setup.NameLA[UnitNum][Chan], Disp.FontLAChanName, Setup.GetBrush(0, UnitNum, ChanBrush),
                         Left-MarginLeft, Top + (Chan * LineHt));
                 }
             }
@@ -679,9 +679,9 @@ namespace MSO1800
             DisplayBuildLATrace(6, ggg, DataBuffer, ScrollPos, BufferLen, LineHt, vertLogZoomFactor, Left, Top, HorzZoom, WidthDisp, PathCh6);
             DisplayBuildLATrace(7, ggg, DataBuffer, ScrollPos, BufferLen, LineHt, vertLogZoomFactor, Left, Top, HorzZoom, WidthDisp, PathCh7);
 
-            Pen PenCurTime = Setup.GetPen((int)PEN_TYPE.ANALOG_TEXT, UnitNum, (int)BRUSH_TYPE.TRIGGER_LINE);
-            Pen PenCurA = Setup.GetPen((int)PEN_TYPE.ANALOG_TEXT, UnitNum, (int)BRUSH_TYPE.CURSOR_A);
-            Pen PenCurB = Setup.GetPen((int)PEN_TYPE.ANALOG_TEXT, UnitNum, (int)BRUSH_TYPE.CURSOR_B);
+            Pen PenCurTime = Setup.GetPen(0, UnitNum, (int)frmSetup.ColorListDef.Trig);
+            Pen PenCurA = Setup.GetPen(0, UnitNum, (int)frmSetup.ColorListDef.CurA);
+            Pen PenCurB = Setup.GetPen(0, UnitNum, (int)frmSetup.ColorListDef.CurB);
             Pen PenCh0;
             Pen PenCh1;
             Pen PenCh2;
@@ -695,26 +695,26 @@ namespace MSO1800
             if (HW.vars.DSOD[ActiveMSO].DataValid == true)
             {
                 //Draw Traces
-                PenCh0 = Setup.GetPen((int)PEN_TYPE.ANALOG_TEXT, UnitNum, (int)BRUSH_TYPE.CH0_DOT_NEW);
-                PenCh1 = Setup.GetPen((int)PEN_TYPE.ANALOG_TEXT, UnitNum, (int)BRUSH_TYPE.CH1_DOT_NEW);
-                PenCh2 = Setup.GetPen((int)PEN_TYPE.ANALOG_TEXT, UnitNum, (int)BRUSH_TYPE.CH2_DOT_NEW);
-                PenCh3 = Setup.GetPen((int)PEN_TYPE.ANALOG_TEXT, UnitNum, (int)BRUSH_TYPE.CH3_DOT_NEW);
-                PenCh4 = Setup.GetPen((int)PEN_TYPE.ANALOG_TEXT, UnitNum, (int)BRUSH_TYPE.CH4_DOT_NEW);
-                PenCh5 = Setup.GetPen((int)PEN_TYPE.ANALOG_TEXT, UnitNum, (int)BRUSH_TYPE.CH5_DOT_NEW);
-                PenCh6 = Setup.GetPen((int)PEN_TYPE.ANALOG_TEXT, UnitNum, (int)BRUSH_TYPE.CH6_DOT_NEW);
-                PenCh7 = Setup.GetPen((int)PEN_TYPE.ANALOG_TEXT, UnitNum, (int)BRUSH_TYPE.CH7_DOT_NEW);
+                PenCh0 = Setup.GetPen(0, UnitNum, (int)frmSetup.ColorListDef.LA0);
+                PenCh1 = Setup.GetPen(0, UnitNum, (int)frmSetup.ColorListDef.LA1);
+                PenCh2 = Setup.GetPen(0, UnitNum, (int)frmSetup.ColorListDef.LA2);
+                PenCh3 = Setup.GetPen(0, UnitNum, (int)frmSetup.ColorListDef.LA3);
+                PenCh4 = Setup.GetPen(0, UnitNum, (int)frmSetup.ColorListDef.LA4);
+                PenCh5 = Setup.GetPen(0, UnitNum, (int)frmSetup.ColorListDef.LA5);
+                PenCh6 = Setup.GetPen(0, UnitNum, (int)frmSetup.ColorListDef.LA6);
+                PenCh7 = Setup.GetPen(0, UnitNum, (int)frmSetup.ColorListDef.LA7);
             }
             else
             {
                 //Draw Traces. Old (Before time or resolution changed
-                PenCh0 = Setup.GetPen((int)PEN_TYPE.ANALOG_TEXT, UnitNum, (int)BRUSH_TYPE.CH0_OLD);
-                PenCh1 = Setup.GetPen((int)PEN_TYPE.ANALOG_TEXT, UnitNum, (int)BRUSH_TYPE.CH1_OLD);
-                PenCh2 = Setup.GetPen((int)PEN_TYPE.ANALOG_TEXT, UnitNum, (int)BRUSH_TYPE.CH2_OLD);
-                PenCh3 = Setup.GetPen((int)PEN_TYPE.ANALOG_TEXT, UnitNum, (int)BRUSH_TYPE.CH3_OLD);
-                PenCh4 = Setup.GetPen((int)PEN_TYPE.ANALOG_TEXT, UnitNum, (int)BRUSH_TYPE.CH4_OLD);
-                PenCh5 = Setup.GetPen((int)PEN_TYPE.ANALOG_TEXT, UnitNum, (int)BRUSH_TYPE.CH5_OLD);
-                PenCh6 = Setup.GetPen((int)PEN_TYPE.ANALOG_TEXT, UnitNum, (int)BRUSH_TYPE.CH6_OLD);
-                PenCh7 = Setup.GetPen((int)PEN_TYPE.ANALOG_TEXT, UnitNum, (int)BRUSH_TYPE.CH7_OLD);
+                PenCh0 = Setup.GetPen(0, UnitNum, (int)frmSetup.ColorListDef.LA0invalid);
+                PenCh1 = Setup.GetPen(0, UnitNum, (int)frmSetup.ColorListDef.LA1invalid);
+                PenCh2 = Setup.GetPen(0, UnitNum, (int)frmSetup.ColorListDef.LA2invalid);
+                PenCh3 = Setup.GetPen(0, UnitNum, (int)frmSetup.ColorListDef.LA3invalid);
+                PenCh4 = Setup.GetPen(0, UnitNum, (int)frmSetup.ColorListDef.LA4invalid);
+                PenCh5 = Setup.GetPen(0, UnitNum, (int)frmSetup.ColorListDef.LA5invalid);
+                PenCh6 = Setup.GetPen(0, UnitNum, (int)frmSetup.ColorListDef.LA6invalid);
+                PenCh7 = Setup.GetPen(0, UnitNum, (int)frmSetup.ColorListDef.LA7invalid);
             }
             ggg.DrawPath(PenCh0, PathCh0);
             ggg.DrawPath(PenCh1, PathCh1);
@@ -743,7 +743,7 @@ namespace MSO1800
                     {
                         string TimingString = "T";
                         howBigAreThey = ggg.MeasureString(TimingString, Disp.FontText);
-                        ggg.DrawString(TimingString, Disp.FontText, Setup.GetBrush((int)PEN_TYPE.ANALOG_TEXT, UnitNum, (int)BRUSH_TYPE.TRIGGER_LINE),
+                        ggg.DrawString(TimingString, Disp.FontText, Setup.GetBrush(0, UnitNum, (int)frmSetup.ColorListDef.Trig),
                                 pointsCurTTime[0].X - (howBigAreThey.Width / 2f), (Disp.DataLAArea.Y - Disp.FontText.Height));
                     }
                 }
@@ -761,7 +761,7 @@ namespace MSO1800
                     {
                         string TimingString = "A";
                         howBigAreThey = ggg.MeasureString(TimingString, Disp.FontText);
-                        ggg.DrawString(TimingString, Disp.FontText, Setup.GetBrush((int)PEN_TYPE.ANALOG_TEXT, UnitNum, (int)BRUSH_TYPE.CURSOR_A),
+                        ggg.DrawString(TimingString, Disp.FontText, Setup.GetBrush(0, UnitNum, (int)frmSetup.ColorListDef.CurA),
                                 pointsCurATime[0].X - (howBigAreThey.Width / 2f), (Disp.DataLAArea.Y - Disp.FontText.Height));
                     }
                 }
@@ -779,7 +779,7 @@ namespace MSO1800
                     {
                         string TimingString = "B";
                         howBigAreThey = ggg.MeasureString(TimingString, Disp.FontText);
-                        ggg.DrawString(TimingString, Disp.FontText, Setup.GetBrush((int)PEN_TYPE.ANALOG_TEXT, UnitNum, (int)BRUSH_TYPE.CURSOR_B),
+                        ggg.DrawString(TimingString, Disp.FontText, Setup.GetBrush(0, UnitNum, (int)frmSetup.ColorListDef.CurB),
                                 pointsCurBTime[0].X - (howBigAreThey.Width / 2f), (Disp.DataLAArea.Y - Disp.FontText.Height));
                     }
                 }
@@ -888,7 +888,7 @@ namespace MSO1800
                         howBigAreThey = ggg.MeasureString(Stg, Disp.FontLAChanName);
                         if ((NextX - LastX) > howBigAreThey.Width)
                         {
-                            ggg.DrawString(Stg, Disp.FontLAChanName, Setup.GetBrush((int)PEN_TYPE.ANALOG_TEXT, 0, (byte)(Chan + (int)BRUSH_TYPE.CHANNEL_0)),
+                            ggg.DrawString(Stg, Disp.FontLAChanName, Setup.GetBrush(0, 0, (byte)(Chan + (int)frmSetup.ColorListDef.LA0)),
                                 LastX + ((NextX - LastX - howBigAreThey.Width) / 2f), (LineHt * Chan) + Top);
                         }
                     }
@@ -924,7 +924,7 @@ namespace MSO1800
                             howBigAreThey = ggg.MeasureString(Stg, Disp.FontLAChanName);
                             if ((NextX - LastX) > howBigAreThey.Width)
                             {
-                                ggg.DrawString(Stg, Disp.FontLAChanName, Setup.GetBrush((int)PEN_TYPE.ANALOG_TEXT, 0, (byte)(Chan + (int)BRUSH_TYPE.CHANNEL_0)),
+                                ggg.DrawString(Stg, Disp.FontLAChanName, Setup.GetBrush(0, 0, (byte)(Chan + (int)frmSetup.ColorListDef.LA0)),
                                     LastX + ((NextX - LastX - howBigAreThey.Width) / 2f), (LineHt * Chan) + Top);
                             }
                             // The state is cleared so the next full cycle is measured from

@@ -107,7 +107,7 @@ namespace MSO1800
             if (!UseColorPen)
             {/* use black and gray pens for printing and saving to files */
                 ggg.DrawPath(Pens.Gray, offsetPath);
-                if (Disp.DisplayMode != DISPLAY_TYPE.BASE_MODES.XYMODE)
+                if (Disp.DisplayMode != (byte)DispModes.DISP_XY)
                 {
                     if (HW.vars.DSOD[UnitNum].TrigChan == 0 || HW.vars.DSOD[UnitNum].TrigChan == 1)
                     {
@@ -127,13 +127,13 @@ namespace MSO1800
             }
             else
             {
-                ggg.DrawPath(Setup.GetPen(DSOChan, UnitNum, color.Offset), offsetPath); /* DSO A gnd offset */
-                if (Disp.DisplayMode != DISPLAY_TYPE.BASE_MODES.XYMODE)
+                ggg.DrawPath(Setup.GetPen(DSOChan, UnitNum, (byte)frmSetup.ColorListDef.Offset), offsetPath); /* DSO A gnd offset */
+                if (Disp.DisplayMode != (byte)DispModes.DISP_XY)
                 {
                     if (HW.vars.DSOD[UnitNum].TrigChan == 0 || HW.vars.DSOD[UnitNum].TrigChan == 1)
                     {
 		                {
-			                ggg.DrawPath(Setup.GetPen(0, UnitNum, color.Trigger), trigPath);
+			                ggg.DrawPath(Setup.GetPen(0, UnitNum, (byte)frmSetup.ColorListDef.Trig), trigPath);
 		                }
                     }
                 }
@@ -186,7 +186,7 @@ namespace MSO1800
             }
             else
             {
-                trigPen = Setup.GetPen(0, UnitNum, color.Grid);
+                trigPen = Setup.GetPen(0, UnitNum, (byte)frmSetup.ColorListDef.hGrid);
             }
 
             /* ------ horiz 0 volts line ------ */
@@ -325,9 +325,9 @@ namespace MSO1800
                     HW.vars.DSOD[UnitNum].OffsetDbl[HW.vars.DSOD[UnitNum].TrigChan], HW.vars.DSOD[UnitNum].vDiv[HW.vars.DSOD[UnitNum].TrigChan], UnitNum);
                 s = "T";
                 s3 = ggg.MeasureString(s, Disp.FontText);
-                if (Disp.DisplayMode != DISPLAY_TYPE.BASE_MODES.XYMODE)
+                if (Disp.DisplayMode != (byte)DispModes.DISP_XY)
                 {
-                    ggg.DrawString(s, Disp.FontText, Setup.GetBrush(0, UnitNum, color.Trigger), Left, volts - Disp.FontText.Height / 2);
+                    ggg.DrawString(s, Disp.FontText, Setup.GetBrush(0, UnitNum, (byte)frmSetup.ColorListDef.Trig), Left, volts - Disp.FontText.Height / 2);
                 }
                 // The line starts after the label's width so it does not run through the "T".
                 pointsTrigVolts[0].X = Left + (int)s3.Width;
@@ -339,11 +339,11 @@ namespace MSO1800
             }
 
             volts = CalcScreenPosFromRawCursorValue(Top, Height, Disp.CurAVoltsPosDbl);
-            if (Disp.DisplayMode != DISPLAY_TYPE.BASE_MODES.XYMODE)
+            if (Disp.DisplayMode != (byte)DispModes.DISP_XY)
             {
                 s = "A";
                 s3 = ggg.MeasureString(s, Disp.FontText);
-                ggg.DrawString(s, Disp.FontText, Setup.GetBrush(0, UnitNum, color.Curs1), Left, volts - Disp.FontText.Height / 2);
+                ggg.DrawString(s, Disp.FontText, Setup.GetBrush(0, UnitNum, (byte)frmSetup.ColorListDef.CurA), Left, volts - Disp.FontText.Height / 2);
                 pointsCurAVolts[0].X = Left + (int)s3.Width;
                 pointsCurAVolts[0].Y = volts;
                 pointsCurAVolts[1].X = Left + DisplayWidth;
@@ -353,7 +353,7 @@ namespace MSO1800
                 volts = CalcScreenPosFromRawCursorValue(Top, Height, Disp.CurBVoltsPosDbl);
                 s = "B";
                 s3 = ggg.MeasureString(s, Disp.FontText);
-                ggg.DrawString(s, Disp.FontText, Setup.GetBrush(0, UnitNum, color.Curs2), Left, volts - Disp.FontText.Height / 2);
+                ggg.DrawString(s, Disp.FontText, Setup.GetBrush(0, UnitNum, (byte)frmSetup.ColorListDef.CurB), Left, volts - Disp.FontText.Height / 2);
                 pointsCurBVolts[0].X = Left + (int)s3.Width;
                 pointsCurBVolts[0].Y = volts;
                 pointsCurBVolts[1].X = Left + DisplayWidth;
@@ -364,7 +364,7 @@ namespace MSO1800
 
 
             /* ------ vert position line ------ */
-            if (Disp.DisplayMode != DISPLAY_TYPE.BASE_MODES.XYMODE && HW.vars.TrigPosition >= 0 &&
+            if (Disp.DisplayMode != (byte)DispModes.DISP_XY && HW.vars.TrigPosition >= 0 &&
                 HW.vars.TrigPosition >= ScrollPos && HW.vars.TrigPosition <
                     ScrollPos + Width / HorzZoom)
             {
@@ -384,11 +384,11 @@ namespace MSO1800
                 }
                 else
                 {
-                    ggg.DrawPath(Setup.GetPen(0, UnitNum, color.Trigger), curTTimePath);
+                    ggg.DrawPath(Setup.GetPen(0, UnitNum, (byte)frmSetup.ColorListDef.Trig), curTTimePath);
                 }
                 s = "T";
                 s3 = ggg.MeasureString(s, Disp.FontText);
-                ggg.DrawString(s, Disp.FontText, Setup.GetBrush(0, UnitNum, color.Trigger), pointsCurTTime[0].X - s3.Width / 2.0f, Top);
+                ggg.DrawString(s, Disp.FontText, Setup.GetBrush(0, UnitNum, (byte)frmSetup.ColorListDef.Trig), pointsCurTTime[0].X - s3.Width / 2.0f, Top);
             }
 
             /* ---- cursor A position vertical ------ */
@@ -406,11 +406,11 @@ namespace MSO1800
                 }
                 else
                 {
-                    ggg.DrawPath(Setup.GetPen(0, UnitNum, color.Curs1), curATimePath);
+                    ggg.DrawPath(Setup.GetPen(0, UnitNum, (byte)frmSetup.ColorListDef.CurA), curATimePath);
                 }
                 s = "A";
                 s3 = ggg.MeasureString(s, Disp.FontText);
-                ggg.DrawString(s, Disp.FontText, Setup.GetBrush(0, UnitNum, color.Curs1), pointsCurATime[0].X - s3.Width / 2.0f, Top);
+                ggg.DrawString(s, Disp.FontText, Setup.GetBrush(0, UnitNum, (byte)frmSetup.ColorListDef.CurA), pointsCurATime[0].X - s3.Width / 2.0f, Top);
             }
 
             /* ---- cursor B position vertical ------ */
@@ -428,11 +428,11 @@ namespace MSO1800
                 }
                 else
                 {
-                    ggg.DrawPath(Setup.GetPen(0, UnitNum, color.Curs2), curBTimePath);
+                    ggg.DrawPath(Setup.GetPen(0, UnitNum, (byte)frmSetup.ColorListDef.CurB), curBTimePath);
                 }
                 s = "B";
                 s3 = ggg.MeasureString(s, Disp.FontText);
-                ggg.DrawString(s, Disp.FontText, Setup.GetBrush(0, UnitNum, color.Curs2), pointsCurBTime[0].X - s3.Width / 2.0f, Top);
+                ggg.DrawString(s, Disp.FontText, Setup.GetBrush(0, UnitNum, (byte)frmSetup.ColorListDef.CurB), pointsCurBTime[0].X - s3.Width / 2.0f, Top);
             }
 
             //  finished building the line segments now plot
@@ -441,7 +441,7 @@ namespace MSO1800
             {/* use black and gray pens for printing and saving to files */
                 // In XY mode the horizontal trigger and voltage cursor lines are never drawn,
                 // though their paths are still built.
-                if (Disp.DisplayMode != DISPLAY_TYPE.BASE_MODES.XYMODE)
+                if (Disp.DisplayMode != (byte)DispModes.DISP_XY)
                 {
                     ggg.DrawPath(Pens.Gray, trigPath);
                     if (Disp.DispCurAVolt == true)
@@ -457,16 +457,16 @@ namespace MSO1800
             }
             else
             {
-                if (Disp.DisplayMode != DISPLAY_TYPE.BASE_MODES.XYMODE)
+                if (Disp.DisplayMode != (byte)DispModes.DISP_XY)
 				{
-                    ggg.DrawPath(Setup.GetPen(0, UnitNum, color.Trigger), trigPath);
+                    ggg.DrawPath(Setup.GetPen(0, UnitNum, (byte)frmSetup.ColorListDef.Trig), trigPath);
                     if (Disp.DispCurAVolt == true)
                     {
-                        ggg.DrawPath(Setup.GetPen(0, UnitNum, color.Curs1), curAVoltsPath);
+                        ggg.DrawPath(Setup.GetPen(0, UnitNum, (byte)frmSetup.ColorListDef.CurA), curAVoltsPath);
                     }
                     if (Disp.DispCurBVolt == true)
                     {
-                        ggg.DrawPath(Setup.GetPen(0, UnitNum, color.Curs2), curBVoltsPath);
+                        ggg.DrawPath(Setup.GetPen(0, UnitNum, (byte)frmSetup.ColorListDef.CurB), curBVoltsPath);
                     }
 
                 }
@@ -630,8 +630,8 @@ namespace MSO1800
                             double tmpMaxMag = (Math.Abs(tmpMin) + Math.Abs(tmpMax)) / NumDivisionsTall;
                             if (tmpMaxMag < MaxMag) MaxMag = tmpMaxMag;
                         }
-                        if (HW.vars.DSOD[ActiveMSO].FFTMath[Chan] == FFT_IOS.On
-                            || HW.vars.DSOD[ActiveMSO].FFTMath[Chan] == FFT_IOS.AddWithProd)
+                        if (HW.vars.DSOD[ActiveMSO].FFTMath[Chan] == 1
+                            || HW.vars.DSOD[ActiveMSO].FFTMath[Chan] == 2)
                         {
                             FindFFTMinMax(HW.vars.DSOD[ActiveMSO].FFTMathBuf[Chan], ref tmpMin, ref tmpMax);
                             double tmpMaxMag = (Math.Abs(tmpMin) + Math.Abs(tmpMax)) / NumDivisionsTall;

@@ -55,7 +55,7 @@ namespace MSO1800
                 tt0 = Disp.MultiMSODispArea.Y + rdMSO0.Height;
 
                 tt = tt0;
-                if ((Disp.DisplayMode == (int)frmDSO.DISPLAY_TYPE.Timing) || (Disp.DisplayMode == (int)frmDSO.DISPLAY_TYPE.Both))
+                if ((Disp.DisplayMode == (int)frmDSO.DispModes.DISP_DSO_TIMING) || (Disp.DisplayMode == (int)frmDSO.DispModes.DISP_MSO_TIMING))
                 {
                     // These fixed offsets are only defaults. Each enabled measurement below
                     // overwrites its row so the shown rows pack together without gaps.
@@ -100,9 +100,9 @@ namespace MSO1800
                 // The first measurement row sits one text line below the trigger row. Each enabled
                 // entry then moves tt down by one font height.
                 tt = tt + (int)Disp.FontText.Height;
-                if ((Disp.DisplayMode == (int)frmDSO.DISPLAY_TYPE.Timing) || (Disp.DisplayMode == (int)frmDSO.DISPLAY_TYPE.Both))
+                if ((Disp.DisplayMode == (int)frmDSO.DispModes.DISP_DSO_TIMING) || (Disp.DisplayMode == (int)frmDSO.DispModes.DISP_MSO_TIMING))
                 {
-                    if (Disp.Measurements[(int)frmDSO.MeasureType.VDiv])
+                    if (Disp.Measurements[(int)frmDSO.MeasurementDefines.DispTimeDiv])
                     {
                         freq = tt;
                         ggg.DrawString("V/Div", Disp.FontText, Setup.GetBrush(0, 0, 0), fl[0], freq);
@@ -113,7 +113,7 @@ namespace MSO1800
                         tt = tt + (int)Disp.FontText.Height;
                     }
 
-                    if (Disp.Measurements[(int)frmDSO.MeasureType.CursorA])
+                    if (Disp.Measurements[(int)frmDSO.MeasurementDefines.DispCurA])
                     {
                         sper = tt;
                         // Cursor A and B labels use the cursor brushes so they match the cursor
@@ -122,110 +122,110 @@ namespace MSO1800
                         tt = tt + (int)Disp.FontText.Height;
                     }
 
-                    if (Disp.Measurements[(int)frmDSO.MeasureType.CursorB])
+                    if (Disp.Measurements[(int)frmDSO.MeasurementDefines.DispCurB])
                     {
                         rt = tt;
                         ggg.DrawString("Cursor B", Disp.FontText, Setup.GetBrush(0, 0, 2), fl[0], rt);
                         tt = tt + (int)Disp.FontText.Height;
                     }
 
-                    if (Disp.Measurements[(int)frmDSO.MeasureType.CursorAB])
+                    if (Disp.Measurements[(int)frmDSO.MeasurementDefines.DispCurAB])
                     {
                         ft = tt;
                         ggg.DrawString("Cursor A-B", Disp.FontText, Setup.GetBrush(0, 0, 0), fl[0], ft);
                         tt = tt + (int)Disp.FontText.Height;
                     }
 
-                    if (Disp.Measurements[(int)frmDSO.MeasureType.Frequency])
+                    if (Disp.Measurements[(int)frmDSO.MeasurementDefines.DispFreq])
                     {
                         cmst = tt;
                         ggg.DrawString("Frequency", Disp.FontText, Setup.GetBrush(0, 0, 0), fl[0], cmst);
                         tt = tt + (int)Disp.FontText.Height;
                     }
 
-                    if (Disp.Measurements[(int)frmDSO.MeasureType.Cycles])
+                    if (Disp.Measurements[(int)frmDSO.MeasurementDefines.DispCycles])
                     {
                         cmin = tt;
                         ggg.DrawString("Cycles", Disp.FontText, Setup.GetBrush(0, 0, 0), fl[0], cmin);
                         tt = tt + (int)Disp.FontText.Height;
                     }
 
-                    if (Disp.Measurements[(int)frmDSO.MeasureType.Period])
+                    if (Disp.Measurements[(int)frmDSO.MeasurementDefines.DispPeriod])
                     {
                         cmax = tt;
                         ggg.DrawString("Period", Disp.FontText, Setup.GetBrush(0, 0, 0), fl[0], cmax);
                         tt = tt + (int)Disp.FontText.Height;
                     }
 
-                    if (Disp.Measurements[(int)frmDSO.MeasureType.WidthFalling])
+                    if (Disp.Measurements[(int)frmDSO.MeasurementDefines.DispPulseWidthFalling])
                     {
                         ggg.DrawString("Width Falling", Disp.FontText, Setup.GetBrush(0, 0, 0), fl[0], cmax);
                         tt = tt + (int)Disp.FontText.Height;
                     }
 
-                    if (Disp.Measurements[(int)frmDSO.MeasureType.WidthRising])
+                    if (Disp.Measurements[(int)frmDSO.MeasurementDefines.DispPulseWidthRising])
                     {
                         ggg.DrawString("Width Rising", Disp.FontText, Setup.GetBrush(0, 0, 0), fl[0], cmax);
                         tt = tt + (int)Disp.FontText.Height;
                     }
 
-                    if (Disp.Measurements[(int)frmDSO.MeasureType.RiseTime])
+                    if (Disp.Measurements[(int)frmDSO.MeasurementDefines.DispRisetime])
                     {
                         cpp = tt;
                         ggg.DrawString("Risetime", Disp.FontText, Setup.GetBrush(0, 0, 0), fl[0], cpp);
                         tt = tt + (int)Disp.FontText.Height;
                     }
 
-                    if (Disp.Measurements[(int)frmDSO.MeasureType.FallTime])
+                    if (Disp.Measurements[(int)frmDSO.MeasurementDefines.DispFalltime])
                     {
                         cmean = tt;
                         ggg.DrawString("Falltime", Disp.FontText, Setup.GetBrush(0, 0, 0), fl[0], cmean);
                         tt = tt + (int)Disp.FontText.Height;
                     }
 
-                    if (Disp.Measurements[(int)frmDSO.MeasureType.Min])
+                    if (Disp.Measurements[(int)frmDSO.MeasurementDefines.DispMin])
                     {
                         cmedian = tt;
                         ggg.DrawString("Min", Disp.FontText, Setup.GetBrush(0, 0, 0), fl[0], cmedian);
                         tt = tt + (int)Disp.FontText.Height;
                     }
 
-                    if (Disp.Measurements[(int)frmDSO.MeasureType.Max])
+                    if (Disp.Measurements[(int)frmDSO.MeasurementDefines.DispMax])
                     {
                         cmb = tt;
                         ggg.DrawString("Max", Disp.FontText, Setup.GetBrush(0, 0, 0), fl[0], cmb);
                         tt = tt + (int)Disp.FontText.Height;
                     }
 
-                    if (Disp.Measurements[(int)frmDSO.MeasureType.PpToPpv])
+                    if (Disp.Measurements[(int)frmDSO.MeasurementDefines.DispPeak])
                     {
                         cma = tt;
                         ggg.DrawString("Peak to peak", Disp.FontText, Setup.GetBrush(0, 0, 0), fl[0], cma);
                         tt = tt + (int)Disp.FontText.Height;
                     }
 
-                    if (Disp.Measurements[(int)frmDSO.MeasureType.Mean])
+                    if (Disp.Measurements[(int)frmDSO.MeasurementDefines.DispMean])
                     {
                         chb = tt;
                         ggg.DrawString("Mean", Disp.FontText, Setup.GetBrush(0, 0, 0), fl[0], chb);
                         tt = tt + (int)Disp.FontText.Height;
                     }
 
-                    if (Disp.Measurements[(int)frmDSO.MeasureType.Median])
+                    if (Disp.Measurements[(int)frmDSO.MeasurementDefines.DispMedian])
                     {
                         cha = tt;
                         ggg.DrawString("Median", Disp.FontText, Setup.GetBrush(0, 0, 0), fl[0], cha);
                         tt = tt + (int)Disp.FontText.Height;
                     }
 
-                    if (Disp.Measurements[(int)frmDSO.MeasureType.AcRms])
+                    if (Disp.Measurements[(int)frmDSO.MeasurementDefines.DispACRMS])
                     {
                         rmsac = tt;
                         ggg.DrawString("AC RMS", Disp.FontText, Setup.GetBrush(0, 0, 0), fl[0], rmsac);
                         tt = tt + (int)Disp.FontText.Height;
                     }
 
-                    if (Disp.Measurements[(int)frmDSO.MeasureType.PhaseBA])
+                    if (Disp.Measurements[(int)frmDSO.MeasurementDefines.DispCurABPhase])
                     {
                         dm = tt;
                         ggg.DrawString("Phase B/A", Disp.FontText, Setup.GetBrush(0, 0, 0), fl[0], dm);
@@ -248,9 +248,9 @@ namespace MSO1800
                                         Disp.FontText, Setup.GetBrush(0, i, 9), fl[i+1], tt0);
                     }
 
-                    if ((Disp.DisplayMode == (int)frmDSO.DISPLAY_TYPE.Timing) || (Disp.DisplayMode == (int)frmDSO.DISPLAY_TYPE.Both))
+                    if ((Disp.DisplayMode == (int)frmDSO.DispModes.DISP_DSO_TIMING) || (Disp.DisplayMode == (int)frmDSO.DispModes.DISP_MSO_TIMING))
                     {
-                        if(Disp.Measurements[(int)frmDSO.MeasureType.VDiv])
+                        if(Disp.Measurements[(int)frmDSO.MeasurementDefines.DispTimeDiv])
                         {
                             // vDiv is in millivolts. Values below 1000 print as mV and larger ones
                             // are scaled to volts, so 500 gives "500mV/Div" and 2000 gives
@@ -279,7 +279,7 @@ namespace MSO1800
                                                 Disp.FontText, Setup.GetBrush(0, i, 9), fl[i+1], cycles);
                             }
                         }
-                        if (Disp.Measurements[(int)frmDSO.MeasureType.CursorA])
+                        if (Disp.Measurements[(int)frmDSO.MeasurementDefines.DispCurA])
                         {
                             // The raw cursor position is converted for this instrument's active
                             // channel, and that channel's offset is added to give an absolute
@@ -288,13 +288,13 @@ namespace MSO1800
                                                 Disp.FontText, Setup.GetBrush(0, i, 1), fl[i+1], sper);
                         }
 
-                        if (Disp.Measurements[(int)frmDSO.MeasureType.CursorB])
+                        if (Disp.Measurements[(int)frmDSO.MeasurementDefines.DispCurB])
                         {
                             ggg.DrawString(string.Format("{0:F1}", (CalcVoltageFromRawCursorValue(Disp.CurBVoltsPosDbl, HW.vars.DSOD[i].ActiveCh, i) + HW.vars.DSOD[i].OffsetDbl[HW.vars.DSOD[i].ActiveCh])) + "mV",
                                                 Disp.FontText, Setup.GetBrush(0, i, 2), fl[i+1], rt);
                         }
 
-                        if (Disp.Measurements[(int)frmDSO.MeasureType.CursorAB])
+                        if (Disp.Measurements[(int)frmDSO.MeasurementDefines.DispCurAB])
                         {
                             // The A-B difference leaves out the offset, because the offset cancels
                             // out in the subtraction.
@@ -303,7 +303,7 @@ namespace MSO1800
                                                                     Disp.FontText, Setup.GetBrush(0, i, 9), fl[i+1], ft);
                         }
 
-                        if (Disp.Measurements[(int)frmDSO.MeasureType.Frequency])
+                        if (Disp.Measurements[(int)frmDSO.MeasurementDefines.DispFreq])
                         {
                             double perr;
                             int Low;
@@ -317,22 +317,22 @@ namespace MSO1800
                             // cursor or the trigger position.
                             switch (Disp.MeasurementDispRange)
                             {
-                                case (int)frmDSO.DATA_RANGE.ENTIRE:
+                                case (int)frmDSO.MeasureModes.RangeFull:
                                     Left = 0;
                                     Right = 1000;
                                     break;
 
-                                case (int)frmDSO.DATA_RANGE.CURSORS:
+                                case (int)frmDSO.MeasureModes.RangeAB:
                                     Left = Disp.CurAPos;
                                     Right = Disp.CurBPos;
                                     break;
 
-                                case (int)frmDSO.DATA_RANGE.CURA_TRIG:
+                                case (int)frmDSO.MeasureModes.RangeAT:
                                     Left = Disp.CurAPos;
                                     Right = HW.vars.TrigPosition;
                                     break;
 
-                                case (int)frmDSO.DATA_RANGE.CURB_TRIG:
+                                case (int)frmDSO.MeasureModes.RangeBT:
                                     Left = Disp.CurBPos;
                                     Right = HW.vars.TrigPosition;
                                     break;
@@ -418,7 +418,7 @@ namespace MSO1800
                                             Disp.FontText, Setup.GetBrush(HW.vars.DSOD[i].ActiveCh, i, 9), fl[i+1], cmst);
                         }
 
-                        if (Disp.Measurements[(int)frmDSO.MeasureType.PpToPpv])
+                        if (Disp.Measurements[(int)frmDSO.MeasurementDefines.DispPeak])
                         {
                             double minvDataMax = 0.0;
                             double pvDataMax = 0.0;
@@ -436,7 +436,7 @@ namespace MSO1800
 
                         }
 
-                        if (Disp.Measurements[(int)frmDSO.MeasureType.AcRms])
+                        if (Disp.Measurements[(int)frmDSO.MeasurementDefines.DispACRMS])
                         {
                             double acrms;
                             double minvDataMax = 0.0;
@@ -523,7 +523,7 @@ namespace MSO1800
             // nothing.
             DisplayMultiMSOBody(ggg);
 
-            if ((Disp.DisplayMode == (int)frmDSO.DISPLAY_TYPE.Timing) || (Disp.DisplayMode == (int)frmDSO.DISPLAY_TYPE.Both))
+            if ((Disp.DisplayMode == (int)frmDSO.DispModes.DISP_DSO_TIMING) || (Disp.DisplayMode == (int)frmDSO.DispModes.DISP_MSO_TIMING))
             {
                 DisplayDSOGrid(ggg, Disp.DataDSOArea.Left, Disp.DataDSOArea.Top, Disp.DataDSOArea.Width, Disp.DataDSOArea.Height, Disp.HorzZoomFactor, Disp.ScrollPos, Disp.DivWidth, Disp.DivHeight, gp1, gp2, gp3, lb);
 
@@ -560,13 +560,13 @@ namespace MSO1800
                 // Cursors are drawn last so they stay visible over every trace.
                 DispCursorsDSO(ggg, Disp.DataDSOArea.Left, Disp.DataDSOArea.Top, Disp.DataDSOArea.Width, Disp.DataDSOArea.Height, Disp.HorzZoomFactor, Disp.DivWidth, Disp.ScrollPos, true,ActiveMSO);
             }
-            else if (Disp.DisplayMode == (int)frmDSO.DISPLAY_TYPE.XY)
+            else if (Disp.DisplayMode == (int)frmDSO.DispModes.DISP_XY)
             {
                 p = Setup.GetPen(0, 0, 9);
                 DisplayXYBody(ggg, Disp.DataDSOArea.Left, Disp.DataDSOArea.Top, Disp.DataDSOArea.Width, Disp.DataDSOArea.Height, Disp.HorzZoomFactor, Disp.ScrollPos, true, p, lb, 0);
 
             }
-            else if (Disp.DisplayMode == (int)frmDSO.DISPLAY_TYPE.Spectrum)
+            else if (Disp.DisplayMode == (int)frmDSO.DispModes.DISP_FFT)
             {
                 DisplayFFT(ggg, Disp.DataDSOArea.Left, Disp.DataDSOArea.Top, Disp.DataDSOArea.Width, Disp.DataDSOArea.Height, Disp.HorzZoomFactor, Disp.ScrollPos, gp1, gp2, lb);
 
@@ -622,7 +622,7 @@ namespace MSO1800
                 }
 
             }
-            else if (Disp.DisplayMode == (int)frmDSO.DISPLAY_TYPE.Digital)
+            else if (Disp.DisplayMode == (int)frmDSO.DispModes.DISP_LA_TIMING)
             {
                 DisplayDSOGrid(ggg, Disp.DataDSOArea.Left, Disp.DataDSOArea.Top, Disp.DataDSOArea.Width, Disp.DataDSOArea.Height, Disp.HorzZoomFactor, Disp.ScrollPos, Disp.DivWidth, Disp.DivHeight, gp1, gp2, gp3, lb);
 
@@ -631,7 +631,7 @@ namespace MSO1800
                 DisplayLAMeasurements(ggg, Disp.DataDSOArea.Left, Disp.DataDSOArea.Top, Disp.DataDSOArea.Width, Disp.DataLAArea.Height, Disp.ScrollPos, Disp.DivWidth, gp3, lb);
             }
 
-            if ((Disp.DisplayMode == (int)frmDSO.DISPLAY_TYPE.Digital) || (Disp.DisplayMode == (int)frmDSO.DISPLAY_TYPE.Both))
+            if ((Disp.DisplayMode == (int)frmDSO.DispModes.DISP_LA_TIMING) || (Disp.DisplayMode == (int)frmDSO.DispModes.DISP_MSO_TIMING))
             {
                 int MaxIndex;
                 int lytt;
@@ -676,7 +676,7 @@ namespace MSO1800
                         }
                     }
 
-                    vv = DisplayLATimingBody(ggg, Disp.vertLATraceHeight, Disp.vertLAZoomFactor, Disp.DataLAArea.Left, Disp.DataLAArea.Top + lytt, Disp.DataDSOArea.Width, Disp.DataLAArea.Height, Disp.HorzZoomFactor, Disp.ScrollPos,
+                    DisplayLATimingBody(ggg, Disp.vertLATraceHeight, Disp.vertLAZoomFactor, Disp.DataLAArea.Left, Disp.DataLAArea.Top + lytt, Disp.DataDSOArea.Width, Disp.DataLAArea.Height, Disp.HorzZoomFactor, Disp.ScrollPos,
                                                 HW.vars.DSOD[j].LogicData, 1000, false, PrintColorScheme, true, Disp.MarginLeft, true, MaxIndex, j);
 
                     lytt = lytt + Disp.vertLATraceHeight * 8;
@@ -685,7 +685,7 @@ namespace MSO1800
                     {
                         // The memory logic trace is drawn at the fixed memory area rather than at
                         // lytt, but it still reserves 8 rows in the layout.
-                        vv = DisplayLATimingBody(ggg, Disp.vertLATraceHeight, Disp.vertLAZoomFactor, Disp.DataLAMemArea.Left, Disp.DataLAMemArea.Top, Disp.DataDSOArea.Width, Disp.DataLAMemArea.Height, Disp.HorzZoomFactor, Disp.ScrollPos,
+                        DisplayLATimingBody(ggg, Disp.vertLATraceHeight, Disp.vertLAZoomFactor, Disp.DataLAMemArea.Left, Disp.DataLAMemArea.Top, Disp.DataDSOArea.Width, Disp.DataLAMemArea.Height, Disp.HorzZoomFactor, Disp.ScrollPos,
                                                 HW.vars.DSOD[j].LogicDataMem, 1000, false, PrintColorScheme, true, Disp.MarginLeft, true, MaxIndex, j);
 
                         lytt = lytt + Disp.vertLATraceHeight * 8;

@@ -371,13 +371,6 @@ namespace MSO1800
         private System.Windows.Forms.Label lUser2;
 
         /// <summary>
-        /// Win32 GetKeyState reports a key's state as of the message being processed, not the live
-        /// keyboard.
-        /// </summary>
-        [DllImport("user32.dll")]
-        static extern int GetKeyState(System.Windows.Forms.Keys key);
-
-        /// <summary>
         /// No range check; any double, NaN included, is stored as given.
         /// </summary>
         public double Value

@@ -1,4 +1,4 @@
-using MSO1800.hwvarType;
+using static MSO1800.hwvarType;
 using System;
 using System.Drawing;
 using System.IO.Ports;
@@ -153,7 +153,7 @@ namespace MSO1800
 
             // When USBError is set, no LED command is sent and no port is closed, so the ports are
             // left exactly as they are.
-            if (HW.vars.USBError == false)
+            if (mso19multi.USBError == false)
             {
                 for (i = 0; i < HW.vars.TotalMSO; i++)
                 {

@@ -3726,7 +3726,7 @@ namespace MSO1800
                         }
                         // TriggerCnt is raised after VoltageConvert, so the averaging there counts
                         // only earlier captures.
-                        vars.DSOD[UnitNum].TriggerCnt = vars.DSOD[UnitNum].TriggerCnt + 1;
+                        vars.DSOD[UnitNum].TriggerCnt = (ushort)(vars.DSOD[UnitNum].TriggerCnt + 1);
                         vars.DSOD[UnitNum].CaptureTimeDT = DateTime.Now;
                     }
                 }

@@ -1,0 +1,7 @@
+namespace MSO1800
+{
+    public class PGEdit : System.Windows.Forms.Form
+    {
+        public frmDSO frm1;
+    }
+}

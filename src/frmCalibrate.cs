@@ -1,0 +1,6 @@
+namespace MSO1800
+{
+    public class frmCalibrate : System.Windows.Forms.Form
+    {
+    }
+}

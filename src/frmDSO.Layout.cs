@@ -1,0 +1,9 @@
+namespace MSO1800
+{
+    public partial class frmDSO
+    {
+        private void InitializeComponent()
+        {
+        }
+    }
+}
