@@ -2402,7 +2402,7 @@ namespace MSO1800
                 }
                 catch
                 {
-                    System.Windows.Forms.MessageBox.Show("serial ReceivedBytesThreshold error 1");
+                    // Mono's SerialPort does not implement ReceivedBytesThreshold; no DataReceived handler needs it.
                 }
                 try
                 {
@@ -2410,7 +2410,7 @@ namespace MSO1800
                 }
                 catch
                 {
-                    System.Windows.Forms.MessageBox.Show("serial ReceivedBytesThreshold error 2");
+                    // Mono's SerialPort does not implement ReceivedBytesThreshold; no DataReceived handler needs it.
                 }
 
                 SerialWrite(SerialP1, timer1, Buf8, HardwareStatus);
@@ -3880,7 +3880,7 @@ namespace MSO1800
                 }
                 catch
                 {
-                    System.Windows.Forms.MessageBox.Show("serial ReceivedBytesThreshold");
+                    // Mono's SerialPort does not implement ReceivedBytesThreshold; no DataReceived handler needs it.
                 }
                 SerialWrite(SerialP1, timer1, Buf8, vars.DSOD[UnitNum].HardwareStatus);
                 vars.DSOD[UnitNum].ReadSerialBufferBusy = true;

@@ -1,0 +1,126 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Windows.Forms;
+using Xunit;
+
+namespace MSO1800.Tests
+{
+    /// <summary>
+    /// Starts the unit's stand-in (stubs/unit/start.sh: socat pair, unit.py, registry entries)
+    /// with a blank EEPROM image of its own, and stops it again (stop.sh). The registry entries
+    /// are also set and removed in this process, through UnitRegistry.exe, so the registry that
+    /// mono keeps in memory here sees them come and go. The test host must run with
+    /// LD_PRELOAD=stubs/unit/run/ptyioctl.so, or SerialPort cannot open the pseudo-terminal.
+    /// </summary>
+    public class UnitStandIn : IDisposable
+    {
+        public static readonly string Dir = Path.GetFullPath(Path.Combine(
+            AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "stubs", "unit"));
+        readonly string eeprom = Path.Combine(Path.GetTempPath(), "unit-standin-test-eeprom.bin");
+
+        public UnitStandIn()
+        {
+            if (!File.ReadAllText("/proc/self/maps").Contains("ptyioctl.so"))
+                throw new InvalidOperationException("The test host needs LD_PRELOAD=" + Path.Combine(Dir, "run", "ptyioctl.so"));
+            File.Delete(eeprom);
+            Run("start.sh");
+            Registry("set", Path.Combine(Dir, "run", "host"));
+        }
+
+        public void Dispose()
+        {
+            Registry("remove");
+            Run("stop.sh");
+            File.Delete(eeprom);
+        }
+
+        void Run(string script)
+        {
+            var psi = new ProcessStartInfo("sh", Path.Combine(Dir, script)) { UseShellExecute = false };
+            psi.EnvironmentVariables["UNIT_EEPROM"] = eeprom;
+            using (var p = Process.Start(psi))
+            {
+                p.WaitForExit();
+                Assert.Equal(0, p.ExitCode);
+            }
+        }
+
+        static void Registry(params string[] args)
+        {
+            AppDomain.CurrentDomain.ExecuteAssembly(Path.Combine(Dir, "run", "UnitRegistry.exe"), args);
+        }
+    }
+
+    public class UnitStandInTests : IClassFixture<UnitStandIn>
+    {
+        static void WaitFor(Func<bool> done)
+        {
+            var sw = Stopwatch.StartNew();
+            while (!done() && sw.ElapsedMilliseconds < 20000)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
+        }
+
+        [Fact]
+        public void StartFindsTheUnitAndGoCapturesItsSignalRepeatedly()
+        {
+            using (var form = new frmDSO())
+            {
+                form.Show();
+                var unit = form.HW.vars.DSOD[0];
+                Assert.Equal(form.HW.vars.HARDWARE_FOUND, unit.HardwareStatus);
+                Assert.Equal("0", form.ebSerialNum.Text);
+
+                form.GoCap.PerformClick();
+                WaitFor(() => unit.TriggerCnt >= 3);
+                form.GoCap.PerformClick();
+
+                Assert.True(unit.TriggerCnt >= 3);
+                // The stand-in's sine: 512 +/- 200 counts; its logic lines count up every 8 samples.
+                int min = 1023, max = 0;
+                for (int i = 0; i < 1000; i++)
+                {
+                    min = Math.Min(min, unit.AnalogData[0][i]);
+                    max = Math.Max(max, unit.AnalogData[0][i]);
+                }
+                Assert.InRange(min, 310, 316);
+                Assert.InRange(max, 708, 714);
+                Assert.Equal((byte)(unit.LogicData[100] + 1), unit.LogicData[108]);
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void CalibrationWrittenToTheEepromIsReadBackAtTheNextStart()
+        {
+            using (var form = new frmDSO())
+            {
+                form.Show();
+                var unit = form.HW.vars.DSOD[0];
+                unit.SerialNumber = 4242;
+                unit.vbit[0] = 0.5;
+                unit.OffsetCenterVal[0] = 2000;
+                unit.vbitDiv10[0] = 4.9;
+                // As bWriteEEP_Click writes it.
+                form.HW.EraseEprom(form.HW.vars.serialPort1[0], frmDSO.timer1, 0);
+                form.HW.WriteEprom(form.HW.vars.serialPort1[0], frmDSO.timer1, 0);
+                form.Close();
+            }
+            using (var form = new frmDSO())
+            {
+                form.Show();
+                var unit = form.HW.vars.DSOD[0];
+                Assert.Equal("4242", form.ebSerialNum.Text);
+                Assert.Equal(4.9, unit.vbitDiv10[0], 4);
+                // As bReadEprom_Click reads page 1.
+                form.HW.ReadEpromPage(form.HW.vars.serialPort1[0], frmDSO.timer1, 0, 1);
+                Assert.Equal(0.5, unit.vbit[0], 4);
+                Assert.Equal(2000, unit.OffsetCenterVal[0]);
+                form.Close();
+            }
+        }
+    }
+}
