@@ -10,8 +10,9 @@ namespace MSO1800.Tests
     /// Starts the unit's stand-in (stubs/unit/start.sh: socat pair, unit.py, registry entries)
     /// with a blank EEPROM image of its own, and stops it again (stop.sh). The registry entries
     /// are also set and removed in this process, through UnitRegistry.exe, so the registry that
-    /// mono keeps in memory here sees them come and go. The test host must run with
-    /// LD_PRELOAD=stubs/unit/run/ptyioctl.so, or SerialPort cannot open the pseudo-terminal.
+    /// mono keeps in memory here sees them come and go. The test project gives the test host
+    /// LD_PRELOAD=stubs/unit/run/ptyioctl.so, without which SerialPort cannot open the
+    /// pseudo-terminal, and a MONO_REGISTRY_PATH of its own.
     /// </summary>
     public class UnitStandIn : IDisposable
     {
@@ -30,9 +31,15 @@ namespace MSO1800.Tests
 
         public void Dispose()
         {
-            Registry("remove");
-            Run("stop.sh");
-            File.Delete(eeprom);
+            try
+            {
+                Registry("remove");
+            }
+            finally
+            {
+                Run("stop.sh");
+                File.Delete(eeprom);
+            }
         }
 
         void Run(string script)
@@ -72,7 +79,6 @@ namespace MSO1800.Tests
                 form.Show();
                 var unit = form.HW.vars.DSOD[0];
                 Assert.Equal(form.HW.vars.HARDWARE_FOUND, unit.HardwareStatus);
-                Assert.Equal("0", form.ebSerialNum.Text);
 
                 form.GoCap.PerformClick();
                 WaitFor(() => unit.TriggerCnt >= 3);

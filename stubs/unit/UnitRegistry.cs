@@ -5,6 +5,7 @@
 //   mono UnitRegistry.exe set <port>   the unit is on <port> (the stand-in's pseudo-terminal)
 //   mono UnitRegistry.exe remove       no unit: the program starts in its demo mode
 using System;
+using System.IO;
 using Microsoft.Win32;
 
 static class UnitRegistry
@@ -13,6 +14,16 @@ static class UnitRegistry
     const string PortValue = @"\Device\Silabser0";
     const string UnitKey = @"SYSTEM\CurrentControlSet\Enum\USB\Vid_3195&Pid_f190";
     const string Instance = "00005A5A";
+
+    // Mono keeps key names in lower case, so GetSubKeyNames would list "00005a5a"; the program
+    // compares the name as Windows lists it. An empty key directory under that spelling beside
+    // the real one puts it in the list too; its values are read through the lower-case key, as
+    // mono looks every name up in lower case.
+    static string InstanceAsListed()
+    {
+        string store = Environment.GetEnvironmentVariable("MONO_REGISTRY_PATH") ?? "/etc/mono/registry";
+        return Path.Combine(Path.Combine(store, "LocalMachine"), UnitKey.Replace('\\', '/').ToLowerInvariant() + "/" + Instance);
+    }
 
     static int Main(string[] args)
     {
@@ -29,6 +40,7 @@ static class UnitRegistry
                 k.SetValue("HardwareID", new string[] { @"USB\Vid_3195&Pid_f190&Rev_0100", @"USB\Vid_3195&Pid_f190" },
                     RegistryValueKind.MultiString);
             }
+            Directory.CreateDirectory(InstanceAsListed());
             return 0;
         }
         if (args.Length == 1 && args[0] == "remove")
@@ -39,6 +51,10 @@ static class UnitRegistry
                 {
                     k.DeleteValue(PortValue, false);
                 }
+            }
+            if (Directory.Exists(InstanceAsListed()))
+            {
+                Directory.Delete(InstanceAsListed());
             }
             Registry.LocalMachine.DeleteSubKeyTree(UnitKey, false);
             return 0;
