@@ -2345,7 +2345,6 @@ namespace MSO1800
             this.DragOver += new System.Windows.Forms.DragEventHandler(this.frmDSO_DragOver);
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.frmDSO_FormClosing);
             this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.frmDSO_FormClosed);
-            this.ClientSizeChanged += new System.EventHandler(this.frmDSO_ClientSizeChanged);
             this.toolStripTDR.ResumeLayout(false);
             this.toolStripTDR.PerformLayout();
             this.toolStripFFTSetup2.ResumeLayout(false);
@@ -2379,6 +2378,9 @@ namespace MSO1800
             this.toolStrip1.PerformLayout();
             this.ResumeLayout(false);
             this.PerformLayout();
+            // Hooked after the layout is resumed: the font scaling done there can resize the form, and
+            // CalcDataAreaSize needs Setup, which the constructor creates after this call.
+            this.ClientSizeChanged += new System.EventHandler(this.frmDSO_ClientSizeChanged);
 
         }
     }
