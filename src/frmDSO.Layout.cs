@@ -182,13 +182,13 @@ namespace MSO1800
             this.tbCalOffset10_CH1 = new System.Windows.Forms.TextBox();
             this.CalOffsetBoth = new System.Windows.Forms.Button();
             this.tbCalData = new System.Windows.Forms.TextBox();
-            this.btnCalibrate200 = new System.Windows.Forms.Button();
-            this.tbCalData200 = new System.Windows.Forms.TextBox();
-            this.btnCalVbit200 = new System.Windows.Forms.Button();
-            this.tbCalVbit200msa_CH1 = new System.Windows.Forms.TextBox();
             this.btnCalibrateStop = new System.Windows.Forms.Button();
             this.labelCALSN = new System.Windows.Forms.Label();
             this.ebSerialNum = new System.Windows.Forms.TextBox();
+            this.bReadEprom = new System.Windows.Forms.Button();
+            this.bWriteEEP = new System.Windows.Forms.Button();
+            this.bEraseEPP = new System.Windows.Forms.Button();
+            this.bClearStatBoxes = new System.Windows.Forms.Button();
             this.labelCalCH2 = new System.Windows.Forms.Label();
             this.btnCalibrate_CH2 = new System.Windows.Forms.Button();
             this.tbCalOffset_CH2 = new System.Windows.Forms.TextBox();
@@ -198,10 +198,10 @@ namespace MSO1800
             this.tbCalVbit10_CH2 = new System.Windows.Forms.TextBox();
             this.label_offset10_CH2 = new System.Windows.Forms.Label();
             this.tbCalOffset10_CH2 = new System.Windows.Forms.TextBox();
-            this.bReadEprom = new System.Windows.Forms.Button();
-            this.bWriteEEP = new System.Windows.Forms.Button();
-            this.bEraseEPP = new System.Windows.Forms.Button();
-            this.bClearStatBoxes = new System.Windows.Forms.Button();
+            this.btnCalibrate200 = new System.Windows.Forms.Button();
+            this.tbCalData200 = new System.Windows.Forms.TextBox();
+            this.btnCalVbit200 = new System.Windows.Forms.Button();
+            this.tbCalVbit200msa_CH1 = new System.Windows.Forms.TextBox();
             this.FFTDispFFT = new System.Windows.Forms.ToolStripMenuItem();
             this.FFTDispMemory = new System.Windows.Forms.ToolStripMenuItem();
             this.FFTDispAvg = new System.Windows.Forms.ToolStripMenuItem();
@@ -1582,46 +1582,12 @@ namespace MSO1800
             this.tbCalData.Size = new System.Drawing.Size(102, 20);
             this.tbCalData.TabIndex = 71;
             // 
-            // btnCalibrate200
-            // 
-            this.btnCalibrate200.Location = new System.Drawing.Point(197, 438);
-            this.btnCalibrate200.Name = "btnCalibrate200";
-            this.btnCalibrate200.Size = new System.Drawing.Size(95, 22);
-            this.btnCalibrate200.TabIndex = 72;
-            this.btnCalibrate200.Text = "Offset 200";
-            this.btnCalibrate200.UseVisualStyleBackColor = true;
-            this.btnCalibrate200.Click += new System.EventHandler(this.btnCalibrate200_Click);
-            // 
-            // tbCalData200
-            // 
-            this.tbCalData200.Location = new System.Drawing.Point(295, 439);
-            this.tbCalData200.Name = "tbCalData200";
-            this.tbCalData200.Size = new System.Drawing.Size(102, 20);
-            this.tbCalData200.TabIndex = 73;
-            // 
-            // btnCalVbit200
-            // 
-            this.btnCalVbit200.Location = new System.Drawing.Point(197, 462);
-            this.btnCalVbit200.Name = "btnCalVbit200";
-            this.btnCalVbit200.Size = new System.Drawing.Size(95, 22);
-            this.btnCalVbit200.TabIndex = 74;
-            this.btnCalVbit200.Text = "V/bit 200";
-            this.btnCalVbit200.UseVisualStyleBackColor = true;
-            this.btnCalVbit200.Click += new System.EventHandler(this.btnCalVbit200_Click);
-            // 
-            // tbCalVbit200msa_CH1
-            // 
-            this.tbCalVbit200msa_CH1.Location = new System.Drawing.Point(295, 463);
-            this.tbCalVbit200msa_CH1.Name = "tbCalVbit200msa_CH1";
-            this.tbCalVbit200msa_CH1.Size = new System.Drawing.Size(102, 20);
-            this.tbCalVbit200msa_CH1.TabIndex = 75;
-            // 
             // btnCalibrateStop
             // 
-            this.btnCalibrateStop.Location = new System.Drawing.Point(197, 486);
+            this.btnCalibrateStop.Location = new System.Drawing.Point(197, 438);
             this.btnCalibrateStop.Name = "btnCalibrateStop";
             this.btnCalibrateStop.Size = new System.Drawing.Size(95, 22);
-            this.btnCalibrateStop.TabIndex = 76;
+            this.btnCalibrateStop.TabIndex = 72;
             this.btnCalibrateStop.Text = "Stop";
             this.btnCalibrateStop.UseVisualStyleBackColor = true;
             this.btnCalibrateStop.Click += new System.EventHandler(this.btnCalibrateStop_Click);
@@ -1629,17 +1595,55 @@ namespace MSO1800
             // labelCALSN
             // 
             this.labelCALSN.AutoSize = true;
-            this.labelCALSN.Location = new System.Drawing.Point(200, 514);
+            this.labelCALSN.Location = new System.Drawing.Point(200, 466);
             this.labelCALSN.Name = "labelCALSN";
-            this.labelCALSN.TabIndex = 77;
+            this.labelCALSN.TabIndex = 73;
             this.labelCALSN.Text = "Serial no.";
             // 
             // ebSerialNum
             // 
-            this.ebSerialNum.Location = new System.Drawing.Point(295, 511);
+            this.ebSerialNum.Location = new System.Drawing.Point(295, 463);
             this.ebSerialNum.Name = "ebSerialNum";
             this.ebSerialNum.Size = new System.Drawing.Size(102, 20);
-            this.ebSerialNum.TabIndex = 78;
+            this.ebSerialNum.TabIndex = 74;
+            // 
+            // bReadEprom
+            // 
+            this.bReadEprom.Location = new System.Drawing.Point(197, 486);
+            this.bReadEprom.Name = "bReadEprom";
+            this.bReadEprom.Size = new System.Drawing.Size(95, 22);
+            this.bReadEprom.TabIndex = 75;
+            this.bReadEprom.Text = "Read EEPROM";
+            this.bReadEprom.UseVisualStyleBackColor = true;
+            this.bReadEprom.Click += new System.EventHandler(this.bReadEprom_Click);
+            // 
+            // bWriteEEP
+            // 
+            this.bWriteEEP.Location = new System.Drawing.Point(295, 486);
+            this.bWriteEEP.Name = "bWriteEEP";
+            this.bWriteEEP.Size = new System.Drawing.Size(102, 22);
+            this.bWriteEEP.TabIndex = 76;
+            this.bWriteEEP.Text = "Write EEPROM";
+            this.bWriteEEP.UseVisualStyleBackColor = true;
+            this.bWriteEEP.Click += new System.EventHandler(this.bWriteEEP_Click);
+            // 
+            // bEraseEPP
+            // 
+            this.bEraseEPP.Location = new System.Drawing.Point(197, 510);
+            this.bEraseEPP.Name = "bEraseEPP";
+            this.bEraseEPP.Size = new System.Drawing.Size(95, 22);
+            this.bEraseEPP.TabIndex = 77;
+            this.bEraseEPP.Text = "Erase EEPROM";
+            this.bEraseEPP.UseVisualStyleBackColor = true;
+            // 
+            // bClearStatBoxes
+            // 
+            this.bClearStatBoxes.Location = new System.Drawing.Point(295, 510);
+            this.bClearStatBoxes.Name = "bClearStatBoxes";
+            this.bClearStatBoxes.Size = new System.Drawing.Size(102, 22);
+            this.bClearStatBoxes.TabIndex = 78;
+            this.bClearStatBoxes.Text = "Clear";
+            this.bClearStatBoxes.UseVisualStyleBackColor = true;
             // 
             // labelCalCH2
             // 
@@ -1715,43 +1719,39 @@ namespace MSO1800
             this.tbCalOffset10_CH2.Size = new System.Drawing.Size(102, 20);
             this.tbCalOffset10_CH2.TabIndex = 87;
             // 
-            // bReadEprom
+            // btnCalibrate200
             // 
-            this.bReadEprom.Location = new System.Drawing.Point(197, 654);
-            this.bReadEprom.Name = "bReadEprom";
-            this.bReadEprom.Size = new System.Drawing.Size(95, 22);
-            this.bReadEprom.TabIndex = 88;
-            this.bReadEprom.Text = "Read EEPROM";
-            this.bReadEprom.UseVisualStyleBackColor = true;
-            this.bReadEprom.Click += new System.EventHandler(this.bReadEprom_Click);
+            this.btnCalibrate200.Location = new System.Drawing.Point(197, 654);
+            this.btnCalibrate200.Name = "btnCalibrate200";
+            this.btnCalibrate200.Size = new System.Drawing.Size(95, 22);
+            this.btnCalibrate200.TabIndex = 88;
+            this.btnCalibrate200.Text = "Offset 200";
+            this.btnCalibrate200.UseVisualStyleBackColor = true;
+            this.btnCalibrate200.Click += new System.EventHandler(this.btnCalibrate200_Click);
             // 
-            // bWriteEEP
+            // tbCalData200
             // 
-            this.bWriteEEP.Location = new System.Drawing.Point(295, 654);
-            this.bWriteEEP.Name = "bWriteEEP";
-            this.bWriteEEP.Size = new System.Drawing.Size(102, 22);
-            this.bWriteEEP.TabIndex = 89;
-            this.bWriteEEP.Text = "Write EEPROM";
-            this.bWriteEEP.UseVisualStyleBackColor = true;
-            this.bWriteEEP.Click += new System.EventHandler(this.bWriteEEP_Click);
+            this.tbCalData200.Location = new System.Drawing.Point(295, 655);
+            this.tbCalData200.Name = "tbCalData200";
+            this.tbCalData200.Size = new System.Drawing.Size(102, 20);
+            this.tbCalData200.TabIndex = 89;
             // 
-            // bEraseEPP
+            // btnCalVbit200
             // 
-            this.bEraseEPP.Location = new System.Drawing.Point(197, 678);
-            this.bEraseEPP.Name = "bEraseEPP";
-            this.bEraseEPP.Size = new System.Drawing.Size(95, 22);
-            this.bEraseEPP.TabIndex = 90;
-            this.bEraseEPP.Text = "Erase EEPROM";
-            this.bEraseEPP.UseVisualStyleBackColor = true;
+            this.btnCalVbit200.Location = new System.Drawing.Point(197, 678);
+            this.btnCalVbit200.Name = "btnCalVbit200";
+            this.btnCalVbit200.Size = new System.Drawing.Size(95, 22);
+            this.btnCalVbit200.TabIndex = 90;
+            this.btnCalVbit200.Text = "V/bit 200";
+            this.btnCalVbit200.UseVisualStyleBackColor = true;
+            this.btnCalVbit200.Click += new System.EventHandler(this.btnCalVbit200_Click);
             // 
-            // bClearStatBoxes
+            // tbCalVbit200msa_CH1
             // 
-            this.bClearStatBoxes.Location = new System.Drawing.Point(295, 678);
-            this.bClearStatBoxes.Name = "bClearStatBoxes";
-            this.bClearStatBoxes.Size = new System.Drawing.Size(102, 22);
-            this.bClearStatBoxes.TabIndex = 91;
-            this.bClearStatBoxes.Text = "Clear";
-            this.bClearStatBoxes.UseVisualStyleBackColor = true;
+            this.tbCalVbit200msa_CH1.Location = new System.Drawing.Point(295, 679);
+            this.tbCalVbit200msa_CH1.Name = "tbCalVbit200msa_CH1";
+            this.tbCalVbit200msa_CH1.Size = new System.Drawing.Size(102, 20);
+            this.tbCalVbit200msa_CH1.TabIndex = 91;
             // 
             // FFTDispFFT
             // 
@@ -1918,7 +1918,7 @@ namespace MSO1800
             "dBV Peak",
             "dBV RMS"});
             this.toolStripFFTType.Name = "toolStripFFTType";
-            this.toolStripFFTType.Size = new System.Drawing.Size(100, 25);
+            this.toolStripFFTType.Size = new System.Drawing.Size(120, 25);
             this.toolStripFFTType.SelectedIndexChanged += new System.EventHandler(this.toolStripFFTType_SelectedIndexChanged);
             // 
             // toolStripSeparator3
