@@ -171,7 +171,7 @@ namespace MSO1800
             public byte TDRMode;
             public int TDRSpeed;
             public int TDRUnit;
-            public double TDRVelocityFactor;
+            public double TDRVelocityFactor = 0.66;
 
             public byte[] PGData = new byte[BufLen];
             public byte[] PGDataCalBuffer = new byte[BufLen];
