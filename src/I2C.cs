@@ -13,7 +13,8 @@ namespace MSO1800
     /// the read/write bit; DATA0 is the first bit of a data byte and DATABIT the other seven.
     /// WACKNOWLEDGE is an acknowledge bit read low (ACK) and ACKNOWLEDGE one read high (NACK).
     /// ERROR0/1 replace the bits of a byte cut short by a start or stop condition. The transfer kind
-    /// (BYTEWRITE ... SEQUENTIALREAD) goes on the sample after the transfer's start.
+    /// (BYTEWRITE ... SEQUENTIALREAD) goes on the sample after the transfer's start. ACKBIT0/1 are
+    /// listed by DisplayI2C but not written by Translate.
     /// </summary>
     public enum _I2CSTATES : byte
     {
@@ -123,7 +124,14 @@ namespace MSO1800
                 bool Stop = SclHigh && SclWasHigh && !SdaWasHigh && SdaHigh && InTransfer;
                 if (Start || Stop)
                 {
-                    // A byte still open is cut short, so its bits become errors.
+                    // The clock has stayed high since the last bit's rising edge (any later rise
+                    // would have been another bit or the acknowledge), so that rise belongs to
+                    // this start or stop and was no bit.
+                    if (BitCount > 0)
+                    {
+                        I2CDecodedData[BitIdx[--BitCount]] = 0;
+                    }
+                    // Bits left over are a byte cut short, so they become errors.
                     for (j = 0; j < BitCount; j++)
                     {
                         I2CDecodedData[BitIdx[j]] = ((LogicData[BitIdx[j]] & SDA) == SDA) ? (byte)_I2CSTATES.ERROR1 : (byte)_I2CSTATES.ERROR0;
@@ -263,14 +271,16 @@ namespace MSO1800
         {
             byte[] Decoded = frm1.HW.vars.DSOD[frmDSO.ActiveMSO].I2CDecodedData;
             int NewPos = e.NewValue;
-            if (e.OldValue < e.NewValue)
+            // The bar still holds the old position here; Mono leaves e.OldValue at -1.
+            int OldPos = vScrollBar1.Value;
+            if (OldPos < e.NewValue)
             {
                 while ((Decoded[NewPos] == 0) && (NewPos < 1000))
                 {
                     NewPos++;
                 }
             }
-            else if (e.OldValue > e.NewValue)
+            else if (OldPos > e.NewValue)
             {
                 while ((Decoded[NewPos] == 0) && (NewPos > 0))
                 {
