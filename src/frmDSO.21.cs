@@ -124,8 +124,6 @@ namespace MSO1800
             public int[] TimeDivList;
             public int[] RateList;
             public int[] TrigDelayMemory;
-            // Two further views that DisplayBody draws; no mode button selects them.
-            public const byte CompXY = 7, OffsetXY = 8;
 
             /// <summary>
             /// Out-of-range input is clamped, not refused. For example, 1500 is stored as 1000 and

@@ -571,7 +571,7 @@ namespace MSO1800
                 DisplayFFT(ggg, Disp.DataDSOArea.Left, Disp.DataDSOArea.Top, Disp.DataDSOArea.Width, Disp.DataDSOArea.Height, Disp.HorzZoomFactor, Disp.ScrollPos, gp1, gp2, lb);
 
             }
-            else if (Disp.DisplayMode == (int)frmDSO.DISPLAY_TYPE.CompXY)
+            else if (Disp.DisplayMode == (int)frmDSO.DispModes.DISP_TDR)
             {
                 DisplayDSOGrid(ggg, Disp.DataDSOArea.Left, Disp.DataDSOArea.Top, Disp.DataDSOArea.Width, Disp.DataDSOArea.Height, Disp.HorzZoomFactor, Disp.ScrollPos, Disp.DivWidth, Disp.DivHeight, gp1, gp2, gp3, lb);
 
@@ -597,7 +597,7 @@ namespace MSO1800
                 DispCursorsDSO(ggg, Disp.DataDSOArea.Left, Disp.DataDSOArea.Top, Disp.DataDSOArea.Width, Disp.DataDSOArea.Height, Disp.HorzZoomFactor, Disp.DivWidth, Disp.ScrollPos, true, ActiveMSO);
 
             }
-            else if (Disp.DisplayMode == (int)frmDSO.DISPLAY_TYPE.OffsetXY)
+            else if (Disp.DisplayMode == (int)frmDSO.DispModes.DISP_NETWORK_ANALYSIS)
             {
                 // OffsetXY draws the same traces as CompXY but without cursors.
                 DisplayDSOGrid(ggg, Disp.DataDSOArea.Left, Disp.DataDSOArea.Top, Disp.DataDSOArea.Width, Disp.DataDSOArea.Height, Disp.HorzZoomFactor, Disp.ScrollPos, Disp.DivWidth, Disp.DivHeight, gp1, gp2, gp3, lb);

@@ -130,7 +130,7 @@ namespace MSO1800
             public int TrigChan;
             public byte TrigModeDSO;
             public byte[] TrigSlope = new byte[8];
-            public double[] TrigLevel = new double[2];
+            public double[] TrigLevel = new double[8];
             public double[] TrigLevelList = new double[33];
             public int TrigWidth;
             public byte TrigOutSrc;
