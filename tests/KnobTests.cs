@@ -1,0 +1,49 @@
+using System.Collections.Generic;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+namespace MSO1800.Tests
+{
+    public class KnobTests
+    {
+        [Fact]
+        public void VKeyTurnsTheVDivKnobAndSetsTheVDivTheCaptureUses()
+        {
+            using (var form = new frmDSO())
+            {
+                form.Show();
+                var knob = (KnobControl.KnobControl)typeof(frmDSO).GetField("knobVDiv", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                var keyPress = typeof(frmDSO).GetMethod("frmDSO_KeyPress", BindingFlags.NonPublic | BindingFlags.Instance);
+                var unit = form.HW.vars.DSOD[frmDSO.ActiveMSO];
+                int before = knob.Value;
+
+                // 'v' is one step down, 'V' one step up (used when already at the bottom).
+                keyPress.Invoke(form, new object[] { form, new KeyPressEventArgs(before > 0 ? 'v' : 'V') });
+
+                Assert.Equal(before > 0 ? before - 1 : 1, knob.Value);
+                Assert.Equal(unit.VDivList[0][knob.Value], unit.vDiv[0]);
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void ValueIsHeldInRangeAndChangedFiresOnlyOnARealChange()
+        {
+            using (var knob = new KnobControl.KnobControl())
+            {
+                knob.Maximum = 8;
+                var seen = new List<int>();
+                knob.ValueChanged += s => seen.Add(((KnobControl.KnobControl)s).Value);
+
+                knob.Value = 3;
+                knob.Value = 3;
+                knob.Value = 20;
+                knob.Value = 9;
+                knob.Value = -1;
+
+                Assert.Equal(new[] { 3, 8, 0 }, seen);
+            }
+        }
+    }
+}
