@@ -130,7 +130,7 @@ namespace MSO1800
             public int TrigChan;
             public byte TrigModeDSO;
             public byte[] TrigSlope = new byte[8];
-            public double[] TrigLevel = new double[2];
+            public double[] TrigLevel = new double[8];
             public double[] TrigLevelList = new double[33];
             public int TrigWidth;
             public byte TrigOutSrc;
@@ -171,7 +171,7 @@ namespace MSO1800
             public byte TDRMode;
             public int TDRSpeed;
             public int TDRUnit;
-            public double TDRVelocityFactor;
+            public double TDRVelocityFactor = 0.66;
 
             public byte[] PGData = new byte[BufLen];
             public byte[] PGDataCalBuffer = new byte[BufLen];
