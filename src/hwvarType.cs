@@ -34,7 +34,7 @@ namespace MSO1800
         public int RisFactor = 1;
         public int RisFactorMem = 1;
         public RIS_TYPE RIS = new RIS_TYPE();
-        public int NumDataPointsPerDivision;
+        public int NumDataPointsPerDivision = 100;
         public int NumSampleRates;
         public byte CaptureMode;
         public byte[] CaptureDone = new byte[MaxMSO];
