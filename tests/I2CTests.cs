@@ -50,7 +50,7 @@ namespace MSO1800.Tests
         [Fact]
         public void I2CButtonDecodesATwoByteWriteOfTheCapture()
         {
-            using (var form = new frmDSO())
+            using (var form = Program.NewMainWindow())
             {
                 form.Show();
                 // The settings saved by an earlier run may have reopened the window at start.

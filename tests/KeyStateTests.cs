@@ -9,7 +9,7 @@ namespace MSO1800.Tests
         [Fact]
         public void KeyHeldOnTheDisplayIsReportedDown()
         {
-            using (var form = new frmDSO())
+            using (var form = Program.NewMainWindow())
             {
                 Assert.False(form.GetKeyStateTds(Keys.A));
 

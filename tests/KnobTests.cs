@@ -10,7 +10,7 @@ namespace MSO1800.Tests
         [Fact]
         public void VKeyTurnsTheVDivKnobAndSetsTheVDivTheCaptureUses()
         {
-            using (var form = new frmDSO())
+            using (var form = Program.NewMainWindow())
             {
                 form.Show();
                 var knob = (KnobControl.KnobControl)typeof(frmDSO).GetField("knobVDiv", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);

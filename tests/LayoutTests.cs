@@ -14,7 +14,7 @@ namespace MSO1800.Tests
         [Fact]
         public void GoModeAndTriggerItemsReachTheirHandlers()
         {
-            using (var form = new frmDSO())
+            using (var form = Program.NewMainWindow())
             {
                 form.Show();
 

@@ -8,7 +8,7 @@ namespace MSO1800.Tests
         [Fact]
         public void StartsInDemoModeWithoutAUnit()
         {
-            using (var form = new frmDSO())
+            using (var form = Program.NewMainWindow())
             {
                 form.Show();
                 Assert.Equal(form.HW.vars.HARDWARE_DEMO_MODE, form.HW.vars.DSOD[0].HardwareStatus);
