@@ -191,6 +191,7 @@ namespace MSO1800
         private Button btnFuncSine;
         private Button btnFuncSaw;
         private Button btnFuncTriangle;
+        private Button btnEdit;
         private TabPage tabPage1;
         private Label label20;
         private Label lbSerialStg;
@@ -432,6 +433,7 @@ namespace MSO1800
             this.btnFuncSine = new System.Windows.Forms.Button();
             this.btnFuncSaw = new System.Windows.Forms.Button();
             this.btnFuncTriangle = new System.Windows.Forms.Button();
+            this.btnEdit = new System.Windows.Forms.Button();
             this.label19 = new System.Windows.Forms.Label();
             this.cgOutConnectorMode = new System.Windows.Forms.ComboBox();
             this.cbTimeAsTime = new System.Windows.Forms.CheckBox();
@@ -635,6 +637,7 @@ namespace MSO1800
             this.tabMisc.Controls.Add(this.btnFuncSine);
             this.tabMisc.Controls.Add(this.btnFuncSaw);
             this.tabMisc.Controls.Add(this.btnFuncTriangle);
+            this.tabMisc.Controls.Add(this.btnEdit);
             this.tabMisc.Controls.Add(this.label19);
             this.tabMisc.Controls.Add(this.cgOutConnectorMode);
             this.tabMisc.Controls.Add(this.cbTimeAsTime);
@@ -758,6 +761,16 @@ namespace MSO1800
             this.btnFuncTriangle.Text = "Triangle";
             this.btnFuncTriangle.UseVisualStyleBackColor = true;
             this.btnFuncTriangle.Click += new System.EventHandler(this.btnFuncTriangle_Click);
+            // 
+            // btnEdit
+            // 
+            this.btnEdit.Location = new System.Drawing.Point(6, 153);
+            this.btnEdit.Name = "btnEdit";
+            this.btnEdit.Size = new System.Drawing.Size(121, 23);
+            this.btnEdit.TabIndex = 123;
+            this.btnEdit.Text = "Edit pattern";
+            this.btnEdit.UseVisualStyleBackColor = true;
+            this.btnEdit.Click += new System.EventHandler(this.btnEdit_Click);
             // 
             // label19
             // 

@@ -1,0 +1,117 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+namespace MSO1800.Tests
+{
+    // Drives modal dialogs from a timer: the dialog's own message loop runs the ticks.
+    internal static class Dialogs
+    {
+        // Runs Act once Cond holds, or after 5 s, so a dialog that never opens cannot hang a test.
+        public static void When(Func<bool> Cond, Action Act)
+        {
+            DateTime Until = DateTime.Now.AddSeconds(5);
+            Timer t = new Timer();
+            t.Interval = 50;
+            t.Tick += (s, e) =>
+            {
+                if (!Cond() && (DateTime.Now < Until)) return;
+                t.Stop();
+                Act();
+            };
+            t.Start();
+        }
+
+        public static void WhenOpen<T>(Action<T> Act) where T : Form
+        {
+            When(() => Application.OpenForms.OfType<T>().Any(f => f.Visible),
+                () => Act(Application.OpenForms.OfType<T>().First(f => f.Visible)));
+        }
+
+        public static T Find<T>(Form f, string Name) where T : Control
+        {
+            return (T)f.Controls.Find(Name, true)[0];
+        }
+
+        public static void Click(Form f, string Name)
+        {
+            Find<Button>(f, Name).PerformClick();
+        }
+    }
+
+    public class PGEditTests
+    {
+        private static void SelectByte(int Addr)
+        {
+            frmDSO.Disp.PGSelectionStartAddr = Addr;
+            frmDSO.Disp.PGSelectionEndAddr = Addr + 1;
+            frmDSO.Disp.PGSelectionFirstCh = 0;
+            frmDSO.Disp.PGSelectionLastCh = 7;
+        }
+
+        [Fact]
+        public void EditedPatternIsKeptAndSaved()
+        {
+            using (var form = new frmDSO())
+            {
+                form.Show();
+                var u = form.HW.vars.DSOD[frmDSO.ActiveMSO];
+                u.PGData[3] = 0x0F;
+                u.PGStartMode = 0;
+                SelectByte(3);
+                Dialogs.WhenOpen<PGEdit>(f =>
+                {
+                    Dialogs.Click(f, "btnInvert");
+                    Dialogs.Find<ComboBox>(f, "cbStartMode").SelectedIndex = 3;
+                    Dialogs.Click(f, "btnAccept");
+                });
+                form.toolStripEditPG.PerformClick();
+
+                Assert.Equal(0xF0, u.PGData[3]);
+                Assert.Equal(3, u.PGStartMode);
+                string file = Path.Combine(Path.GetTempPath(), "pgedit-test.msd");
+                typeof(frmDSO).GetMethod("FileSaveBody", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(form, new object[] { file, ".msd", false });
+                string row = File.ReadAllLines(file).SkipWhile(l => !l.StartsWith("[DataPG"))
+                    .First(l => l.StartsWith("3,"));
+                Assert.Equal("240", row.Split(',')[2]);
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void CancelFromSetupChangesNothing()
+        {
+            using (var form = new frmDSO())
+            {
+                form.Show();
+                var u = form.HW.vars.DSOD[frmDSO.ActiveMSO];
+                u.PGData[3] = 0x0F;
+                u.PGStartMode = 0;
+                SelectByte(3);
+                Dialogs.WhenOpen<frmSetup>(s =>
+                {
+                    TabPage misc = Dialogs.Find<TabPage>(s, "tabMisc");
+                    ((TabControl)misc.Parent).SelectedTab = misc;
+                    Dialogs.WhenOpen<PGEdit>(f =>
+                    {
+                        Dialogs.Click(f, "btnInvert");
+                        Dialogs.Find<ComboBox>(f, "cbStartMode").SelectedIndex = 3;
+                        Dialogs.Click(f, "btnCancel");
+                    });
+                    Dialogs.Click(s, "btnEdit");
+                    s.Close();
+                });
+                form.Setup.ShowDialog();
+
+                Assert.Equal(0x0F, u.PGData[3]);
+                Assert.Equal(0, u.PGStartMode);
+                Assert.Equal(4, frmDSO.Disp.PGSelectionEndAddr);
+                form.Close();
+            }
+        }
+    }
+}
