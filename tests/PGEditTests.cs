@@ -77,6 +77,7 @@ namespace MSO1800.Tests
                     .Invoke(form, new object[] { file, ".msd", false });
                 string row = File.ReadAllLines(file).SkipWhile(l => !l.StartsWith("[DataPG"))
                     .First(l => l.StartsWith("3,"));
+                File.Delete(file);
                 Assert.Equal("240", row.Split(',')[2]);
                 form.Close();
             }
