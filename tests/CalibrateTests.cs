@@ -9,7 +9,7 @@ namespace MSO1800.Tests
         [Fact]
         public void ProbeCalibrationKeepsCapturingAndRestoresSettings()
         {
-            using (var form = new frmDSO())
+            using (var form = Program.NewMainWindow())
             {
                 form.Show();
                 var u = form.HW.vars.DSOD[frmDSO.ActiveMSO];

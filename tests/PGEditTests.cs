@@ -55,7 +55,7 @@ namespace MSO1800.Tests
         [Fact]
         public void EditedPatternIsKeptAndSaved()
         {
-            using (var form = new frmDSO())
+            using (var form = Program.NewMainWindow())
             {
                 form.Show();
                 var u = form.HW.vars.DSOD[frmDSO.ActiveMSO];
@@ -86,7 +86,7 @@ namespace MSO1800.Tests
         [Fact]
         public void CancelFromSetupChangesNothing()
         {
-            using (var form = new frmDSO())
+            using (var form = Program.NewMainWindow())
             {
                 form.Show();
                 var u = form.HW.vars.DSOD[frmDSO.ActiveMSO];
