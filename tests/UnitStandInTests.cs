@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -74,11 +75,16 @@ namespace MSO1800.Tests
         [Fact]
         public void StartFindsTheUnitAndGoCapturesItsSignalRepeatedly()
         {
-            using (var form = new frmDSO())
+            using (var form = Program.NewMainWindow())
             {
                 form.Show();
                 var unit = form.HW.vars.DSOD[0];
                 Assert.Equal(form.HW.vars.HARDWARE_FOUND, unit.HardwareStatus);
+
+                // 500 ns a sample: one record per sample, no repetitive sampling.
+                var rate = (KnobControl.KnobControl)typeof(frmDSO).GetField("knobRate", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                rate.Value = 12;
+                Assert.Equal(1, form.HW.vars.RisFactor);
 
                 form.GoCap.PerformClick();
                 WaitFor(() => unit.TriggerCnt >= 3);
@@ -102,7 +108,7 @@ namespace MSO1800.Tests
         [Fact]
         public void CalibrationWrittenToTheEepromIsReadBackAtTheNextStart()
         {
-            using (var form = new frmDSO())
+            using (var form = Program.NewMainWindow())
             {
                 form.Show();
                 var unit = form.HW.vars.DSOD[0];
@@ -115,7 +121,7 @@ namespace MSO1800.Tests
                 form.HW.WriteEprom(form.HW.vars.serialPort1[0], frmDSO.timer1, 0);
                 form.Close();
             }
-            using (var form = new frmDSO())
+            using (var form = Program.NewMainWindow())
             {
                 form.Show();
                 var unit = form.HW.vars.DSOD[0];

@@ -8,7 +8,8 @@ BufTransUpper/BufTransLower byte pairs, '~') and answers as mso19multi reads:
       OpenSerialPort accepts), 6 = capture ready (after ArmMSO, what ReadSerial reads as
       triggered); bit 0x40 is the EEPROM's data-out line (read by SPI_Read_Gut82).
   register 1 (buffer read, ReadBuffer): 4096 bytes = 1024 records of 4 bytes: a sine on the
-      analog input and a counting pattern on the logic lines.
+      analog input (512 +/- 200 counts, period 100 samples) and a count on the logic lines
+      (one step every 8 samples).
   register 14 (control): bit 0x02 arms (ArmMSO), bit 0x01 alone resets (ResetFSM).
   register 6 (SPI lines: 0x20 select, 0x01 clock, 0x02 data in): a 128-byte EEPROM with
       read 0x03 and write 0x02 (SPI_Read_Buf_Page, SPI_Write_Buf), kept in a file so it
@@ -20,6 +21,7 @@ Usage: unit.py PTY [EEPROM_FILE]   (EEPROM_FILE defaults to eeprom.bin beside th
 """
 import math
 import os
+import random
 import sys
 import tty
 
@@ -42,10 +44,13 @@ def save_eeprom():
 def sample_block():
     # Record layout as ReadSerial decodes it: byte 0 + bits 0-1 of byte 1 = analog input
     # (10 bits), bits 2-7 of byte 1 + bits 0-3 of byte 2 = second analog field (10 bits),
-    # bits 4-7 of byte 2 + bits 0-3 of byte 3 = the 8 logic lines.
+    # bits 4-7 of byte 2 + bits 0-3 of byte 3 = the 8 logic lines. The sine (period 100
+    # samples) starts at a random point between two samples, as a signal not locked to the
+    # sample clock does; repetitive sampling (RIS) relies on that.
     out = bytearray()
+    phase = random.random()
     for i in range(1024):
-        a1 = int(round(512 + 200 * math.sin(2 * math.pi * i / 100)))
+        a1 = int(round(512 + 200 * math.sin(2 * math.pi * (i + phase) / 100)))
         a2 = 512
         la = (i >> 3) & 0xff
         out += bytes((a1 & 0xff,
@@ -54,8 +59,6 @@ def sample_block():
                       (la >> 4) & 0x0f))
     return bytes(out)
 
-
-BLOCK = sample_block()
 
 fd = os.open(port, os.O_RDWR | os.O_NOCTTY)
 tty.setraw(fd)
@@ -113,7 +116,7 @@ def write(reg, val):
         os.write(fd, bytes((status | (0x40 if spi_out else 0),)))
     elif reg == 1:
         armed = False
-        os.write(fd, BLOCK)
+        os.write(fd, sample_block())
     elif reg == 14:
         if val & 0x02:
             armed = True
