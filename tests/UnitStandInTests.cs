@@ -72,6 +72,19 @@ namespace MSO1800.Tests
             }
         }
 
+        static double Mean(double[] volts)
+        {
+            double sum = 0;
+            for (int i = 0; i < 1000; i++)
+                sum += volts[i];
+            return sum / 1000;
+        }
+
+        static KnobControl.KnobControl Knob(frmDSO form, string name)
+        {
+            return (KnobControl.KnobControl)typeof(frmDSO).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+        }
+
         [Fact]
         public void StartFindsTheUnitAndGoCapturesItsSignalRepeatedly()
         {
@@ -82,25 +95,28 @@ namespace MSO1800.Tests
                 Assert.Equal(form.HW.vars.HARDWARE_FOUND, unit.HardwareStatus);
 
                 // 500 ns a sample: one record per sample, no repetitive sampling.
-                var rate = (KnobControl.KnobControl)typeof(frmDSO).GetField("knobRate", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-                rate.Value = 12;
+                Knob(form, "knobRate").Value = 12;
                 Assert.Equal(1, form.HW.vars.RisFactor);
 
                 form.GoCap.PerformClick();
                 WaitFor(() => unit.TriggerCnt >= 3);
-                form.GoCap.PerformClick();
-
-                Assert.True(unit.TriggerCnt >= 3);
-                // The stand-in's sine: 512 +/- 200 counts; its logic lines count up every 8 samples.
+                // The stand-in's sine: +/- 200 counts; its logic lines count up every 8 samples.
                 int min = 1023, max = 0;
                 for (int i = 0; i < 1000; i++)
                 {
                     min = Math.Min(min, unit.AnalogData[0][i]);
                     max = Math.Max(max, unit.AnalogData[0][i]);
                 }
-                Assert.InRange(min, 310, 316);
-                Assert.InRange(max, 708, 714);
+                Assert.InRange(max - min, 396, 402);
                 Assert.Equal((byte)(unit.LogicData[100] + 1), unit.LogicData[108]);
+
+                // A new offset goes to the unit's offset DAC, and the next captures move by it.
+                double before = Mean(unit.AnalogVoltageData[0]), offset = unit.OffsetDbl[0];
+                Knob(form, "knobOffset").Value += 3;
+                int count = unit.TriggerCnt;
+                WaitFor(() => unit.TriggerCnt >= count + 3);
+                form.GoCap.PerformClick();
+                Assert.InRange(Mean(unit.AnalogVoltageData[0]) - before, unit.OffsetDbl[0] - offset - 10, unit.OffsetDbl[0] - offset + 10);
                 form.Close();
             }
         }

@@ -11,9 +11,10 @@ BufTransUpper/BufTransLower byte pairs, '~') and answers as mso19multi reads:
       analog input (512 +/- 200 counts, period 100 samples) and a count on the logic lines
       (one step every 8 samples).
   register 14 (control): bit 0x02 arms (ArmMSO), bit 0x01 alone resets (ResetFSM).
-  register 6 (SPI lines: 0x20 select, 0x01 clock, 0x02 data in): a 128-byte EEPROM with
-      read 0x03 and write 0x02 (SPI_Read_Buf_Page, SPI_Write_Buf), kept in a file so it
-      survives a restart; blank (zeros) until written.
+  register 6 (SPI lines: 0x01 clock, 0x02 data in, selects 0x20 and 0x10): on select 0x20 a
+      128-byte EEPROM with read 0x03 and write 0x02 (SPI_Read_Buf_Page, SPI_Write_Buf), kept
+      in a file so it survives a restart, blank (zeros) until written; on select 0x10 the
+      offset DAC (SPI_Out_DAC), whose channel 1 value shifts the analog samples.
 Registers 0-8 written while register 15 has bit 0 or 1 set (pattern and trigger-word banks)
 and all other registers are taken without an answer.
 
@@ -47,10 +48,13 @@ def sample_block():
     # bits 4-7 of byte 2 + bits 0-3 of byte 3 = the 8 logic lines. The sine (period 100
     # samples) starts at a random point between two samples, as a signal not locked to the
     # sample clock does; repetitive sampling (RIS) relies on that.
+    # The offset DAC shifts the input by OFFSET_STEP counts per DAC count from OFFSET_CENTRE.
     out = bytearray()
     phase = random.random()
+    shift = OFFSET_STEP * (offset_dac - OFFSET_CENTRE)
     for i in range(1024):
-        a1 = int(round(512 + 200 * math.sin(2 * math.pi * (i + phase) / 100)))
+        a1 = int(round(512 + shift + 200 * math.sin(2 * math.pi * (i + phase) / 100)))
+        a1 = min(max(a1, 0), 1023)
         a2 = 512
         la = (i >> 3) & 0xff
         out += bytes((a1 & 0xff,
@@ -65,18 +69,24 @@ tty.setraw(fd)
 
 armed = False
 bank = 0          # register 15 bits 0-1
-spi_lines = 0     # last register 6 value
+lines = 0         # last register 6 value
 spi_bits = 0      # bits shifted in of the current byte
 spi_byte = 0
 spi_cmd = []      # bytes received since select
 spi_out = 0       # data-out line
 spi_addr = 0
+# Channel 1 offset DAC (0..4095), set through register 6 with select 0x10 (SPI_Out_DAC).
+# The program's calibration defaults put the centre near 2080 (OffsetCenterVal) and make one
+# DAC count 0.3 ADC counts (OffsetVBit / vbit: 0.145 / 0.482, 1.45 / 4.83).
+OFFSET_CENTRE = 2080
+OFFSET_STEP = 0.3
+offset_dac = OFFSET_CENTRE
+dac_bits = 0
+dac_word = 0
 
 
-def spi(val):
-    global spi_lines, spi_bits, spi_byte, spi_cmd, spi_out, spi_addr
-    old = spi_lines
-    spi_lines = val
+def spi(val, old):
+    global spi_bits, spi_byte, spi_cmd, spi_out, spi_addr
     if not val & 0x20:
         if old & 0x20 and len(spi_cmd) > 2 and spi_cmd[0] == 0x02:
             save_eeprom()
@@ -105,8 +115,20 @@ def spi(val):
         spi_addr = (spi_addr + 1) & 0x7f
 
 
+def dac(val, old):
+    # 16 bits, MSB first, taken on the rising clock edge; flag 0x8000 = channel 1.
+    global dac_bits, dac_word, offset_dac
+    if not val & 0x10:
+        if old & 0x10 and dac_bits == 16 and dac_word & 0x8000:
+            offset_dac = dac_word & 0x0fff
+        dac_bits, dac_word = 0, 0
+    elif old & 0x10 and val & 0x01 and not old & 0x01:
+        dac_word = ((dac_word << 1) | ((val >> 1) & 1)) & 0xffff
+        dac_bits += 1
+
+
 def write(reg, val):
-    global armed, bank
+    global armed, bank, lines
     if reg == 15:
         bank = val & 0x03
     elif reg <= 8 and bank:
@@ -123,7 +145,9 @@ def write(reg, val):
         elif val & 0x01:
             armed = False
     elif reg == 6:
-        spi(val)
+        spi(val, lines)
+        dac(val, lines)
+        lines = val
 
 
 buf = b""
