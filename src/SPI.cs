@@ -540,14 +540,15 @@ namespace MSO1800
         private void vScrollBar1_Scroll(object sender, ScrollEventArgs e)
         {
             int NewPos = e.NewValue;
-            if (e.OldValue < e.NewValue)
+            // The list's position is the old one; Mono leaves e.OldValue at -1.
+            if (frmDSO.Disp.SPIScrollPos < e.NewValue)
             {
                 while ((((frm1.HW.vars.DSOD[frmDSO.ActiveMSO].SPIDecodedSIData[NewPos]) & MaskValid8Bit) != MaskValid8Bit) && (NewPos < 1000))
                 {
                     NewPos++;
                 }
             }
-            else if (e.OldValue > e.NewValue)
+            else if (frmDSO.Disp.SPIScrollPos > e.NewValue)
             {
                 while ((((frm1.HW.vars.DSOD[frmDSO.ActiveMSO].SPIDecodedSIData[NewPos]) & MaskValid8Bit) != MaskValid8Bit) && (NewPos > 0))
                 {

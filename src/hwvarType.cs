@@ -135,7 +135,8 @@ namespace MSO1800
             public int TrigWidth;
             public byte TrigOutSrc;
             public byte TrigSPIMode;
-            public string TrigLAWord = "";
+            // Eight characters, as ValidateTrigWord leaves a loaded word; frmSetup.InvertLAData indexes it by channel.
+            public string TrigLAWord = "XXXXXXXX";
             public string[] TrigI2CTrigWords = { "", "", "", "" };
             public string[] TrigSpiTrigWords = { "", "", "", "" };
 
