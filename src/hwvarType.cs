@@ -101,7 +101,8 @@ namespace MSO1800
             public byte NumPGCh;
             public byte ActiveCh;
             public bool DataValid;
-            public bool[] Display = new bool[2];
+            // The unit has one scope channel: it is shown from the start, the second is not.
+            public bool[] Display = { true, false };
             public bool AdcBypass;
             public int ReadRawWait;
             public bool ReadSerialTrigStatBusy;
@@ -140,7 +141,9 @@ namespace MSO1800
             public string[] TrigI2CTrigWords = { "", "", "", "" };
             public string[] TrigSpiTrigWords = { "", "", "", "" };
 
-            public ushort[][] AnalogData = { new ushort[BufLen], new ushort[BufLen] };
+            // Repeat (repetitive sampling) places samples up to a few RisFactor steps past the
+            // record, so the raw record has room beyond BufLen.
+            public ushort[][] AnalogData = { new ushort[BufLen + 64], new ushort[BufLen + 64] };
             public double[][] AnalogVoltageData = { new double[BufLen], new double[BufLen] };
             public double[][] AnalogVoltageDataMem = { new double[BufLen], new double[BufLen] };
             public byte[] LogicData = new byte[BufLen];
