@@ -21,7 +21,7 @@ namespace MSO1800
         /// Windows: 0 rectangular, 1 Hanning, 2 Hamming, 3 Blackman, 4 flat top.
         /// </summary>
         public void FFTR2Dif(UInt16[] Data, double[] DataRe, double[] DataIm, double[] AvgRe, double[] MemRe,
-            bool DCSuppression, UInt16 OffsetRaw, int Window, int FFTSamples, double vbit, double vDiv,
+            bool DCSuppression, double OffsetRaw, int Window, int FFTSamples, double vbit, double vDiv,
             ref double DCComp, byte FFTMode, double SampleInterval, int AvgCount, bool AvgStat)
         {
             int n = FFTSamples;
