@@ -18,7 +18,7 @@ namespace MSO1800
         /// amplitude whatever the window. DataIm is the transform's work buffer. With AvgStat
         /// set, AvgRe becomes the running mean of the last AvgCount + 1 spectra (AvgCount 0,
         /// after a reset, starts it from this one). MemRe is only written by the store menus.
-        /// Windows: 0 rectangular, 1 Hanning, 2 Hamming, 3 Blackman, 4 flat top.
+        /// Windows, in the order of the window menu: 0 rectangle, 1 Hanning, 2 Hamming, 3 Blackman.
         /// </summary>
         public void FFTR2Dif(UInt16[] Data, double[] DataRe, double[] DataIm, double[] AvgRe, double[] MemRe,
             bool DCSuppression, double OffsetRaw, int Window, int FFTSamples, double vbit, double vDiv,
@@ -82,8 +82,6 @@ namespace MSO1800
                 case 1: return 0.5 - 0.5 * Math.Cos(x);
                 case 2: return 0.54 - 0.46 * Math.Cos(x);
                 case 3: return 0.42 - 0.5 * Math.Cos(x) + 0.08 * Math.Cos(2 * x);
-                case 4: return 0.21557895 - 0.41663158 * Math.Cos(x) + 0.277263158 * Math.Cos(2 * x)
-                        - 0.083578947 * Math.Cos(3 * x) + 0.006947368 * Math.Cos(4 * x);
                 default: return 1;
             }
         }
