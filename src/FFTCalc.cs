@@ -18,7 +18,7 @@ namespace MSO1800
         /// amplitude whatever the window. DataIm is the transform's work buffer. With AvgStat
         /// set, AvgRe becomes the running mean of the last AvgCount + 1 spectra (AvgCount 0,
         /// after a reset, starts it from this one). MemRe is only written by the store menus.
-        /// Windows, in the order of the window menu: 0 rectangle, 1 Hanning, 2 Hamming, 3 Blackman.
+        /// Windows, in the window menu's order: 0 rectangle, 1 Hanning, 2 Hamming, 3 Blackman.
         /// </summary>
         public void FFTR2Dif(UInt16[] Data, double[] DataRe, double[] DataIm, double[] AvgRe, double[] MemRe,
             bool DCSuppression, double OffsetRaw, int Window, int FFTSamples, double vbit, double vDiv,

@@ -125,7 +125,7 @@ namespace MSO1800
         /// A cycle starts where the signal, having been at or below Low (20 %), rises through
         /// Mid (50 %) and goes on to High (80 %); the two levels keep noise about Mid from
         /// counting. Style 'C' returns the number of whole cycles between the first and last
-        /// such start, 'P' the mean period in sample positions (0 without a whole cycle), and
+        /// such start, 'P' the mean period in whole sample positions (0 without a whole cycle), and
         /// 'F' the frequency in Hz from SampleInterval (ns per position), also written to
         /// ReadVStg as text. FirstPos and LastPos get the first and last start (-1 if none).
         /// NumPoints caps the positions scanned.
@@ -168,7 +168,8 @@ namespace MSO1800
                 case 'C':
                     return cycles;
                 case 'P':
-                    return (cycles > 0) ? period : 0;
+                    // The caller casts to int: rounded, 9.9998 reads 10 rather than 9.
+                    return (cycles > 0) ? Math.Round(period) : 0;
                 default:
                     ReadVStg = FreqString(freq);
                     return freq;
