@@ -12,13 +12,9 @@ namespace MSO1800.Tests
 
         static frmDSO Open()
         {
-            var f = new frmDSO();
+            var f = Program.NewMainWindow();
             f.Show();
             Ctl<ToolStripButton>(f, "btnFFT").PerformClick();
-            // Settings saved by an earlier form are loaded again: start from the defaults.
-            Ctl<ToolStripComboBox>(f, "toolStripFFTWindow").SelectedIndex = 0;
-            Ctl<ToolStripComboBox>(f, "toolStripFFTType").SelectedIndex = 0;
-            f.HW.vars.DSOD[0].FFTDCSuppression = false;
             return f;
         }
 

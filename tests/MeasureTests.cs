@@ -10,14 +10,12 @@ namespace MSO1800.Tests
         [Fact]
         public void ADemoSineCaptureReadsItsAmplitudeFrequencyAndPeriod()
         {
-            using (var f = new frmDSO())
+            using (var f = Program.NewMainWindow())
             {
                 f.Show();
                 var v = f.HW.vars;
                 var d = v.DSOD[0];
-                // The demo sine (edge trigger on channel 1), 10 samples a period at 10 us a sample.
-                d.TrigChan = 0;
-                d.TrigModeDSO = 0;
+                // The demo sine at 10 us a sample: 10 samples a period.
                 v.sampleInterval = 10000;
                 v.RisFactor = 1;
                 string status = "";
