@@ -54,7 +54,7 @@ static class UnitRegistry
             }
             if (Directory.Exists(InstanceAsListed()))
             {
-                Directory.Delete(InstanceAsListed());
+                Directory.Delete(InstanceAsListed(), true);
             }
             Registry.LocalMachine.DeleteSubKeyTree(UnitKey, false);
             return 0;
