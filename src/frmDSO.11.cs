@@ -315,6 +315,8 @@ namespace MSO1800 {
 		}
 		
 		void frmDSO_KeyPress(object sender, KeyPressEventArgs e) {
+			// The form sees keys through KeyPreview; a key typed into a text box stays the box's.
+			if (ActiveControl is TextBox) return;
 			char chr = e.KeyChar;
 			switch (chr) {
 				case '.':

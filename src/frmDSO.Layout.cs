@@ -2330,6 +2330,7 @@ namespace MSO1800
             this.Controls.Add(this.btnAuto);
             this.Controls.Add(this.GoCap);
             this.Controls.Add(this.toolStrip1);
+            this.KeyPreview = true;
             this.Name = "frmDSO";
             this.Text = "Mixed Signal Oscilloscope";
             this.Load += new System.EventHandler(this.frmDSO_Load);
