@@ -306,10 +306,11 @@ namespace MSO1800
                 // place.
                 if (sbVoltCurA.SmallChange == 0)
                     sbVoltCurA.SmallChange = 3;
-                // The double position moves by NewValue - OldValue and keeps its fraction; only
+                // The double position moves by NewValue - Value (the bar still holds its old value
+                // during Scroll; mono passes OldValue as -1) and keeps its fraction; only
                 // the truncated value goes back to the bar. For example, 100.6 moved by 3 becomes
                 // 103.6 and the bar shows 103.
-                Disp.CurAVoltsPosDbl = Disp.CurAVoltsPosDbl - (e.OldValue - e.NewValue);
+                Disp.CurAVoltsPosDbl = Disp.CurAVoltsPosDbl - (sbVoltCurA.Value - e.NewValue);
                 // Clamped to the 0..1023 cursor range, the same ends the Top and Bottom menu items
                 // use.
                 if (Disp.CurAVoltsPosDbl > 1023)
@@ -326,7 +327,7 @@ namespace MSO1800
             if (sbVoltCurB.SmallChange == 0)
                 sbVoltCurB.SmallChange = 3;
             // Same movement and clamping as cursor A.
-            Disp.CurBVoltsPosDbl = Disp.CurBVoltsPosDbl - (e.OldValue - e.NewValue);
+            Disp.CurBVoltsPosDbl = Disp.CurBVoltsPosDbl - (sbVoltCurB.Value - e.NewValue);
             if (Disp.CurBVoltsPosDbl > 1023)
                 Disp.CurBVoltsPosDbl = 1023;
             else if (Disp.CurBVoltsPosDbl < 0)
@@ -673,7 +674,7 @@ namespace MSO1800
             // Positive positions are divided by SmallChange, which must not be 0 or the integer
             // division throws. The result is clamped to 0..TotalMSO-1: 25 with SmallChange 10
             // gives 2, then 1 when only two units are connected.
-            int pos = vScrollBarLA.Value - (e.OldValue - e.NewValue);
+            int pos = vScrollBarLA.Value - (vScrollBarLA.Value - e.NewValue);
             if (pos > 0)
                 pos /= vScrollBarLA.SmallChange;
             if (pos >= HW.vars.TotalMSO)
