@@ -57,6 +57,9 @@ namespace MSO1800.Tests
                 Press(form, "key L key minus");
                 Assert.Equal(levelBefore + 1, level.Value);
                 Assert.Equal(rateBefore - 1, rate.Value);
+                Press(form, "key l key plus");
+                Assert.Equal(levelBefore, level.Value);
+                Assert.Equal(rateBefore, rate.Value);
                 form.Close();
             }
         }
@@ -72,6 +75,7 @@ namespace MSO1800.Tests
                 var level = Field<KnobControl.KnobControl>(form, "knobTriggerLevel");
                 int levelBefore = level.Value;
                 word.Focus();
+                word.SelectAll();
                 Pump(300);
 
                 // '0' is also the GO key and '8' the trigger level key; 'g' and '8' are refused by the box.
