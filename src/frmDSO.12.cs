@@ -59,9 +59,10 @@ namespace MSO1800
                     {
                         // The sample index is ScrollPos plus the pixel offset divided by
                         // HorzZoomFactor. For example, ScrollPos 200, a click 150 px right of
-                        // LeftMargin and zoom 2 give sample 275. The scrollbar is set in the same
-                        // statement so it stays in step with the cursor.
-                        Disp.CurAPos = sbTimeCurA.Value = (int)Disp.ScrollPos + (int)((e.X - LeftMargin) / Disp.HorzZoomFactor);
+                        // LeftMargin and zoom 2 give sample 275. The scrollbar is set from the cursor,
+                        // which holds the position in 0..1000, so it stays in step with the cursor.
+                        Disp.CurAPos = (int)Disp.ScrollPos + (int)((e.X - LeftMargin) / Disp.HorzZoomFactor);
+                        sbTimeCurA.Value = Disp.CurAPos;
 
                         if (MouseOnScreen)
                         {
@@ -75,7 +76,8 @@ namespace MSO1800
                     }
                     else if (B)
                     {
-                        Disp.CurBPos = sbTimeCurB.Value = (int)Disp.ScrollPos + (int)((e.X - LeftMargin) / Disp.HorzZoomFactor);
+                        Disp.CurBPos = (int)Disp.ScrollPos + (int)((e.X - LeftMargin) / Disp.HorzZoomFactor);
+                        sbTimeCurB.Value = Disp.CurBPos;
 
                         if (MouseOnScreen)
                         {

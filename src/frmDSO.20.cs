@@ -259,14 +259,18 @@ namespace MSO1800
         private void contextMenuStripCurATime_ItemClicked(object sender, ToolStripItemClickedEventArgs e)
         {
             // Assigning a scrollbar Value outside Minimum..Maximum throws, so the range must
-            // include 0, 999 and the Window position. Window puts the cursor one division right of
-            // the scroll position: ScrollPos 200 with 100 points per division gives 300.
+            // include 0 and 999, and Window sets the bar from the cursor, which holds 0..1000.
+            // Window puts the cursor one division right of the scroll position: ScrollPos 200
+            // with 100 points per division gives 300.
             if (e.ClickedItem.Text == "End")
                 Disp.CurAPos = sbTimeCurA.Value = 999;
             else if (e.ClickedItem.Text == "Start")
                 Disp.CurAPos = sbTimeCurA.Value = 0;
             else if (e.ClickedItem.Text == "Window")
-                Disp.CurAPos = sbTimeCurA.Value = Disp.ScrollPos + HW.vars.NumDataPointsPerDivision;
+            {
+                Disp.CurAPos = Disp.ScrollPos + HW.vars.NumDataPointsPerDivision;
+                sbTimeCurA.Value = Disp.CurAPos;
+            }
             this.Refresh();
         }
 
@@ -284,7 +288,10 @@ namespace MSO1800
             else if (e.ClickedItem.Text == "Start")
                 Disp.CurBPos = sbTimeCurB.Value = 0;
             else if (e.ClickedItem.Text == "Window")
-                Disp.CurBPos = sbTimeCurB.Value = Disp.ScrollPos + HW.vars.NumDataPointsPerDivision;
+            {
+                Disp.CurBPos = Disp.ScrollPos + HW.vars.NumDataPointsPerDivision;
+                sbTimeCurB.Value = Disp.CurBPos;
+            }
             this.Refresh();
         }
 
