@@ -45,6 +45,18 @@ namespace MSO1800.Tests
             else Mouse(bar, bar.Width - 4, bar.Height / 2, "click 1");
         }
 
+        /// <summary>
+        /// The MSO display with the whole record on screen, as the program starts: the display
+        /// settings are static and earlier tests change them.
+        /// </summary>
+        static void ShowMsoFit(frmDSO form)
+        {
+            form.Show();
+            Field<ToolStripButton>(form, "btnTimingMSO").PerformClick();
+            Field<ToolStripMenuItem>(form, "ZoomFit").PerformClick();
+            Pump(300);
+        }
+
         static int SampleAt(int x)
         {
             return frmDSO.Disp.ScrollPos + (int)((x - frmDSO.Disp.DataDSOArea.X) / frmDSO.Disp.HorzZoomFactor);
@@ -55,8 +67,7 @@ namespace MSO1800.Tests
         {
             using (var form = Program.NewMainWindow())
             {
-                form.Show();
-                Pump(300);
+                ShowMsoFit(form);
                 Rectangle area = frmDSO.Disp.DataDSOArea;
                 int y = area.Top + area.Height / 4;
 
@@ -71,6 +82,36 @@ namespace MSO1800.Tests
                 Mouse(form, x, y, "mousedown 1 mousemove_relative -- " + (to - x) + " 0 mouseup 1");
                 Assert.Equal(SampleAt(to), frmDSO.Disp.CurAPos);
                 Assert.Equal(frmDSO.Disp.CurAPos, form.sbTimeCurA.Value);
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void TimeCursorsPlacedPastTheRecordStayOnTheirBars()
+        {
+            using (var form = Program.NewMainWindow())
+            {
+                ShowMsoFit(form);
+                Rectangle area = frmDSO.Disp.DataDSOArea;
+
+                // The readouts left of the traces are part of the data area.
+                Xdotool("keydown a");
+                Mouse(form, area.X - 20, area.Top + area.Height / 4, "click 1");
+                Xdotool("keyup a");
+                Assert.Equal(0, frmDSO.Disp.CurAPos);
+                Assert.Equal(0, form.sbTimeCurA.Value);
+
+                // The record scrolled to its end: Window is then past the last sample.
+                Field<ToolStripMenuItem>(form, "Zoom1to2").PerformClick();
+                var record = Field<HScrollBar>(form, "hScrollBar1");
+                Mouse(record, 22, record.Height / 2, "mousedown 1 mousemove_relative " + (record.Width + 50) + " 0 mouseup 1");
+                Assert.Equal(record.Maximum - record.LargeChange + 1, frmDSO.Disp.ScrollPos);
+                var menu = Field<ContextMenuStrip>(form, "contextMenuStripCurATime");
+                Mouse(form.sbTimeCurA, form.sbTimeCurA.Width / 2, form.sbTimeCurA.Height / 2, "click 3");
+                Rectangle window = menu.Items["windowToolStripMenuItem"].Bounds;
+                Mouse(menu, window.X + window.Width / 2, window.Y + window.Height / 2, "click 1");
+                Assert.Equal(1000, frmDSO.Disp.CurAPos);
+                Assert.Equal(1000, form.sbTimeCurA.Value);
                 form.Close();
             }
         }
@@ -107,8 +148,7 @@ namespace MSO1800.Tests
         {
             using (var form = Program.NewMainWindow())
             {
-                form.Show();
-                Pump(300);
+                ShowMsoFit(form);
                 foreach (var zoom in new[] { new { Item = "Zoom1to1", Factor = 1.0 }, new { Item = "Zoom1to2", Factor = 2.0 }, new { Item = "Zoom1to5", Factor = 5.0 }, new { Item = "Zoom1to10", Factor = 10.0 } })
                 {
                     Field<ToolStripMenuItem>(form, zoom.Item).PerformClick();
@@ -117,8 +157,9 @@ namespace MSO1800.Tests
 
                 var record = Field<HScrollBar>(form, "hScrollBar1");
                 Assert.True(record.Visible);
+                int before = frmDSO.Disp.ScrollPos;
                 StepDown(record);
-                Assert.Equal(record.SmallChange, frmDSO.Disp.ScrollPos);
+                Assert.Equal(before + record.SmallChange, frmDSO.Disp.ScrollPos);
 
                 Field<ToolStripMenuItem>(form, "ZoomFit").PerformClick();
                 Assert.Equal(0, frmDSO.Disp.ScrollPos);
