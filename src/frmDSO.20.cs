@@ -259,14 +259,18 @@ namespace MSO1800
         private void contextMenuStripCurATime_ItemClicked(object sender, ToolStripItemClickedEventArgs e)
         {
             // Assigning a scrollbar Value outside Minimum..Maximum throws, so the range must
-            // include 0, 999 and the Window position. Window puts the cursor one division right of
-            // the scroll position: ScrollPos 200 with 100 points per division gives 300.
+            // include 0 and 999, and Window sets the bar from the cursor, which holds 0..1000.
+            // Window puts the cursor one division right of the scroll position: ScrollPos 200
+            // with 100 points per division gives 300.
             if (e.ClickedItem.Text == "End")
                 Disp.CurAPos = sbTimeCurA.Value = 999;
             else if (e.ClickedItem.Text == "Start")
                 Disp.CurAPos = sbTimeCurA.Value = 0;
             else if (e.ClickedItem.Text == "Window")
-                Disp.CurAPos = sbTimeCurA.Value = Disp.ScrollPos + HW.vars.NumDataPointsPerDivision;
+            {
+                Disp.CurAPos = Disp.ScrollPos + HW.vars.NumDataPointsPerDivision;
+                sbTimeCurA.Value = Disp.CurAPos;
+            }
             this.Refresh();
         }
 
@@ -284,7 +288,10 @@ namespace MSO1800
             else if (e.ClickedItem.Text == "Start")
                 Disp.CurBPos = sbTimeCurB.Value = 0;
             else if (e.ClickedItem.Text == "Window")
-                Disp.CurBPos = sbTimeCurB.Value = Disp.ScrollPos + HW.vars.NumDataPointsPerDivision;
+            {
+                Disp.CurBPos = Disp.ScrollPos + HW.vars.NumDataPointsPerDivision;
+                sbTimeCurB.Value = Disp.CurBPos;
+            }
             this.Refresh();
         }
 
@@ -306,10 +313,11 @@ namespace MSO1800
                 // place.
                 if (sbVoltCurA.SmallChange == 0)
                     sbVoltCurA.SmallChange = 3;
-                // The double position moves by NewValue - OldValue and keeps its fraction; only
+                // The double position moves by NewValue - Value (the bar still holds its old value
+                // during Scroll; mono passes OldValue as -1) and keeps its fraction; only
                 // the truncated value goes back to the bar. For example, 100.6 moved by 3 becomes
                 // 103.6 and the bar shows 103.
-                Disp.CurAVoltsPosDbl = Disp.CurAVoltsPosDbl - (e.OldValue - e.NewValue);
+                Disp.CurAVoltsPosDbl = Disp.CurAVoltsPosDbl - (sbVoltCurA.Value - e.NewValue);
                 // Clamped to the 0..1023 cursor range, the same ends the Top and Bottom menu items
                 // use.
                 if (Disp.CurAVoltsPosDbl > 1023)
@@ -326,7 +334,7 @@ namespace MSO1800
             if (sbVoltCurB.SmallChange == 0)
                 sbVoltCurB.SmallChange = 3;
             // Same movement and clamping as cursor A.
-            Disp.CurBVoltsPosDbl = Disp.CurBVoltsPosDbl - (e.OldValue - e.NewValue);
+            Disp.CurBVoltsPosDbl = Disp.CurBVoltsPosDbl - (sbVoltCurB.Value - e.NewValue);
             if (Disp.CurBVoltsPosDbl > 1023)
                 Disp.CurBVoltsPosDbl = 1023;
             else if (Disp.CurBVoltsPosDbl < 0)
@@ -673,7 +681,7 @@ namespace MSO1800
             // Positive positions are divided by SmallChange, which must not be 0 or the integer
             // division throws. The result is clamped to 0..TotalMSO-1: 25 with SmallChange 10
             // gives 2, then 1 when only two units are connected.
-            int pos = vScrollBarLA.Value - (e.OldValue - e.NewValue);
+            int pos = vScrollBarLA.Value - (vScrollBarLA.Value - e.NewValue);
             if (pos > 0)
                 pos /= vScrollBarLA.SmallChange;
             if (pos >= HW.vars.TotalMSO)
