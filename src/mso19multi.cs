@@ -2920,7 +2920,7 @@ namespace MSO1800
                             {
                                 // Pulses wrap modulo 1000, so indexes 1000..1023 always stay at
                                 // the baseline.
-                                vars.DSOD[UnitNum].AnalogData[0][((NextPulseStart + TrigPosOffset) % 1000)] = xmin;
+                                vars.DSOD[UnitNum].AnalogData[0][((NextPulseStart + TrigPosOffset) % 1000 + 1000) % 1000] = xmin;
                                 NextPulseStart++;
                             }
                             NextPulseStart = jj + PulseOffset;
@@ -3102,8 +3102,8 @@ namespace MSO1800
                 int wbstart;
                 // Per5V is the number of samples each counter value is held: interval 100 gives
                 // 10. Below 1 the step branch is used, e.g. interval 5000 gives 0.2, a step of 5
-                // per sample. The counter starts at WordIn at TrigPosition and runs both ways, so
-                // TrigPosition must lie in 0..1023.
+                // per sample. The counter starts at WordIn at TrigPosition and runs both ways;
+                // with a trigger delay (TrigPosition below 0) the samples before index 0 are skipped.
                 Per5V = 1000 / (Convert.ToDouble(vars.sampleInterval));
                 if (Per5V >= 1)
                 {
@@ -3112,7 +3112,7 @@ namespace MSO1800
                     wbstart = WordIn;
                     while (pt < 1024)
                     {
-                        int m = 0;
+                        int m = Math.Max(0, -pt);
                         for (; (m < Per5V) && ((pt + m) < 1024); m++)
                         {
                             vars.DSOD[UnitNum].LogicData[pt + m] = (byte)(wbstart % 256);
@@ -3147,7 +3147,7 @@ namespace MSO1800
                     wbstart = WordIn;
                     while (pt < 1024)
                     {
-                        vars.DSOD[UnitNum].LogicData[pt] = (byte)(wbstart % 256);
+                        if (pt >= 0) vars.DSOD[UnitNum].LogicData[pt] = (byte)(wbstart % 256);
                         pt++;
                         wbstart = wbstart + QuickCompVal;
                     }
