@@ -2564,7 +2564,7 @@ namespace MSO1800
                         }
                     }
                     else if (vars.DSOD[UnitNum].TrigSlope[vars.DSOD[UnitNum].TrigChan] == 1)
-                    { if ((x > clip) && (x >= XMin1))
+                    { if ((x <= clip) && (x > XMin1))
                         {
                             TrigDataNum = i;
                             DSOSimDone = true;
@@ -2978,7 +2978,7 @@ namespace MSO1800
                         DSOSimDone = SimulateDataPulseWidthTrig(timer1, ref StatusStg, UnitNum);
                         StatusStg = "Demo data: Pulse width trigger";
                     }
-                    else if (vars.DSOD[UnitNum].TrigModeDSO == 1)
+                    else if (vars.DSOD[UnitNum].TrigModeDSO == 2)
                     {
                         DSOSimDone = SimulateDataPulseWidthTrig(timer1, ref StatusStg, UnitNum);
                         StatusStg = "Demo data: Pulse width trigger";
