@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -10,6 +11,8 @@ namespace MSO1800.Tests
     // Drives modal dialogs from a timer: the dialog's own message loop runs the ticks.
     internal static class Dialogs
     {
+        static readonly List<Timer> Pending = new List<Timer>();
+
         // Runs Act once Cond holds, or after 5 s, so a dialog that never opens cannot hang a test.
         public static void When(Func<bool> Cond, Action Act)
         {
@@ -20,9 +23,18 @@ namespace MSO1800.Tests
             {
                 if (!Cond() && (DateTime.Now < Until)) return;
                 t.Stop();
+                Pending.Remove(t);
                 Act();
             };
+            Pending.Add(t);
             t.Start();
+        }
+
+        // Stops the timers whose test has ended, so none runs its Act inside a later test.
+        public static void StopAll()
+        {
+            foreach (Timer t in Pending) t.Dispose();
+            Pending.Clear();
         }
 
         public static void WhenOpen<T>(Action<T> Act) where T : Form
@@ -72,7 +84,7 @@ namespace MSO1800.Tests
 
                 Assert.Equal(0xF0, u.PGData[3]);
                 Assert.Equal(3, u.PGStartMode);
-                string file = Path.Combine(Path.GetTempPath(), "pgedit-test.msd");
+                string file = Path.Combine(Path.GetTempPath(), "pgedit-test-" + System.Diagnostics.Process.GetCurrentProcess().Id + ".msd");
                 typeof(frmDSO).GetMethod("FileSaveBody", BindingFlags.NonPublic | BindingFlags.Instance)
                     .Invoke(form, new object[] { file, ".msd", false });
                 string row = File.ReadAllLines(file).SkipWhile(l => !l.StartsWith("[DataPG"))

@@ -76,7 +76,8 @@ namespace MSO1800.Tests
                 Dialogs.Find<CheckBox>(form.Setup, "Invert8").Checked = true;
 
                 Assert.Equal(0x01, u.LogicData[5]);
-                form.Close();
+                // Never shown, so not closed either: closing saves the settings to the folder
+                // that showing (frmDSO_Load) finds.
             }
         }
     }

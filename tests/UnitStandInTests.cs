@@ -19,7 +19,7 @@ namespace MSO1800.Tests
     {
         public static readonly string Dir = Path.GetFullPath(Path.Combine(
             AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "stubs", "unit"));
-        readonly string eeprom = Path.Combine(Path.GetTempPath(), "unit-standin-test-eeprom.bin");
+        readonly string eeprom = Path.Combine(Path.GetTempPath(), "unit-standin-test-eeprom-" + Process.GetCurrentProcess().Id + ".bin");
 
         public UnitStandIn()
         {
