@@ -879,6 +879,7 @@ namespace MSO1800
                                                         Setup.SetColor(m, 0, Color.FromArgb(a, b, c, d));
                                                         break;
 
+                                                    case "colorcurtrig":
                                                     case "colortrig":
                                                         Setup.SetColor(m, 8, Color.FromArgb(a, b, c, d));
                                                         break;
@@ -939,6 +940,7 @@ namespace MSO1800
                                                     case "colorla8":
                                                         Setup.SetColor(m, 34, Color.FromArgb(a, b, c, d));
                                                         break;
+                                                    case "colorvgrid":
                                                     case "colordsovgrid":
                                                         Setup.SetColor(m, 4, Color.FromArgb(a, b, c, d));
                                                         break;

@@ -322,6 +322,7 @@ namespace MSO1800
                                     if (param_string == "autosavesettings") {
                                         Disp.AutoSaveSettingsData = ConvertStringToBoolean(value);
                                     }
+                                    param_string = "[mso]";
 
 
                                 } else if (param_string == "[datalog]") {
@@ -358,6 +359,7 @@ namespace MSO1800
                                     } else if (param_string == "loadmemoryfromdatalogfiles") {
                                         Disp.LoadMemoryFromDatalogFiles = ConvertStringToBoolean(value);
                                     }
+                                    param_string = "[datalog]";
 
                                 }
 

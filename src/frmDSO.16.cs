@@ -441,6 +441,7 @@ namespace MSO1800
                                 obj_streamwriter.Write("\r\nMeasurementdispmean=" + Disp.Measurements[9].ToString());
                                 obj_streamwriter.Write("\r\nMeasurementdispmedian=" + Disp.Measurements[10].ToString());
                                 obj_streamwriter.Write("\r\nMeasurementdisprisetime=" + Disp.Measurements[12].ToString());
+                                obj_streamwriter.Write("\r\nMeasurementdispfalltime=" + Disp.Measurements[11].ToString());
                                 obj_streamwriter.Write("\r\nMeasurementdispacrms=" + Disp.Measurements[14].ToString());
                                 obj_streamwriter.Write("\r\nMeasurementdispcurabphase=" + Disp.Measurements[19].ToString());
                                 obj_streamwriter.Write("\r\nMeasurementdispcuradeg=" + Disp.CurADegree.ToString());
@@ -453,7 +454,6 @@ namespace MSO1800
                                 obj_streamwriter.Write("\r\ndisplaycursoratime=" + Disp.DispCurATime.ToString());
                                 obj_streamwriter.Write("\r\ndisplaycursorbtime=" + Disp.DispCurBTime.ToString());
 
-                                obj_streamwriter.Write("\r\nscrollpos=" + Disp.ScrollPos.ToString());
                                 obj_streamwriter.Write("\r\nstatescrollpos=" + Disp.StatelistScrollPos.ToString());
                                 obj_streamwriter.Write("\r\nspiscrollpos=" + Disp.SPIScrollPos.ToString());
                                 obj_streamwriter.Write("\r\ni2cscrollpos=" + Disp.I2CScrollPos.ToString());
@@ -518,6 +518,9 @@ namespace MSO1800
                                         obj_streamwriter.Write("\r\nHorzZoomStyle=Zoom1to10Expand");
                                         break;
                                 }
+                                // Written after HorzZoomStyle: opening the file applies the zoom style, which
+                                // sets the scroll position back to 0 when that zoom needs no scrolling.
+                                obj_streamwriter.Write("\r\nscrollpos=" + Disp.ScrollPos.ToString());
                                 switch (Disp.HorzZoomStylePG)
                                 {
                                     case 0:

@@ -92,7 +92,7 @@ namespace MSO1800
         {
             helpProvider1.SetHelpKeyword(tbTrigWord, "1020");
 
-            System.Drawing.Rectangle SourceRect = new System.Drawing.Rectangle(Disp.DataArea.Left, Disp.DataArea.Top, Disp.DataArea.Right, Disp.DataArea.Bottom);
+            System.Drawing.Rectangle SourceRect = System.Drawing.Rectangle.FromLTRB(Disp.DataArea.Left, Disp.DataArea.Top, Disp.DataArea.Right, Disp.DataArea.Bottom);
             int WindowBorder = (this.Width - this.ClientSize.Width) / 2;
             int WindowTitleH = this.Height - this.ClientSize.Height - (2 * WindowBorder);
             System.Drawing.Bitmap Memory = new System.Drawing.Bitmap(Disp.DataArea.Right - Disp.DataArea.Left, Disp.DataArea.Bottom - Disp.DataArea.Top,
