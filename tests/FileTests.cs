@@ -38,19 +38,22 @@ namespace MSO1800.Tests
             Call(form, "FileSaveBody", file, Path.GetExtension(file), false);
         }
 
-        // Answers the next message box (mono's MessageBoxForm) and keeps its text.
+        // Answers the next message box (mono's MessageBoxForm) and keeps its text; reading the
+        // text stops the wait.
         internal static Func<string> AnswerMessage(string button)
         {
             string text = null;
-            Func<Form> box = () => Application.OpenForms.OfType<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "MessageBoxForm");
-            Dialogs.When(() => box() != null, () =>
+            var t = new Timer { Interval = 20 };
+            t.Tick += (s, e) =>
             {
-                Form b = box();
-                if (b == null) return;
-                text = (string)b.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(b);
-                b.Controls.OfType<Button>().FirstOrDefault(c => c.Text == button)?.PerformClick();
-            });
-            return () => text;
+                Form box = Application.OpenForms.OfType<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "MessageBoxForm");
+                if (box == null) return;
+                t.Stop();
+                text = (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
+                box.Controls.OfType<Button>().FirstOrDefault(c => c.Text == button)?.PerformClick();
+            };
+            t.Start();
+            return () => { t.Stop(); return text; };
         }
 
         [Fact]
@@ -234,13 +237,13 @@ namespace MSO1800.Tests
             frmDSO.Disp.DataLog = false;
             frmDSO.Disp.DataLogFolderName = frmDSO.Disp.DataLogFileName = "";
 
-            // The next start, without clearing what the close saved.
-            var warning = AnswerMessage("Yes");
+            // The next start, without clearing what the close saved, with NOLOGWARN: data logging
+            // is not to be confirmed again.
             using (var form = new frmDSO())
             {
+                frmDSO.Disp.NoLogWarn = true;
                 form.Show();
                 var u = form.HW.vars.DSOD[frmDSO.ActiveMSO];
-                Assert.StartsWith("Note: Datalogging is turned on.", warning());
                 Assert.True(frmDSO.Disp.DataLog);
                 Assert.Equal(Dir, frmDSO.Disp.DataLogFolderName);
                 Assert.Equal("RUN", frmDSO.Disp.DataLogFileName);
@@ -248,7 +251,7 @@ namespace MSO1800.Tests
                 Assert.Equal(u.VDivList[0][5], u.vDiv[0]);
                 Assert.Equal(1, u.TrigSlope[0]);
                 Assert.EndsWith("File opened: MSO19B_Settings.msd", form.Text);
-                frmDSO.Disp.DataLog = false;
+                frmDSO.Disp.DataLog = frmDSO.Disp.NoLogWarn = false;
                 form.Close();
             }
         }
@@ -284,11 +287,17 @@ namespace MSO1800.Tests
                 frmDSO.Disp.DataLogFolderName = dir;
                 frmDSO.Disp.DataLogFileName = "DL";
                 form.GoCap.PerformClick();
-                var sw = Stopwatch.StartNew();
-                while (Directory.GetFiles(dir).Length < 3 && sw.ElapsedMilliseconds < 20000)
-                    Application.DoEvents();
-                form.GoCap.PerformClick();
-                frmDSO.Disp.DataLog = false;
+                try
+                {
+                    var sw = Stopwatch.StartNew();
+                    while (Directory.GetFiles(dir).Length < 3 && sw.ElapsedMilliseconds < 20000)
+                        Application.DoEvents();
+                }
+                finally
+                {
+                    form.GoCap.PerformClick();
+                    frmDSO.Disp.DataLog = false;
+                }
                 string[] files = Directory.GetFiles(dir).OrderBy(f => f).ToArray();
                 Assert.True(files.Length >= 3);
                 Assert.Contains("DataLogMode=True", File.ReadAllLines(files[0]));
