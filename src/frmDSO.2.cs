@@ -65,6 +65,8 @@ namespace MSO1800
             // Get the args part of the command line
             string[] args;
             args = Environment.GetCommandLineArgs();
+            HW.vars.DSOD[0].SerialNumberArg = 0;
+            HW.vars.FixedSerialNumber = 0;
             foreach (string arg in args)
             {
 
@@ -80,8 +82,6 @@ namespace MSO1800
                     Disp.EnableUserCalMode = true;
                 }
 
-                HW.vars.DSOD[0].SerialNumberArg = 0;
-                HW.vars.FixedSerialNumber = 0;
                 // The serial number follows the "SN" prefix directly, as in SN0000001. Int32.Parse
                 // throws FormatException if the rest is not all digits, and OverflowException if
                 // it is too large for an Int32.

@@ -321,7 +321,6 @@ namespace MSO1800
                         HW.vars.ForceCaptureCalled = 1;
                         HW.ForceCaptureForAutoMode(HW.vars.serialPort1[iMSO], timer1, HW.vars.DSOD[iMSO].HardwareStatus, HW.vars.DSOD[iMSO].DSOCtlBase, iMSO);
                     }
-                    int cb = HW.vars.serialPort1[0].BytesToRead;
                     if ((HW.vars.DSOD[iMSO].HardwareNeedsConfiguringMSO || HW.vars.DSOD[iMSO].HardwareNeedsConfiguringPG || HW.vars.DSOD[iMSO].HardwareNeedsConfiguringDAC))
                     {
                         // The hardware is reset only when no serial read is in progress, so a

@@ -118,7 +118,9 @@ namespace MSO1800
             public DateTime CaptureTimeDT;
             public ushort TriggerCnt;
 
-            public double[] vDiv = new double[2];
+            // A unit other than the active one is drawn before it is ever selected: it starts at
+            // 500 mV/div, where the load puts the knob.
+            public double[] vDiv = { 500, 500 };
             public double[][] VDivList = { new double[9], new double[9] };
             public double[] OffsetDbl = new double[2];
             public double[][] OffsetList = { new double[33], new double[33] };
@@ -216,9 +218,12 @@ namespace MSO1800
             public int[] OffsetCenterVal200 = new int[2];
             public int[] OffsetCenterVal200Div10 = new int[2];
             public ushort[] OffsetDacVal = new ushort[2];
-            public ushort[] CalOffsetDacTop = new ushort[2];
-            public ushort[] CalOffsetDacBottom = new ushort[2];
-            public ushort[] CalOffsetDacCenter = new ushort[2];
+            // The offset calibration's searches start from the middle of the DAC's 0..4095: each
+            // stage's first step judges a capture taken at the previous stage's DAC value, and a
+            // search starting at 0 that must go down would end there at once.
+            public ushort[] CalOffsetDacTop = { 2048, 2048 };
+            public ushort[] CalOffsetDacBottom = { 2048, 2048 };
+            public ushort[] CalOffsetDacCenter = { 2048, 2048 };
             public int[] CalOffsetDacTop200 = new int[2];
             public int[] CalOffsetDacBottom200 = new int[2];
             public int[] CalOffsetDacCenter200 = new int[2];

@@ -7,9 +7,10 @@
 # HKEY_LOCAL_MACHINE under mono is /etc/mono/registry/LocalMachine (root only); when
 # MONO_REGISTRY_PATH is set, the entries go there instead (the program must then get it too).
 # UNIT_EEPROM=<file> keeps the EEPROM image in <file> instead of eeprom.bin here.
+# UNIT=<n> (1..9) plugs in one more unit: its own pair under run<n>, on \Device\Silabser<n>.
 set -e
 dir=$(cd "$(dirname "$0")" && pwd)
-run=$dir/run
+run=$dir/run${UNIT#0}
 "$dir/stop.sh"
 mkdir -p "$run"
 gcc -shared -fPIC -o "$run/ptyioctl.so" "$dir/ptyioctl.c" -ldl
@@ -23,5 +24,5 @@ while [ ! -e "$run/host" ] || [ ! -e "$run/unit" ]; do
 done
 python3 "$dir/unit.py" "$run/unit" ${UNIT_EEPROM:+"$UNIT_EEPROM"} </dev/null >"$run/unit.log" 2>&1 &
 echo $! >"$run/unit.pid"
-mono "$run/UnitRegistry.exe" set "$run/host"
+mono "$run/UnitRegistry.exe" set "$run/host" ${UNIT:-0}
 echo "unit on $run/host"

@@ -1,9 +1,9 @@
 #!/bin/sh
 # Stands in for unplugging the instrument: stops what start.sh started (unit.py and its socat
 # pair, by their saved process ids) and removes the unit's registry entries, so the program
-# starts in its demo mode again.
+# starts in its demo mode again. UNIT=<n> unplugs the unit that UNIT=<n> start.sh plugged in.
 dir=$(cd "$(dirname "$0")" && pwd)
-run=$dir/run
+run=$dir/run${UNIT#0}
 for p in unit socat; do
     if [ -f "$run/$p.pid" ]; then
         kill "$(cat "$run/$p.pid")" 2>/dev/null
@@ -11,6 +11,6 @@ for p in unit socat; do
     fi
 done
 if [ -f "$run/UnitRegistry.exe" ]; then
-    mono "$run/UnitRegistry.exe" remove
+    mono "$run/UnitRegistry.exe" remove ${UNIT:-0}
 fi
 exit 0
