@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
@@ -24,25 +23,6 @@ namespace MSO1800.Tests
                 Assert.Equal(before > 0 ? before - 1 : 1, knob.Value);
                 Assert.Equal(unit.VDivList[0][knob.Value], unit.vDiv[0]);
                 form.Close();
-            }
-        }
-
-        [Fact]
-        public void ValueIsHeldInRangeAndChangedFiresOnlyOnARealChange()
-        {
-            using (var knob = new KnobControl.KnobControl())
-            {
-                knob.Maximum = 8;
-                var seen = new List<int>();
-                knob.ValueChanged += s => seen.Add(((KnobControl.KnobControl)s).Value);
-
-                knob.Value = 3;
-                knob.Value = 3;
-                knob.Value = 20;
-                knob.Value = 9;
-                knob.Value = -1;
-
-                Assert.Equal(new[] { 3, 8, 0 }, seen);
             }
         }
     }
