@@ -158,17 +158,26 @@ namespace MSO1800
             ChangeSelection(2);
         }
 
+        // The box's value, with text typed into it taken as Mono's NumericUpDown may not have
+        // taken it: after its value was set to the one it held, the next text typed is not parsed.
+        private static int Typed(NumericUpDown Box)
+        {
+            decimal v;
+            if (!decimal.TryParse(Box.Text, out v)) return (int)Box.Value;
+            return (int)Math.Max(Box.Minimum, Math.Min(Box.Maximum, v));
+        }
+
         private void btnAccept_Click(object sender, EventArgs e)
         {
             int m = frmDSO.ActiveMSO;
             Array.Copy(PGData, frm1.HW.vars.DSOD[m].PGData, 1024);
-            frm1.HW.vars.DSOD[m].PGStart = (int)nudStart.Value;
-            frm1.HW.vars.DSOD[m].PGEnd = (int)nudEnd.Value;
+            frm1.HW.vars.DSOD[m].PGStart = Typed(nudStart);
+            frm1.HW.vars.DSOD[m].PGEnd = Typed(nudEnd);
             if (cbRate.SelectedIndex >= 0)
                 frm1.HW.vars.DSOD[m].PGsampleInterval = Rates[cbRate.SelectedIndex];
             frm1.HW.vars.DSOD[m].PGStartMode = (byte)cbStartMode.SelectedIndex;
             frm1.HW.vars.DSOD[m].PGLoopMode = (byte)(cbLoop.Checked ? 1 : 0);
-            frm1.HW.vars.DSOD[m].PGLoopCnt = (byte)nudLoopCnt.Value;
+            frm1.HW.vars.DSOD[m].PGLoopCnt = (byte)Typed(nudLoopCnt);
             byte OutputEnable = 0;
             for (int ch = 0; ch < 8; ch++)
                 if (clbOutputEnable.GetItemChecked(ch)) OutputEnable |= (byte)(1 << ch);

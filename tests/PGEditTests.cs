@@ -78,19 +78,28 @@ namespace MSO1800.Tests
                 {
                     Dialogs.Click(f, "btnInvert");
                     Dialogs.Find<ComboBox>(f, "cbStartMode").SelectedIndex = 3;
+                    // Typed, not set with the arrows: the boxes held 0 and 1023 before.
+                    Dialogs.Find<NumericUpDown>(f, "nudStart").Text = "2";
+                    Dialogs.Find<NumericUpDown>(f, "nudEnd").Text = "7";
                     Dialogs.Click(f, "btnAccept");
                 });
+                u.PGStart = 0;
+                u.PGEnd = 1023;
                 form.toolStripEditPG.PerformClick();
 
                 Assert.Equal(0xF0, u.PGData[3]);
                 Assert.Equal(3, u.PGStartMode);
+                Assert.Equal(2, u.PGStart);
+                Assert.Equal(7, u.PGEnd);
                 string file = Path.Combine(Path.GetTempPath(), "pgedit-test-" + System.Diagnostics.Process.GetCurrentProcess().Id + ".msd");
                 typeof(frmDSO).GetMethod("FileSaveBody", BindingFlags.NonPublic | BindingFlags.Instance)
                     .Invoke(form, new object[] { file, ".msd", false });
-                string row = File.ReadAllLines(file).SkipWhile(l => !l.StartsWith("[DataPG"))
-                    .First(l => l.StartsWith("3,"));
+                string[] lines = File.ReadAllLines(file);
+                string row = lines.SkipWhile(l => !l.StartsWith("[DataPG")).First(l => l.StartsWith("3,"));
                 File.Delete(file);
                 Assert.Equal("240", row.Split(',')[2]);
+                Assert.Contains("PGStartPosition=2", lines);
+                Assert.Contains("PGEndPosition=7", lines);
                 form.Close();
             }
         }
