@@ -1753,30 +1753,8 @@ namespace MSO1800
 
                         if (HW.vars.TrigPosition < 0)
                         {
-                            // A negative position picks a delay entry by hundreds of samples after
-                            // adding 1024. For example, -200 gives 824 / 100 = 8, which matches an
-                            // entry whose first word is "8".
-                            val = (HW.vars.TrigPosition + 1024) / 100;
-
-                            if (val < 0)
-                                val = val * (-1);
-
-                            for (i = 0; i < cbTrigDelay.Items.Count; i++)
-                            {
-                                // Each delay entry is read as an integer before its first space.
-                                // Entries with no space count as 0, and the last entry that
-                                // matches wins.
-                                sampleRateStr = System.Convert.ToString(cbTrigDelay.Items[i]);
-                                n = sampleRateStr.IndexOf(' ');
-
-                                if (n >= 0)
-                                    val0 = ConvertStringToInt(sampleRateStr.Substring(0, n));
-                                else
-                                    val0 = 0;
-
-                                if (val == val0)
-                                    cbTrigDelay.SelectedIndex = i;
-                            }
+                            // The delay entry is the one that SetupTrigDelay maps this position to.
+                            SetupTrigDelay();
                         }
                         else
                         {
@@ -1797,10 +1775,11 @@ namespace MSO1800
                     MessageBox.Show("Error opening file [" + fname + "]");
                 }
 
-                // m is left at TotalMSO by the loops above when the load succeeds, so this marks
-                // the slot after the last unit, not a unit that was read.
+                // Marks the units whose data the file holds ([MultipleUnits] Total, else one) and
+                // that are connected.
                 if (ext == ".msd")
-                    HW.vars.DSOD[m].DataValid = true;
+                    for (m = 0; m < Math.Min(Math.Max(TotalMSOOld, 1), HW.vars.TotalMSO); m++)
+                        HW.vars.DSOD[m].DataValid = true;
 
                 // The data log step buttons are shown only while a data log file is open.
                 btnDataLogMinus.Visible = btnDataLogPlus.Visible = Disp.DataLogFileOpen;

@@ -666,10 +666,10 @@ namespace MSO1800
                     cbPulseWidth.Items.Add(CalcTimeFromPosition(i, 'T', true));
                 }
                 // The byte cast wraps ratios above 255, and 3 is subtracted to turn the position
-                // into a list index. The result is never below 3.
+                // into a list index; positions up to 3 give index 0.
                 widthPos = (byte)(HW.vars.DSOD[ActiveMSO].TrigWidth / HW.vars.sampleInterval); //not actual pos
 
-                if (widthPos > 3) widthPos -= 3; else widthPos = 3;
+                if (widthPos > 3) widthPos -= 3; else widthPos = 0;
 
                 cbPulseWidth.SelectedIndex = widthPos;
 

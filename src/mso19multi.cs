@@ -3728,6 +3728,7 @@ namespace MSO1800
                         // only earlier captures.
                         vars.DSOD[UnitNum].TriggerCnt = (ushort)(vars.DSOD[UnitNum].TriggerCnt + 1);
                         vars.DSOD[UnitNum].CaptureTimeDT = DateTime.Now;
+                        vars.DSOD[UnitNum].CaptureTime = vars.DSOD[UnitNum].CaptureTimeDT.ToString();
                     }
                 }
             }

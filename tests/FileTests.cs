@@ -69,6 +69,8 @@ namespace MSO1800.Tests
                 Field<KnobControl.KnobControl>(form, "knobOffset").Value = 20;
                 Field<ToolStripItem>(form, "TrigEdgeFalling").PerformClick();
                 Field<KnobControl.KnobControl>(form, "knobTriggerLevel").Value = 22;
+                ComboBox delay = Field<ComboBox>(form, "cbTrigDelay");
+                delay.SelectedIndex = 1;
                 for (int i = 0; i < 1000; i++)
                 {
                     u.AnalogVoltageData[0][i] = u.OffsetDbl[0] + 100 * Math.Sin(i / 10.0);
@@ -93,6 +95,9 @@ namespace MSO1800.Tests
                 Assert.Equal(level, u.TrigLevel[0]);
                 Assert.Equal(sample, u.AnalogVoltageData[0][123], 9);
                 Assert.Equal(200, u.LogicData[200]);
+                Assert.True(u.DataValid);
+                Assert.Equal(1, delay.SelectedIndex);
+                Assert.Equal(-1024, form.HW.vars.TrigPosition);
                 Assert.EndsWith("File opened: roundtrip.msd", form.Text);
                 form.Close();
             }

@@ -45,6 +45,12 @@ namespace MSO1800.Tests
                 Assert.True(width.Visible && width.Enabled);
                 width.SelectedIndex = 7;
                 Assert.Equal(10 * form.HW.vars.sampleInterval, unit.TrigWidth);
+                // The first width (3 samples) is shown again when the source comes back to DSO.
+                width.SelectedIndex = 0;
+                Ui.Click(form, "TrigSourceLA");
+                form.TrigSourceDSO.PerformClick();
+                Assert.Equal(0, width.SelectedIndex);
+                Assert.Equal(3 * form.HW.vars.sampleInterval, unit.TrigWidth);
                 Ui.Click(form, "TrigEdgeRising");
                 Assert.Equal(0, unit.TrigModeDSO);
                 Assert.Equal(0, unit.TrigSlope[0]);

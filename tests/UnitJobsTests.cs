@@ -131,6 +131,12 @@ namespace MSO1800.Tests
                 Assert.True(unit.TriggerCnt >= 110);
                 Assert.True(TracePixels(form) > 500);
                 form.GoCap.PerformClick();
+                // The title and a saved file give the time of the last capture.
+                Assert.NotEqual("", unit.CaptureTime);
+                Assert.EndsWith("Data captured at: " + unit.CaptureTime, form.Text);
+                string file = FileTests.NewFile("unit-capture.msd");
+                Call(form, "FileSaveBody", file, ".msd", false);
+                Assert.Contains("CaptureTime=" + unit.CaptureTime, File.ReadAllLines(file));
                 form.Close();
             }
         }
