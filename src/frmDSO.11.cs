@@ -164,8 +164,8 @@ namespace MSO1800 {
 			}
 			
 			// The list holds 99 down to 1, so index = 99 - factor*100; a velocity factor of 0.66
-			// selects index 33, the entry "66". Items are appended on every entry into this mode.
-			for (int i = 99; i > 0; i--) {
+			// selects index 33, the entry "66". It is filled on the first entry into this mode.
+			for (int i = 99; i > 0 && toolStripComboBoxVOP.Items.Count < 99; i--) {
 				toolStripComboBoxVOP.Items.Add(i.ToString());
 			}
 			toolStripComboBoxVOP.SelectedIndex = 99 - (int)(HW.vars.DSOD[ActiveMSO].TDRVelocityFactor * 100);
@@ -198,12 +198,19 @@ namespace MSO1800 {
 				HW.vars.TrigPosition = tmpDSODSettings.TrigPosition;
 				HW.vars.DSOD[ActiveMSO].LAThreshold = tmpDSODSettings.LAThreshold;
 				HW.vars.DSOD[ActiveMSO].ACDCMode[HW.vars.DSOD[ActiveMSO].ActiveCh] = tmpDSODSettings.ACDCMode;
-				HW.vars.DSOD[ActiveMSO].OffsetDbl[HW.vars.DSOD[ActiveMSO].ActiveCh] = tmpDSODSettings.OffsetDbl;
+				if (tmpDSODSettings.ACDCMode == 0) toolStripCoupleAC.PerformClick();
+				HW.vars.DSOD[ActiveMSO].OffsetDbl[HW.vars.DSOD[ActiveMSO].ActiveCh] = FindNearestOffset(tmpDSODSettings.OffsetDbl, HW.vars.DSOD[ActiveMSO].ActiveCh);
 				HW.vars.DSOD[ActiveMSO].TrigLevel[HW.vars.DSOD[ActiveMSO].TrigChan] = tmpDSODSettings.TrigLevel;
+				SetupknobTriggerLevel();
 				HW.vars.DSOD[ActiveMSO].TrigOutSrc = tmpDSODSettings.TrigOutSrc;
 				HW.vars.sampleInterval = tmpDSODSettings.sampleInterval;
 				HW.vars.NumDataPointsPerDivision = tmpDSODSettings.NumDataPointsPerDivision;
 				HW.vars.RisFactor = tmpDSODSettings.RisFactor;
+				// The rate knob goes back to the step of the restored interval (time/div = interval
+				// x points per division / RIS factor).
+				for (int j = 0; j < HW.vars.NumSampleRates; j++) {
+					if (Disp.TimeDivList[j] == HW.vars.sampleInterval * HW.vars.NumDataPointsPerDivision / HW.vars.RisFactor) knobRate.Value = j;
+				}
 				
 				HW.vars.DSOD[ActiveMSO].PGStart = tmpDSODSettings.PGStart;
 				HW.vars.DSOD[ActiveMSO].PGEnd = tmpDSODSettings.PGEnd;

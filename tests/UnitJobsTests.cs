@@ -142,7 +142,21 @@ namespace MSO1800.Tests
             {
                 Show(form);
                 var unit = form.HW.vars.DSOD[0];
+                // The settings from before TDR: a pulse-width trigger (the mode buttons then leave
+                // the level knob alone), offset and level off their TDR values, AC coupling.
+                var knobRate = (KnobControl.KnobControl)Member(form, "knobRate");
+                var knobOffset = (KnobControl.KnobControl)Member(form, "knobOffset");
+                var knobTriggerLevel = (KnobControl.KnobControl)Member(form, "knobTriggerLevel");
+                var couple = (ToolStripDropDownItem)Member(form, "toolStripCouple");
+                ((ToolStripMenuItem)Member(form, "TrigEdgeRisingWGE")).PerformClick();
+                knobOffset.Value += 2;
+                knobTriggerLevel.Value += 3;
+                int rate = knobRate.Value;
+                string rateLabel = knobRate.ItemStgList[rate], sampleRate = (string)Call(form, "GetSampleRate");
+                string offsetLabel = knobOffset.ItemStgList[knobOffset.Value], levelLabel = knobTriggerLevel.ItemStgList[knobTriggerLevel.Value], coupling = couple.Text;
+                double offset = unit.OffsetDbl[0], level = unit.TrigLevel[0];
                 ((ToolStripButton)Member(form, "btnTDR")).PerformClick();
+                ((ToolStripButton)Member(form, "TDRpulse")).PerformClick();
                 form.GoCap.PerformClick();
                 WaitFor(() => unit.TriggerCnt >= 3);
                 Assert.Equal(4, frmDSO.Disp.DisplayMode);
@@ -161,6 +175,26 @@ namespace MSO1800.Tests
                 Assert.Equal("m", at99.Substring(at99.Length - 1));
                 Assert.Equal(1.5 * double.Parse(at66.TrimEnd('c', 'k', 'm')), double.Parse(at99.TrimEnd('c', 'k', 'm')), 2);
                 form.GoCap.PerformClick();
+
+                // Leaving TDR puts the rate knob back where it was; entering again sets TDR's own
+                // rate and holds the velocity list 99 .. 1 once.
+                for (int again = 0; again < 2; again++)
+                {
+                    ((ToolStripButton)Member(form, "btnTimingDSO")).PerformClick();
+                    Assert.Equal(rate, knobRate.Value);
+                    Assert.Equal(rateLabel, knobRate.ItemStgList[knobRate.Value]);
+                    Assert.Equal(sampleRate, (string)Call(form, "GetSampleRate"));
+                    Assert.Equal(offsetLabel, knobOffset.ItemStgList[knobOffset.Value]);
+                    Assert.Equal(offset, unit.OffsetDbl[0]);
+                    Assert.Equal(levelLabel, knobTriggerLevel.ItemStgList[knobTriggerLevel.Value]);
+                    Assert.Equal(level, unit.TrigLevel[0]);
+                    Assert.Equal(coupling, couple.Text);
+                    ((ToolStripButton)Member(form, "btnTDR")).PerformClick();
+                    Assert.Equal(99, vop.Items.Count);
+                    vop.SelectedIndex = vop.Items.Count - 66;
+                    Assert.Equal("66", vop.SelectedItem);
+                    Assert.Equal(at66, (string)Call(form, "CalcTimeFromPosition", 400, 'T', true));
+                }
                 form.Close();
             }
         }
