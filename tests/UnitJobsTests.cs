@@ -207,9 +207,21 @@ namespace MSO1800.Tests
         {
             string eeprom1 = Path.Combine(Path.GetTempPath(), "unit-jobs-test-eeprom1.bin");
             File.Delete(eeprom1);
+            // A program run with unit 0 alone, before unit 1 is plugged in.
+            using (var form = Program.NewMainWindow())
+            {
+                Show(form);
+                Assert.Equal(1, form.HW.vars.TotalMSO);
+                form.Close();
+            }
             Unit("start.sh", 1, eeprom1);
             try
             {
+                // The unit key's values, where a new program process reads them, name both ports.
+                string values = File.ReadAllText(Path.Combine(Environment.GetEnvironmentVariable("MONO_REGISTRY_PATH"),
+                    "LocalMachine", "system", "currentcontrolset", "enum", "usb", "vid_3195&pid_f190", "00005a5a", "values.xml"));
+                Assert.Contains(Path.Combine(UnitStandIn.Dir, "run", "host"), values);
+                Assert.Contains(Path.Combine(UnitStandIn.Dir, "run1", "host"), values);
                 using (var form = Program.NewMainWindow())
                 {
                     Show(form);

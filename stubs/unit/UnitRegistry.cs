@@ -20,9 +20,9 @@ static class UnitRegistry
     const string Instance = "00005A5A";
 
     // Mono keeps key names in lower case, so GetSubKeyNames would list "00005a5a"; the program
-    // compares the name as Windows lists it. An empty key directory under that spelling beside
-    // the real one puts it in the list too; its values are read through the lower-case key, as
-    // mono looks every name up in lower case.
+    // compares the name as Windows lists it. A link under that spelling to the real key's
+    // directory puts it in the list too. A directory of its own would not do: with MONO_IOMAP=all
+    // mono writes values.xml to whichever spelling the directory lists first.
     static string InstanceAsListed()
     {
         string store = Environment.GetEnvironmentVariable("MONO_REGISTRY_PATH") ?? "/etc/mono/registry";
@@ -55,7 +55,7 @@ static class UnitRegistry
                 k.SetValue("HardwareID", new string[] { @"USB\Vid_3195&Pid_f190&Rev_0100", @"USB\Vid_3195&Pid_f190" },
                     RegistryValueKind.MultiString);
             }
-            Directory.CreateDirectory(InstanceAsListed());
+            Mono.Unix.Native.Syscall.symlink(Instance.ToLowerInvariant(), InstanceAsListed());
             return 0;
         }
         if ((args.Length == 1 || args.Length == 2) && args[0] == "remove")

@@ -14,7 +14,7 @@ run=$dir/run${UNIT#0}
 "$dir/stop.sh"
 mkdir -p "$run"
 gcc -shared -fPIC -o "$run/ptyioctl.so" "$dir/ptyioctl.c" -ldl
-mcs -nologo -out:"$run/UnitRegistry.exe" "$dir/UnitRegistry.cs"
+mcs -nologo -r:Mono.Posix -out:"$run/UnitRegistry.exe" "$dir/UnitRegistry.cs"
 socat pty,raw,echo=0,link="$run/host" pty,raw,echo=0,link="$run/unit" </dev/null >"$run/socat.log" 2>&1 &
 echo $! >"$run/socat.pid"
 i=0
