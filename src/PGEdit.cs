@@ -158,8 +158,8 @@ namespace MSO1800
             ChangeSelection(2);
         }
 
-        // The box's value, with text typed into it taken as Mono's NumericUpDown may not have
-        // taken it: after its value was set to the one it held, the next text typed is not parsed.
+        // The box's value, read from its text: Mono's NumericUpDown does not parse the first text
+        // typed after its value was set to the value it already held.
         private static int Typed(NumericUpDown Box)
         {
             decimal v;
