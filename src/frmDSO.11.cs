@@ -163,12 +163,12 @@ namespace MSO1800 {
 				TDRpulse.PerformClick();
 			}
 			
-			// The list holds 99 down to 1, so index = 99 - factor*100; a velocity factor of 0.66
+			// The list holds 99 down to 1, so index = 99 - factor*100 rounded; a velocity factor of 0.66
 			// selects index 33, the entry "66". It is filled on the first entry into this mode.
 			for (int i = 99; i > 0 && toolStripComboBoxVOP.Items.Count < 99; i--) {
 				toolStripComboBoxVOP.Items.Add(i.ToString());
 			}
-			toolStripComboBoxVOP.SelectedIndex = 99 - (int)(HW.vars.DSOD[ActiveMSO].TDRVelocityFactor * 100);
+			toolStripComboBoxVOP.SelectedIndex = 99 - (int)Math.Round(HW.vars.DSOD[ActiveMSO].TDRVelocityFactor * 100);
 		
 			// A capture or pattern generator that is running is stopped by clicking its go/stop
 			// button again, which toggles it.

@@ -215,15 +215,14 @@ namespace MSO1800
 
 
             // Replays the stored mode through the matching button logic so the visible controls
-            // match it. The slope is looked up with the channel that was active before this call,
-            // because TrigChan is only assigned inside each case.
+            // match it, with the slope of the analog channel it switches to.
             switch (HW.vars.DSOD[UnitNum].TrigModeDSO)
             {
                 case 1: //'rising - GE WIDTH'
-                    if (HW.vars.DSOD[UnitNum].TrigSlope[HW.vars.DSOD[ActiveMSO].TrigChan] == 0)
+                    if (HW.vars.DSOD[UnitNum].TrigSlope[TrigChanVal] == 0)
                         TrigEdgeRisingWGE_Body(UnitNum);
-                    else if (HW.vars.DSOD[UnitNum].TrigSlope[HW.vars.DSOD[ActiveMSO].TrigChan] == 1)
-                        TrigEdgeFalling_Body(UnitNum); //'Normal triggering'
+                    else if (HW.vars.DSOD[UnitNum].TrigSlope[TrigChanVal] == 1)
+                        TrigEdgeFallingWGE.PerformClick();
                     // Assigned after the replay because the Body methods may reset TrigChan to 0.
                     // Writing it last makes the requested channel win.
                     HW.vars.DSOD[UnitNum].TrigChan = TrigChanVal;
@@ -231,9 +230,9 @@ namespace MSO1800
                 case 2: //'rising - LT WIDTH'
                     // These go through PerformClick rather than calling the methods directly, so
                     // they act on ActiveMSO rather than UnitNum.
-                    if (HW.vars.DSOD[UnitNum].TrigSlope[HW.vars.DSOD[ActiveMSO].TrigChan] == 0)
+                    if (HW.vars.DSOD[UnitNum].TrigSlope[TrigChanVal] == 0)
                         TrigEdgeRisingWLT.PerformClick();
-                    else if (HW.vars.DSOD[UnitNum].TrigSlope[HW.vars.DSOD[ActiveMSO].TrigChan] == 1)
+                    else if (HW.vars.DSOD[UnitNum].TrigSlope[TrigChanVal] == 1)
                         TrigEdgeFallingWLT.PerformClick();
                     HW.vars.DSOD[UnitNum].TrigChan = TrigChanVal;
                     break;

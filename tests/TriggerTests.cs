@@ -51,6 +51,16 @@ namespace MSO1800.Tests
                 form.TrigSourceDSO.PerformClick();
                 Assert.Equal(0, width.SelectedIndex);
                 Assert.Equal(3 * form.HW.vars.sampleInterval, unit.TrigWidth);
+                // A falling width trigger stays falling through LA and back, and through DSO again.
+                Ui.Click(form, "TrigEdgeFallingWGE");
+                width.SelectedIndex = 7;
+                Ui.Click(form, "TrigSourceLA");
+                form.TrigSourceDSO.PerformClick();
+                form.TrigSourceDSO.PerformClick();
+                Assert.True(Ui.Get<ToolStripMenuItem>(form, "TrigEdgeFallingWGE").Checked);
+                Assert.Equal(1, unit.TrigModeDSO);
+                Assert.Equal(1, unit.TrigSlope[0]);
+                Assert.Equal(7, width.SelectedIndex);
                 Ui.Click(form, "TrigEdgeRising");
                 Assert.Equal(0, unit.TrigModeDSO);
                 Assert.Equal(0, unit.TrigSlope[0]);

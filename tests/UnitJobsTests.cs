@@ -180,10 +180,11 @@ namespace MSO1800.Tests
                 Assert.Equal("m", at66.Substring(at66.Length - 1));
                 Assert.Equal("m", at99.Substring(at99.Length - 1));
                 Assert.Equal(1.5 * double.Parse(at66.TrimEnd('c', 'k', 'm')), double.Parse(at99.TrimEnd('c', 'k', 'm')), 2);
+                vop.SelectedIndex = 99 - 57;
                 form.GoCap.PerformClick();
 
                 // Leaving TDR puts the rate knob back where it was; entering again sets TDR's own
-                // rate and holds the velocity list 99 .. 1 once.
+                // rate, the velocity chosen and the velocity list 99 .. 1 once.
                 for (int again = 0; again < 2; again++)
                 {
                     ((ToolStripButton)Member(form, "btnTimingDSO")).PerformClick();
@@ -197,9 +198,11 @@ namespace MSO1800.Tests
                     Assert.Equal(coupling, couple.Text);
                     ((ToolStripButton)Member(form, "btnTDR")).PerformClick();
                     Assert.Equal(99, vop.Items.Count);
+                    Assert.Equal("57", vop.SelectedItem);
                     vop.SelectedIndex = vop.Items.Count - 66;
                     Assert.Equal("66", vop.SelectedItem);
                     Assert.Equal(at66, (string)Call(form, "CalcTimeFromPosition", 400, 'T', true));
+                    vop.SelectedIndex = 99 - 57;
                 }
                 form.Close();
             }
