@@ -209,7 +209,8 @@ namespace MSO1800
                 {
                     //CS is high, skip until it's low
                     BitCount = 0;
-                    // Only the bit counter restarts when CS is high.
+                    // The bit counter and partial byte values restart when CS is high.
+                    MOSIByte = MISOByte = 0;
                     SPIDecodedSIData[Idx] = SPIDecodedSOData[Idx] = 0;
                     Idx++;
                 }

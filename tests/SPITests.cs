@@ -115,7 +115,7 @@ namespace MSO1800.Tests
         }
 
         [Fact]
-        public void DemoCountingPatternHasNoCompleteByte()
+        public void BitsCutShortByChipSelectMakeNoByte()
         {
             // The demo's logic data counts up, so CS (bit 0) goes high every other sample.
             using (var form = Program.NewMainWindow())
@@ -124,6 +124,11 @@ namespace MSO1800.Tests
                 var dlg = OpenWith(form, Enumerable.Range(0, 1024).Select(i => (byte)(i % 0x100)).ToArray());
                 Assert.Empty(Rows(form.HW.vars.DSOD[frmDSO.ActiveMSO]));
                 Assert.Equal(0, frmDSO.Disp.SPIFirstCommand);
+                dlg.Close();
+
+                // Four bits of 0xF0, then CS goes high: they take no part in the next byte.
+                dlg = OpenWith(form, Record(0xF0).Take(12).Concat(Record(0x12)).Take(1024).ToArray());
+                Assert.Equal(new[] { (16, 0xED, 0x12) }, Rows(form.HW.vars.DSOD[frmDSO.ActiveMSO]));
                 dlg.Close();
                 form.Close();
             }
