@@ -614,8 +614,8 @@ namespace MSO1800
             double TmpRange, vOffsetChange;
             byte Chan;
 
-            // Any ActiveCh other than 1 is treated as channel 0.
-            if (HW.vars.DSOD[ActiveMSO].ActiveCh == 1) Chan = 1; else Chan = 0;
+            // Any TrigChan other than 1 is treated as channel 0.
+            if (HW.vars.DSOD[ActiveMSO].TrigChan == 1) Chan = 1; else Chan = 0;
 
             TmpRange = 4 * HW.vars.DSOD[ActiveMSO].vDiv[Chan];
             vOffsetChange = TmpRange / 16;
@@ -889,10 +889,6 @@ namespace MSO1800
             double timefraction = 5;
             int i;
 
-            // The current trigger position is remembered under the new rate index before anything
-            // changes. It is read back further down when TrigPosition is negative.
-            Disp.TrigDelayMemory[knobRate.Value] = HW.vars.TrigPosition;
-
             // This is the time per sample at this setting. For example, a division time of 100
             // with 50 points per division gives 2, which selects RisFactor 5. A value of 0.5 or
             // less selects 10.
@@ -1004,6 +1000,10 @@ namespace MSO1800
                 HW.vars.DSOD[i].HardwareNeedsConfiguringMSO = true;
                 HW.vars.DSOD[i].DataValid = false;
             }
+
+            // The pre-trigger delay in use at this rate is remembered under its rate index and is
+            // read back when this rate is selected again while TrigPosition is negative.
+            Disp.TrigDelayMemory[knobRate.Value] = HW.vars.TrigPosition < 0 ? HW.vars.TrigPosition : -1;
 
             SetupSampleRateStatus();
             CalcDataAreaSize(Width, Height);

@@ -69,6 +69,15 @@ namespace MSO1800.Tests
                 // A delay entry puts the trigger before the record: 1024 samples plus a division per entry after the first.
                 Ui.Get<ComboBox>(form, "cbTrigDelay").SelectedIndex = 3;
                 Assert.Equal(-2 * form.HW.vars.NumDataPointsPerDivision - 1024, form.HW.vars.TrigPosition);
+                // The next slower rate keeps the delay's time: two divisions become one at twice the
+                // sample interval.
+                var rate = Ui.Get<KnobControl.KnobControl>(form, "knobRate");
+                rate.Value = System.Array.IndexOf(frmDSO.Disp.TimeDivList, 100000);
+                Ui.Get<ComboBox>(form, "cbTrigDelay").SelectedIndex = 3;
+                int delay = (form.HW.vars.TrigPosition + 1024) * form.HW.vars.sampleInterval;
+                rate.Value--;
+                Assert.Equal(delay, (form.HW.vars.TrigPosition + 1024) * form.HW.vars.sampleInterval);
+                Assert.Equal(2, Ui.Get<ComboBox>(form, "cbTrigDelay").SelectedIndex);
                 Ui.Get<ComboBox>(form, "cbTrigDelay").SelectedIndex = 0;
                 Assert.Equal(500, form.HW.vars.TrigPosition);
 
