@@ -439,72 +439,72 @@ namespace MSO1800
                         if (HW.vars.DSOD[idx].FFTMode == 0 || HW.vars.DSOD[idx].FFTMode == 1) { //dB10 or dB20
                             str = "\r\nIndex,Frequency(MHz),";
                             if (HW.vars.DSOD[idx].FFTDispFFTBuf[0] == true) {
-                                str += "FFT(dBm)";
+                                str += "FFT(dBm),";
                             }
                             if (HW.vars.DSOD[idx].FFTDispAvg[0] == true) {
-                                str += "FFT AVG(dBm)";
+                                str += "FFT AVG(dBm),";
                             }
                             if (HW.vars.DSOD[idx].FFTDispMem[0]==true) {
-                                str += "FFT Memory(dBm)" ;
+                                str += "FFT Memory(dBm)," ;
                             }
                             if (HW.vars.DSOD[idx].FFTMath[0]==1) {
-                                str += "FFT AVG-MEM(dBm)";
+                                str += "FFT AVG-MEM(dBm),";
                             }
                             if (HW.vars.DSOD[idx].FFTMath[0]==2) {
-                                str += "FFT MEM-AVG(dBm)";
+                                str += "FFT MEM-AVG(dBm),";
                             }
                             // Channel 2 headers are added only on units with more than one scope
                             // channel. Entries at index 1 are never read otherwise.
                             if (HW.vars.DSOD[idx].NumDSOCh>1) {
                                 if (HW.vars.DSOD[idx].FFTDispFFTBuf[1]==true) {
-                                    str += "FFT2(dBm)";
+                                    str += "FFT2(dBm),";
                                 }
                                 if (HW.vars.DSOD[idx].FFTDispAvg[1]==true) {
-                                    str += "FFT2 AVG(dBm)";
+                                    str += "FFT2 AVG(dBm),";
                                 }
                                 if (HW.vars.DSOD[idx].FFTDispMem[1]==true) {
-                                    str += "FFT2 Memory(dBm)" ;
+                                    str += "FFT2 Memory(dBm)," ;
                                 }
                                 if (HW.vars.DSOD[idx].FFTMath[1]==1) {
-                                    str += "FFT2 AVG-MEM(dBm)";
+                                    str += "FFT2 AVG-MEM(dBm),";
                                 }
                                 if (HW.vars.DSOD[idx].FFTMath[1]==2) {
-                                    str += "FFT2 MEM-AVG(dBm)";
+                                    str += "FFT2 MEM-AVG(dBm),";
                                 }
                             }
                             s.Write(str);
                         } else {
                             str = "\r\nIndex,Frequency(MHz),";
                             if (HW.vars.DSOD[idx].FFTDispFFTBuf[0]==true) {
-                                str += "FFT(V)";
+                                str += "FFT(V),";
                             }
                             if (HW.vars.DSOD[idx].FFTDispAvg[0]==true) {
-                                str += "FFT AVG(V)";
+                                str += "FFT AVG(V),";
                             }
                             if (HW.vars.DSOD[idx].FFTDispMem[0]==true) {
-                                str += "FFT Memory(V)" ;
+                                str += "FFT Memory(V)," ;
                             }
                             if (HW.vars.DSOD[idx].FFTMath[0]==1) {
-                                str += "FFT AVG-MEM(V)";
+                                str += "FFT AVG-MEM(V),";
                             }
                             if (HW.vars.DSOD[idx].FFTMath[0]==2) {
-                                str += "FFT MEM-AVG(V)";
+                                str += "FFT MEM-AVG(V),";
                             }
                             if (HW.vars.DSOD[idx].NumDSOCh > 1) {
                                 if (HW.vars.DSOD[idx].FFTDispFFTBuf[1]==true) {
-                                    str += "FFT2(V)";
+                                    str += "FFT2(V),";
                                 }
                                 if (HW.vars.DSOD[idx].FFTDispAvg[1]==true) {
-                                    str += "FFT2 AVG(V)";
+                                    str += "FFT2 AVG(V),";
                                 }
                                 if (HW.vars.DSOD[idx].FFTDispMem[1]==true) {
-                                    str += "FFT2 Memory(V)" ;
+                                    str += "FFT2 Memory(V)," ;
                                 }
                                 if (HW.vars.DSOD[idx].FFTMath[1]==1) {
-                                    str += "FFT2 AVG-MEM(V)";
+                                    str += "FFT2 AVG-MEM(V),";
                                 }
                                 if (HW.vars.DSOD[idx].FFTMath[1]==2) {
-                                    str += "FFT2 MEM-AVG(V)";
+                                    str += "FFT2 MEM-AVG(V),";
                                 }
                             }
                             s.Write(str);
