@@ -580,7 +580,7 @@ namespace MSO1800
                                 // without the other misaligns the columns.
                                 if (Disp.DispDSOMem)
                                 {
-                                    if (HW.vars.DSOD[cc].NumDSOCh == 2) o += "DSO2 memory(mV),";
+                                    if (HW.vars.DSOD[cc].NumDSOCh == 2) o += "DSO memory(mV),DSO2 memory(mV),";
                                     else o += "DSO memory(mV),";
                                 }
                                 if (Disp.LADispTimingMem) o += "LA memory(decimal),LA memory(binary),";
