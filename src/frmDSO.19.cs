@@ -108,6 +108,9 @@ namespace MSO1800
             HW.vars.DSOD[ActiveMSO].ProbeCalibrate = false;
             HW.vars.DSOD[ActiveMSO].vDiv[0] = FindNearestVDiv(CH1VDiv, 0);
             HW.vars.DSOD[ActiveMSO].vDiv[1] = FindNearestVDiv(CH2VDiv, 1);
+            HW.vars.DSOD[ActiveMSO].TrigOutSrc = trigoutsrc;
+            HW.vars.sampleInterval = oldsampleinterval;
+            HW.vars.NumDataPointsPerDivision = oldNumDataPointsPerDivision;
             SetupKnobVDiv();
             HW.vars.DSOD[ActiveMSO].OffsetDbl[0] = FindNearestOffset(CH1Offset, 0);
             HW.vars.DSOD[ActiveMSO].OffsetDbl[1] = FindNearestOffset(CH2Offset, 1);
