@@ -23,10 +23,13 @@ namespace MSO1800
                         int i;
                         // Step pattern: in each of the 16 blocks of 64 entries, entries 32..63 are
                         // set to 128 (block 1 covers 96..127), covering all 1024 entries up to
-                        // PGEnd. Entries 0..31 of each block are not written here and keep
-                        // whatever they held before.
+                        // PGEnd. Entries 0..31 of each block are set to 0.
                         for (int j = 0; j < 16; j++)
                         {
+                            for (i = 0; i < 32; i++)
+                            {
+                                HW.vars.DSOD[ActiveMSO].PGData[(j * 64) + i] = 0;
+                            }
                             for (i = 32; i < 64; i++)
                             {
                                 HW.vars.DSOD[ActiveMSO].PGData[(j * 64) + i] = 128;
