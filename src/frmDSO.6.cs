@@ -265,10 +265,10 @@ namespace MSO1800
                         Vdiv1, UnitNum);
                     pointsA[x].Y = Top + half - volts1;
                 }
-                else if (x >= 0 && k > 0)
+                else if (x > 0 && k > 0)
                 {
-                    pointsA[x].X = pointsA[k - 1].X;
-                    pointsA[x].Y = pointsA[k - 1].Y;
+                    pointsA[x].X = pointsA[x - 1].X;
+                    pointsA[x].Y = pointsA[x - 1].Y;
                 }
 
                 ScreenX++;
@@ -622,20 +622,20 @@ namespace MSO1800
                         {
                             FindFFTMinMax(HW.vars.DSOD[ActiveMSO].FFTAvgRe[Chan], ref tmpMin, ref tmpMax);
                             double tmpMaxMag = (Math.Abs(tmpMin) + Math.Abs(tmpMax)) / NumDivisionsTall;
-                            if (tmpMaxMag < MaxMag) MaxMag = tmpMaxMag;
+                            if (tmpMaxMag > MaxMag) MaxMag = tmpMaxMag;
                         }
                         if (HW.vars.DSOD[ActiveMSO].FFTDispMem[Chan])
                         {
                             FindFFTMinMax(HW.vars.DSOD[ActiveMSO].FFTMemRe[Chan], ref tmpMin, ref tmpMax);
                             double tmpMaxMag = (Math.Abs(tmpMin) + Math.Abs(tmpMax)) / NumDivisionsTall;
-                            if (tmpMaxMag < MaxMag) MaxMag = tmpMaxMag;
+                            if (tmpMaxMag > MaxMag) MaxMag = tmpMaxMag;
                         }
                         if (HW.vars.DSOD[ActiveMSO].FFTMath[Chan] == 1
                             || HW.vars.DSOD[ActiveMSO].FFTMath[Chan] == 2)
                         {
                             FindFFTMinMax(HW.vars.DSOD[ActiveMSO].FFTMathBuf[Chan], ref tmpMin, ref tmpMax);
                             double tmpMaxMag = (Math.Abs(tmpMin) + Math.Abs(tmpMax)) / NumDivisionsTall;
-                            if (tmpMaxMag < MaxMag) MaxMag = tmpMaxMag;
+                            if (tmpMaxMag > MaxMag) MaxMag = tmpMaxMag;
                         }
 
 
