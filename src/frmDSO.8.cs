@@ -437,7 +437,8 @@ namespace MSO1800
                     mymax = MeasureSetup.GetMax(HW.vars.DSOD[ActiveMSO].AnalogVoltageData[Chan], 0, 1000, HW.vars.DSOD[ActiveMSO].OffsetDbl[Chan]);
                     double A_plus, A_neg, deltaV;//voltage gnd offset delta
                     // Levels at 80%, 20% and 50% of the span from max down to min. With min -1 V
-                    // and max 3 V: RHigh = 2.2, RLow = -0.2, RMiddle = 1.0.
+                    // and max 3 V: RHigh = -0.2, RLow = 2.2, RMiddle = 1.0. RHigh goes in as the period
+                    // search's low level and RLow as its high level.
                     double RHigh = (mymin - mymax) * 0.8 + mymax;
                     double RLow = (mymin - mymax) * 0.2 + mymax;
                     double RMiddle = (mymin - mymax) * 0.5 + mymax;
@@ -570,7 +571,7 @@ namespace MSO1800
                                 deltaV = (A_plus + A_neg) / 2;
                                 // A shift smaller than one offset step would leave the setting
                                 // unchanged, so auto setup ends here.
-                                if (deltaV < dMinOffset)
+                                if (Math.Abs(deltaV) < dMinOffset)
                                 {
                                     AutoSetupNoChange = true;
                                     AutoSetupDone = true;
