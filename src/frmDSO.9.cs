@@ -661,8 +661,8 @@ namespace MSO1800
                     j = 0;
 
                 // Each instrument takes a block of 8 trace rows. Blocks keep being added while
-                // another full block still fits in the area's height.
-                while(((lytt+Disp.vertLATraceHeight*8) <= Disp.DataLAArea.Height))
+                // instruments remain and another full block still fits in the area's height.
+                while((j < HW.vars.TotalMSO) && ((lytt+Disp.vertLATraceHeight*8) <= Disp.DataLAArea.Height))
                 {
                     if (HW.vars.TotalMSO > 1)
                     {
