@@ -304,7 +304,7 @@ namespace MSO1800
             y += LineW;
             if (HW.vars.DSOD[ActiveMSO].TrigChan == 0) // DSO trigger
             {
-                if (HW.vars.DSOD[ActiveMSO].TrigChan == 0) // edge rising/falling
+                if (HW.vars.DSOD[ActiveMSO].TrigModeDSO == 0) // edge rising/falling
                 {
                     if (HW.vars.DSOD[ActiveMSO].NumDSOCh > 1) // analog 2-channel
                         Text = "DSO(A1)(" + HW.vars.DSOD[ActiveMSO].TrigLevel[HW.vars.DSOD[ActiveMSO].TrigChan].ToString() + "mv)";
@@ -320,7 +320,7 @@ namespace MSO1800
                     e.Graphics.DrawString(Text, Disp.FontText, b, x, y);
                     y += LineW;
                 }
-                else if (HW.vars.DSOD[ActiveMSO].TrigChan == 1)
+                else if (HW.vars.DSOD[ActiveMSO].TrigModeDSO == 1)
                 {
                     if (HW.vars.DSOD[ActiveMSO].NumDSOCh > 1)
                         Text = "DSO(A1) - GE(" + (HW.vars.DSOD[ActiveMSO].TrigWidth * HW.vars.sampleInterval).ToString() + "ns)";
@@ -329,7 +329,7 @@ namespace MSO1800
                     e.Graphics.DrawString(Text, Disp.FontText, b, x, y);
                     y += LineW;
                 }
-                else if (HW.vars.DSOD[ActiveMSO].TrigChan == 2) // logic trigger
+                else if (HW.vars.DSOD[ActiveMSO].TrigModeDSO == 2) // logic trigger
                 {
                     if (HW.vars.DSOD[ActiveMSO].NumDSOCh > 1)
                         Text = "DSO(A1) - LT(" + (HW.vars.DSOD[ActiveMSO].TrigWidth * HW.vars.sampleInterval).ToString() + "ns)";
@@ -341,7 +341,7 @@ namespace MSO1800
             }
             else if (HW.vars.DSOD[ActiveMSO].TrigChan == 1) // analog input 2
             {
-                if (HW.vars.DSOD[ActiveMSO].TrigChan == 0) // edge rising/falling
+                if (HW.vars.DSOD[ActiveMSO].TrigModeDSO == 0) // edge rising/falling
                 {
                     Text = "DSO(A2)(" + HW.vars.DSOD[ActiveMSO].TrigLevel[HW.vars.DSOD[ActiveMSO].TrigChan].ToString() + "mv)";
                     e.Graphics.DrawString(Text, Disp.FontText, b, x, y);
@@ -353,13 +353,13 @@ namespace MSO1800
                     e.Graphics.DrawString(Text, Disp.FontText, b, x, y);
                     y += LineW;
                 }
-                else if (HW.vars.DSOD[ActiveMSO].TrigChan == 1)
+                else if (HW.vars.DSOD[ActiveMSO].TrigModeDSO == 1)
                 {
                     Text = "DSO(A2) - GE(" + (HW.vars.DSOD[ActiveMSO].TrigWidth * HW.vars.sampleInterval).ToString() + "ns)";
                     e.Graphics.DrawString(Text, Disp.FontText, b, x, y);
                     y += LineW;
                 }
-                else if (HW.vars.DSOD[ActiveMSO].TrigChan == 2) // logic trigger
+                else if (HW.vars.DSOD[ActiveMSO].TrigModeDSO == 2) // logic trigger
                 {
                     Text = "DS(A2) - LT(" + (HW.vars.DSOD[ActiveMSO].TrigWidth * HW.vars.sampleInterval).ToString() + "ns)";
                     e.Graphics.DrawString(Text, Disp.FontText, b, x, y);
