@@ -2677,7 +2677,8 @@ namespace MSO1800
             //Display LA Invert
             Invert1.Checked = frm1.Setup.InvertLA[frmDSO.ActiveMSO][0];
             // Each Checked value here, like Invert1 above, raises the invert handler when it
-            // differs from the box's state. That handler inverts the captured LA data.
+            // differs from the box's state. That handler inverts the captured LA data only when
+            // the box differs from the stored flag.
             Invert2.Checked = frm1.Setup.InvertLA[frmDSO.ActiveMSO][1];
             Invert3.Checked = frm1.Setup.InvertLA[frmDSO.ActiveMSO][2];
             Invert4.Checked = frm1.Setup.InvertLA[frmDSO.ActiveMSO][3];
@@ -3582,7 +3583,7 @@ namespace MSO1800
             this.tbLAName7.Text = frm1.Setup.NameLA[frmDSO.ActiveMSO][6];
             this.tbLAName8.Text = frm1.Setup.NameLA[frmDSO.ActiveMSO][7];
             // A Checked value that differs from the box's current state raises CheckedChanged.
-            // That runs InvertLAData on the now-active unit.
+            // The value matches the stored flag, so the handler leaves the LA data as it is.
             Invert1.Checked = frm1.Setup.InvertLA[frmDSO.ActiveMSO][0];
             Invert2.Checked = frm1.Setup.InvertLA[frmDSO.ActiveMSO][1];
             Invert3.Checked = frm1.Setup.InvertLA[frmDSO.ActiveMSO][2];
@@ -4663,7 +4664,7 @@ namespace MSO1800
 				private void bBrowse_MouseClick(object sender, MouseEventArgs e)
 				{
 					string folderLocation;
-					folderLocation = "c:\\";
+					folderLocation = frmDSO.Disp.DataLogFolderName;
 					
 					FolderBrowserDialog folderDlg = new FolderBrowserDialog();
 					folderDlg.SelectedPath = frmDSO.Disp.DataLogFolderName;
@@ -4806,53 +4807,61 @@ namespace MSO1800
 
 				/// <summary>
 				/// This runs on every CheckedChanged, including when code assigns Checked, as Load
-				/// and RefreshButtons do. Each run inverts the stored data again, whatever the new
-				/// state is.
+				/// and RefreshButtons do. The data is inverted only when the new state differs
+				/// from the stored flag.
 				/// </summary>
 				private void Invert1_CheckedChanged(object sender, EventArgs e)
 				{
+					if (frm1.Setup.InvertLA[frmDSO.ActiveMSO][0] == Invert1.Checked) { return; }
 					frm1.Setup.InvertLA[frmDSO.ActiveMSO][0] = Invert1.Checked;
 					InvertLAData(0);
 				}
 
 				private void Invert2_CheckedChanged(object sender, EventArgs e)
 				{
+					if (frm1.Setup.InvertLA[frmDSO.ActiveMSO][1] == Invert2.Checked) { return; }
 					frm1.Setup.InvertLA[frmDSO.ActiveMSO][1] = Invert2.Checked;
 					InvertLAData(1);
 				}
 
 				private void Invert3_CheckedChanged(object sender, EventArgs e)
 				{
+					if (frm1.Setup.InvertLA[frmDSO.ActiveMSO][2] == Invert3.Checked) { return; }
 					frm1.Setup.InvertLA[frmDSO.ActiveMSO][2] = Invert3.Checked;
 					InvertLAData(2);
 				}
 
 				private void Invert4_CheckedChanged(object sender, EventArgs e)
 				{
+					if (frm1.Setup.InvertLA[frmDSO.ActiveMSO][3] == Invert4.Checked) { return; }
 					frm1.Setup.InvertLA[frmDSO.ActiveMSO][3] = Invert4.Checked;
 					InvertLAData(3);
 				}
 
 				private void Invert5_CheckedChanged(object sender, EventArgs e)
 				{
+					if (frm1.Setup.InvertLA[frmDSO.ActiveMSO][4] == Invert5.Checked) { return; }
 					frm1.Setup.InvertLA[frmDSO.ActiveMSO][4] = Invert5.Checked;
 					InvertLAData(4);
 				}
 
 				private void Invert6_CheckedChanged(object sender, EventArgs e)
 				{
+					if (frm1.Setup.InvertLA[frmDSO.ActiveMSO][5] == Invert6.Checked) { return; }
 					frm1.Setup.InvertLA[frmDSO.ActiveMSO][5] = Invert6.Checked;
 					InvertLAData(5);
 				}
 
 				private void Invert7_CheckedChanged(object sender, EventArgs e)
 				{
+					if (frm1.Setup.InvertLA[frmDSO.ActiveMSO][6] == Invert7.Checked) { return; }
 					frm1.Setup.InvertLA[frmDSO.ActiveMSO][6] = Invert7.Checked;
 					InvertLAData(6);
 				}
 
 				private void Invert8_CheckedChanged(object sender, EventArgs e)
 				{
+					if (frm1.Setup.InvertLA[frmDSO.ActiveMSO][7] == Invert8.Checked) { return; }
 					frm1.Setup.InvertLA[frmDSO.ActiveMSO][7] = Invert8.Checked;
 					InvertLAData(7);
 				}

@@ -61,6 +61,21 @@ namespace MSO1800.Tests
                 Assert.True(((Button)typeof(frmDSO).GetField("btnPG_GO_STOP", Hidden).GetValue(form)).Visible);
                 form.Close();
             }
+
+            // The next start reads the inverted channel from the settings; showing the dialog
+            // again leaves the samples and the trigger word as they are.
+            using (var form = new frmDSO())
+            {
+                form.Show();
+                var u = form.HW.vars.DSOD[frmDSO.ActiveMSO];
+                u.LogicData[0] = 0x10;
+                u.TrigLAWord = "XXXX1XXX";
+                Dialogs.WhenOpen<frmSetup>(f => Dialogs.Click(f, "button1"));
+                ((ToolStripItem)typeof(frmDSO).GetField("menuDropDownSetup", Hidden).GetValue(form)).PerformClick();
+                Assert.Equal(0x10, u.LogicData[0]);
+                Assert.Equal("XXXX1XXX", u.TrigLAWord);
+                form.Close();
+            }
         }
 
         [Fact]
