@@ -61,7 +61,7 @@ namespace MSO1800
                         // HorzZoomFactor. For example, ScrollPos 200, a click 150 px right of
                         // LeftMargin and zoom 2 give sample 275. The scrollbar is set from the cursor,
                         // which holds the position in 0..1000, so it stays in step with the cursor.
-                        Disp.CurAPos = (int)Disp.ScrollPos + (int)((e.X - LeftMargin) / Disp.HorzZoomFactor);
+                        Disp.CurAPos = Disp.ScrollPos + (int)((e.X - LeftMargin) / Disp.HorzZoomFactor);
                         sbTimeCurA.Value = Disp.CurAPos;
 
                         if (MouseOnScreen)
@@ -76,7 +76,7 @@ namespace MSO1800
                     }
                     else if (B)
                     {
-                        Disp.CurBPos = (int)Disp.ScrollPos + (int)((e.X - LeftMargin) / Disp.HorzZoomFactor);
+                        Disp.CurBPos = Disp.ScrollPos + (int)((e.X - LeftMargin) / Disp.HorzZoomFactor);
                         sbTimeCurB.Value = Disp.CurBPos;
 
                         if (MouseOnScreen)
@@ -89,7 +89,7 @@ namespace MSO1800
                     }
                     else if (TrigT)
                     {
-                        HW.vars.TrigPosition = (int)Disp.ScrollPos + (int)((e.X - LeftMargin) / Disp.HorzZoomFactor);
+                        HW.vars.TrigPosition = Disp.ScrollPos + (int)((e.X - LeftMargin) / Disp.HorzZoomFactor);
 
                         if (MouseOnScreen)
                         {

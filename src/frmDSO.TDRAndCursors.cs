@@ -45,12 +45,12 @@ namespace MSO1800
                         toolStripCoupleDC.PerformClick();
 
                         SetupKnobOffset(HW.vars.DSOD[ActiveMSO].ActiveCh);
-                        HW.vars.DSOD[ActiveMSO].OffsetDbl[(byte)(HW.vars.DSOD[ActiveMSO].ActiveCh)] =  FindNearestOffset(-1500, HW.vars.DSOD[ActiveMSO].ActiveCh);
+                        HW.vars.DSOD[ActiveMSO].OffsetDbl[HW.vars.DSOD[ActiveMSO].ActiveCh] =  FindNearestOffset(-1500, HW.vars.DSOD[ActiveMSO].ActiveCh);
 
 
-                        HW.vars.DSOD[ActiveMSO].TrigLevel[(byte)(HW.vars.DSOD[ActiveMSO].ActiveCh)] = -750;
+                        HW.vars.DSOD[ActiveMSO].TrigLevel[HW.vars.DSOD[ActiveMSO].ActiveCh] = -750;
                         SetupknobTriggerLevel();
-                        SetKnobTriggerLevelPosition(HW.vars.DSOD[ActiveMSO].TrigLevel[(byte)(HW.vars.DSOD[ActiveMSO].ActiveCh)]);
+                        SetKnobTriggerLevelPosition(HW.vars.DSOD[ActiveMSO].TrigLevel[HW.vars.DSOD[ActiveMSO].ActiveCh]);
 
                         HW.vars.DSOD[ActiveMSO].PGLoopMode = 1;
                         HW.vars.DSOD[ActiveMSO].PGStartMode = 1;
@@ -105,12 +105,12 @@ namespace MSO1800
                         toolStripCoupleDC.PerformClick();
 
                         SetupKnobOffset(HW.vars.DSOD[ActiveMSO].ActiveCh);
-                        HW.vars.DSOD[ActiveMSO].OffsetDbl[(byte)(HW.vars.DSOD[ActiveMSO].ActiveCh)] = FindNearestOffset(-1500, HW.vars.DSOD[ActiveMSO].ActiveCh);
+                        HW.vars.DSOD[ActiveMSO].OffsetDbl[HW.vars.DSOD[ActiveMSO].ActiveCh] = FindNearestOffset(-1500, HW.vars.DSOD[ActiveMSO].ActiveCh);
 
 
-                        HW.vars.DSOD[ActiveMSO].TrigLevel[(byte)(HW.vars.DSOD[ActiveMSO].ActiveCh)] = 500;
+                        HW.vars.DSOD[ActiveMSO].TrigLevel[HW.vars.DSOD[ActiveMSO].ActiveCh] = 500;
                         SetupknobTriggerLevel();
-                        SetKnobTriggerLevelPosition(HW.vars.DSOD[ActiveMSO].TrigLevel[(byte)(HW.vars.DSOD[ActiveMSO].ActiveCh)]);
+                        SetKnobTriggerLevelPosition(HW.vars.DSOD[ActiveMSO].TrigLevel[HW.vars.DSOD[ActiveMSO].ActiveCh]);
                         
                         HW.vars.DSOD[ActiveMSO].PGLoopMode = 1;
                         HW.vars.DSOD[ActiveMSO].PGStartMode = 1;

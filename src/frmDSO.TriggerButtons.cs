@@ -213,7 +213,7 @@ namespace MSO1800
 				tbSerialWd4.Text = HW.vars.DSOD[ActiveMSO].TrigSpiTrigWords[3];
 				// TrigSPIMode is used directly as the list index, so it must stay within the items
 				// of cbSPIMode.
-				cbSPIMode.SelectedIndex = (int)HW.vars.DSOD[ActiveMSO].TrigSPIMode;
+				cbSPIMode.SelectedIndex = HW.vars.DSOD[ActiveMSO].TrigSPIMode;
 				if (HW.vars.DSOD[ActiveMSO].TrigSlope[HW.vars.DSOD[ActiveMSO].TrigChan] == 0) {
 					TrigEdgeList.Image = MSO1800.Properties.Resources.btnFT;
 					TrigEdgeFT.Checked = true;
