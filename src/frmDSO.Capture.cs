@@ -25,7 +25,7 @@ namespace MSO1800
                 {
                     // Display mode 4 needs the TDR setup to be in place before the hardware
                     // starts.
-                    if (Disp.DisplayMode == 4)
+                    if (Disp.DisplayMode == (byte)DispModes.DISP_TDR)
                         SetupTDR();
                     HW.vars.GoStat = 1;
                     GoCapButtonSetup();
@@ -82,7 +82,7 @@ namespace MSO1800
                 if (HW.SimulateData(timer1, ref SimulateDataStg, iMSO))
                 {
                     HW.vars.DSOD[iMSO].TriggerCnt += 1;
-                    if (Disp.DisplayMode == 2)
+                    if (Disp.DisplayMode == (byte)DispModes.DISP_FFT)
                     {
                         // Averaging restarts once the capture count reaches the reset count. A
                         // reset count of 0 means it never restarts.
@@ -134,7 +134,7 @@ namespace MSO1800
                     HW.ReadSerial(HW.vars.serialPort1[iMSO], timer1, iMSO);
                     if (HW.vars.CaptureDone[iMSO] == 1)
                     {
-                        if (Disp.DisplayMode == 2)
+                        if (Disp.DisplayMode == (byte)DispModes.DISP_FFT)
                         {
                             int iChan;
                             for (iChan = 0; iChan < HW.vars.DSOD[iMSO].NumDSOCh; iChan++)
@@ -201,7 +201,7 @@ namespace MSO1800
                             {
                                 Disp.DataLog = false;
                             }
-                            if (Disp.DisplayMode == 2)
+                            if (Disp.DisplayMode == (byte)DispModes.DISP_FFT)
                             {
                                 // In FFT mode both the spectrum and the raw capture are saved
                                 // under the same counter.

@@ -223,7 +223,7 @@ namespace MSO1800
             Disp.PrintPointsPerPage = OldScrollPos3 - OldScrollPos2;    // number of points per page
             int TmpN = Disp.PrintPointsPerPage;
 
-            if (Disp.DisplayMode == 2)
+            if (Disp.DisplayMode == (byte)DispModes.DISP_FFT)
                 TmpN /= 2;
             switch (Disp.HorzZoomStyle)
             {

@@ -24,21 +24,21 @@ namespace MSO1800
 
             int LeftMargin = Disp.DataDSOArea.X;
 
-            if (Disp.DisplayMode == 1 || Disp.DisplayMode == 0 || Disp.DisplayMode == 3 || Disp.DisplayMode == 4 || Disp.DisplayMode == 5)
+            if (Disp.DisplayMode == (byte)DispModes.DISP_DSO_TIMING || Disp.DisplayMode == (byte)DispModes.DISP_LA_TIMING || Disp.DisplayMode == (byte)DispModes.DISP_MSO_TIMING || Disp.DisplayMode == (byte)DispModes.DISP_TDR || Disp.DisplayMode == (byte)DispModes.DISP_NETWORK_ANALYSIS)
             {
                 LeftMargin = Disp.DataDSOArea.X;
             }
-            else if (Disp.DisplayMode == 2)
+            else if (Disp.DisplayMode == (byte)DispModes.DISP_FFT)
             {
                 LeftMargin = Disp.DataDSOArea.X + Disp.MarginLeftFFT;
             }
 
-            if (Disp.DisplayMode == 0 || Disp.DisplayMode == 3)            // is LA or DSO and LA
+            if (Disp.DisplayMode == (byte)DispModes.DISP_LA_TIMING || Disp.DisplayMode == (byte)DispModes.DISP_MSO_TIMING)            // is LA or DSO and LA
             {
                 Disp.DataLAArea.Contains(e.Location);
             }
 
-            if (Disp.DisplayMode == 1 || Disp.DisplayMode == 3 || Disp.DisplayMode == 4 || Disp.DisplayMode == 5)            // is DSO or DSO and LA
+            if (Disp.DisplayMode == (byte)DispModes.DISP_DSO_TIMING || Disp.DisplayMode == (byte)DispModes.DISP_MSO_TIMING || Disp.DisplayMode == (byte)DispModes.DISP_TDR || Disp.DisplayMode == (byte)DispModes.DISP_NETWORK_ANALYSIS)            // is DSO or DSO and LA
             {
                 MouseOnScreen = Disp.DataDSOArea.Contains(e.Location);
             }
@@ -236,11 +236,11 @@ namespace MSO1800
             {
                 int LeftMargin = Disp.DataDSOArea.X;
 
-                if (Disp.DisplayMode == 1 || Disp.DisplayMode == 0 || Disp.DisplayMode == 3 || Disp.DisplayMode == 4 || Disp.DisplayMode == 5)
+                if (Disp.DisplayMode == (byte)DispModes.DISP_DSO_TIMING || Disp.DisplayMode == (byte)DispModes.DISP_LA_TIMING || Disp.DisplayMode == (byte)DispModes.DISP_MSO_TIMING || Disp.DisplayMode == (byte)DispModes.DISP_TDR || Disp.DisplayMode == (byte)DispModes.DISP_NETWORK_ANALYSIS)
                 {
                     LeftMargin = Disp.DataDSOArea.X;
                 }
-                else if (Disp.DisplayMode == 2)
+                else if (Disp.DisplayMode == (byte)DispModes.DISP_FFT)
                 {
                     LeftMargin = Disp.DataDSOArea.X + Disp.MarginLeftFFT;
                 }

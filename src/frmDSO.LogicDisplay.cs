@@ -357,7 +357,7 @@ namespace MSO1800
 
             // In display mode 4 the position is shown as a distance. TDRUnit 1 selects inch, foot
             // and mile units, and any other value selects metric units.
-            if (Disp.DisplayMode == 4)
+            if (Disp.DisplayMode == (byte)DispModes.DISP_TDR)
             {   
                     double vel;
                     if (HW.vars.DSOD[0].TDRUnit == 1)
@@ -516,7 +516,7 @@ namespace MSO1800
             double DTime = 0;
             string PosStg = " ";
 
-            if (Disp.DisplayMode == 4)
+            if (Disp.DisplayMode == (byte)DispModes.DISP_TDR)
             {
                     //Get meters for return wave to current x location.
                     double vel = 30.0;
@@ -739,7 +739,7 @@ namespace MSO1800
                     PathChA.AddLines(pointsCurTTime);
                     ggg.DrawPath(PenCurTime, PathChA);
                     // Cursor letters are drawn above the LA area only in display mode 0.
-                    if (Disp.DisplayMode == 0)
+                    if (Disp.DisplayMode == (byte)DispModes.DISP_LA_TIMING)
                     {
                         string TimingString = "T";
                         howBigAreThey = ggg.MeasureString(TimingString, Disp.FontText);
@@ -757,7 +757,7 @@ namespace MSO1800
                     pointsCurATime[1].Y = Top + Height;
                     PathChB.AddLines(pointsCurATime);
                     ggg.DrawPath(PenCurA, PathChB);
-                    if (Disp.DisplayMode == 0)
+                    if (Disp.DisplayMode == (byte)DispModes.DISP_LA_TIMING)
                     {
                         string TimingString = "A";
                         howBigAreThey = ggg.MeasureString(TimingString, Disp.FontText);
@@ -775,7 +775,7 @@ namespace MSO1800
                     pointsCurBTime[1].Y = Top + Height;
                     PathChC.AddLines(pointsCurBTime);
                     ggg.DrawPath(PenCurB, PathChC);
-                    if (Disp.DisplayMode == 0)
+                    if (Disp.DisplayMode == (byte)DispModes.DISP_LA_TIMING)
                     {
                         string TimingString = "B";
                         howBigAreThey = ggg.MeasureString(TimingString, Disp.FontText);

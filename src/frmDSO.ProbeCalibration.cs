@@ -44,7 +44,7 @@ namespace MSO1800
         {
             helpProvider1.SetHelpKeyword(this.tbTrigWord, "1027");          // help additions
 
-            if ((frmDSO.Disp.DisplayMode != 3) && (frmDSO.Disp.DisplayMode != 1))
+            if ((frmDSO.Disp.DisplayMode != (byte)DispModes.DISP_MSO_TIMING) && (frmDSO.Disp.DisplayMode != (byte)DispModes.DISP_DSO_TIMING))
             {
                 this.btnTimingDSO.PerformClick();
             }
@@ -145,7 +145,7 @@ namespace MSO1800
             int oldPGstart = HW.vars.DSOD[ActiveMSO].PGStart;
             int oldPGend = HW.vars.DSOD[ActiveMSO].PGEnd;
             // Make sure we're in Timing Mode or DSO mode
-            if ((frmDSO.Disp.DisplayMode != 3) && (frmDSO.Disp.DisplayMode != 1))
+            if ((frmDSO.Disp.DisplayMode != (byte)DispModes.DISP_MSO_TIMING) && (frmDSO.Disp.DisplayMode != (byte)DispModes.DISP_DSO_TIMING))
             {
                 this.btnTimingDSO.PerformClick();
             }
@@ -261,7 +261,7 @@ namespace MSO1800
             int oldPGstart = HW.vars.DSOD[ActiveMSO].PGStart;
             int oldPGend = HW.vars.DSOD[ActiveMSO].PGEnd;
             // Make sure we're in Timing Mode or DSO mode
-            if ((frmDSO.Disp.DisplayMode != 3) && (frmDSO.Disp.DisplayMode != 1))
+            if ((frmDSO.Disp.DisplayMode != (byte)DispModes.DISP_MSO_TIMING) && (frmDSO.Disp.DisplayMode != (byte)DispModes.DISP_DSO_TIMING))
             {
                 this.btnTimingDSO.PerformClick();
             }
@@ -442,7 +442,7 @@ namespace MSO1800
             knobVDiv2.Invalidate();
             btnCH1.BackColor = Setup.GetColor(0, ActiveMSO, 9);
             btnCH2.BackColor = Setup.GetColor(0, ActiveMSO, 14);
-            if (Disp.DisplayMode == 2) FFTSetupVertZoomButtons();
+            if (Disp.DisplayMode == (byte)DispModes.DISP_FFT) FFTSetupVertZoomButtons();
             RefreshScreen();
             if (iflag == true)
                 timer1.Start();

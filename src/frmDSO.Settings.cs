@@ -385,7 +385,7 @@ namespace MSO1800
             this.saveFileDialog1.FilterIndex = 1;
 
             // The FFT export choice is offered only in DisplayMode 2.
-            if (Disp.DisplayMode == 2) {
+            if (Disp.DisplayMode == (byte)DispModes.DISP_FFT) {
                 this.saveFileDialog1.Filter = "Data & settings (*.MSD)|*.MSD|Settings only(*.MSS)|*.MSS|Export (*.CSV)|*.CSV|FFT Export (*.FFT)|*.FFT";
             } else
                 this.saveFileDialog1.Filter = "Data & settings (*.MSD)|*.MSD|Settings only(*.MSS)|*.MSS|Export (*.CSV)|*.CSV";

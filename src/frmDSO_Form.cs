@@ -257,7 +257,7 @@ namespace MSO1800
             {
                 Disp.MultiMSODispArea.Y = Disp.DataArea.Y;
 
-                if (Disp.DisplayMode == 1 || Disp.DisplayMode == DISP_DSO_LAS)
+                if (Disp.DisplayMode == (byte)DispModes.DISP_DSO_TIMING || Disp.DisplayMode == DISP_DSO_LAS)
                 {
                     Disp.MultiMSODispArea.Height = (rdMSO0.Height) + (3 * Disp.FontText.Height);
 
@@ -449,7 +449,7 @@ namespace MSO1800
 
             }
 
-            if (Disp.DisplayMode == 0 || Disp.DisplayMode == DISP_DSO_LAS)
+            if (Disp.DisplayMode == (byte)DispModes.DISP_LA_TIMING || Disp.DisplayMode == DISP_DSO_LAS)
             {
                 if (HW.vars.TotalMSO > 1)
                 {
@@ -487,7 +487,7 @@ namespace MSO1800
             numLines = HW.vars.TotalMSO * pktmemPerLine; //8 or 9 extra lines below for pktmem, buffer, etc.
             Disp.NumLAScreenCh = numLines;
 
-            if (Disp.DisplayMode == 0 || Disp.DisplayMode == DISP_DSO_LAS) //determine LA Scope parameters
+            if (Disp.DisplayMode == (byte)DispModes.DISP_LA_TIMING || Disp.DisplayMode == DISP_DSO_LAS) //determine LA Scope parameters
             {
                 // In overlay mode, LA traces get 30% of the height. When timing memory is also
                 // shown, the available height is split across twice as many lines.
@@ -543,7 +543,7 @@ namespace MSO1800
                 if (Disp.LADispTimingMem == true) heightMem = (int)((Disp.NumLAScreenCh + 1) * Disp.vertLATraceHeight);
             }
 
-            if (Disp.DisplayMode == 1 || Disp.DisplayMode == 5 || Disp.DisplayMode == DISP_TDR || Disp.DisplayMode == DISP_DSO_LAS || Disp.DisplayMode == DISP_CAL || Disp.DisplayMode == DISP_FFT)
+            if (Disp.DisplayMode == (byte)DispModes.DISP_DSO_TIMING || Disp.DisplayMode == (byte)DispModes.DISP_NETWORK_ANALYSIS || Disp.DisplayMode == DISP_TDR || Disp.DisplayMode == DISP_DSO_LAS || Disp.DisplayMode == DISP_CAL || Disp.DisplayMode == DISP_FFT)
             {
                 // The DSO area gets whatever height the LA traces and timing memory leave, less
                 // the scrollbar when it is shown.
@@ -580,9 +580,9 @@ namespace MSO1800
                 hScrollBar1.Left = vScrollBar1.Right;
             }
 
-            if (Disp.DisplayMode == 0 || Disp.DisplayMode == DISP_DSO_LAS) //need LA traces
+            if (Disp.DisplayMode == (byte)DispModes.DISP_LA_TIMING || Disp.DisplayMode == DISP_DSO_LAS) //need LA traces
             {
-                if (Disp.DisplayMode == 0) Disp.DataLAArea.Y = Disp.DataArea.Top + heightDSO + Disp.FontText.Height + 5 + Disp.MarginTop;
+                if (Disp.DisplayMode == (byte)DispModes.DISP_LA_TIMING) Disp.DataLAArea.Y = Disp.DataArea.Top + heightDSO + Disp.FontText.Height + 5 + Disp.MarginTop;
                 else Disp.DataLAArea.Y = Disp.DataArea.Top + heightDSO + 5 + Disp.MarginTop;
 
                 if (hScrollBar1.Visible) Disp.DataLAArea.Y += hScrollBar1.Height;

@@ -4254,7 +4254,7 @@ namespace MSO1800
             int j;
             // Custom patterns are used only for display modes 1, 3 and 4. Every other mode gets
             // dotted grid lines.
-            if ((frmDSO.Disp.DisplayMode == 1) || (frmDSO.Disp.DisplayMode == 3) || (frmDSO.Disp.DisplayMode == 4))
+            if ((frmDSO.Disp.DisplayMode == (byte)frmDSO.DispModes.DISP_DSO_TIMING) || (frmDSO.Disp.DisplayMode == (byte)frmDSO.DispModes.DISP_MSO_TIMING) || (frmDSO.Disp.DisplayMode == (byte)frmDSO.DispModes.DISP_TDR))
             {
                 // A short, wide division gets dotted lines. Worked numbers: width 90 and height 25
                 // gives 25 < 30 and 25 <= 27, so dots; height 28 fails the second test.

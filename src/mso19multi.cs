@@ -1242,7 +1242,7 @@ namespace MSO1800
                 // table in display mode 4. Example: 500 at interval 10 outside mode 4 gives 509 =
                 // 0x01FD, sent as LSB 0xFD to register 7 and MSB 0x01 to register 8. On a negative
                 // word the count adds to the magnitude: -100 at interval 10 becomes 0x806D.
-                if (frmDSO.Disp.DisplayMode == 4)
+                if (frmDSO.Disp.DisplayMode == (byte)frmDSO.DispModes.DISP_TDR)
                 {
                     if (vars.sampleInterval == 5)
                     {
@@ -2626,7 +2626,7 @@ namespace MSO1800
                     vars.DSOD[UnitNum].AnalogData[AnalogTrigChMask][i] = (UInt16)clip;
                 }
                 // Square wave of 712 and 312 counts, switching every 25 samples.
-                if (frmDSO.Disp.DisplayMode == 6)
+                if (frmDSO.Disp.DisplayMode == (byte)frmDSO.DispModes.DISP_XY)
                 {
                     for (i = 0; i < 1024; i++)
                     {
@@ -2667,7 +2667,7 @@ namespace MSO1800
                     vars.DSOD[UnitNum].LogicData[i] = (byte)((i + TrigDataNum) % 0x100);
                 }
                 InvertLAData(UnitNum);
-                if (frmDSO.Disp.DisplayMode == 2)
+                if (frmDSO.Disp.DisplayMode == (byte)frmDSO.DispModes.DISP_FFT)
                 {
                     if ((vars.DSOD[UnitNum].FFTAvgResetCount[0] > 0) &&
                       (vars.DSOD[UnitNum].FFTAVGCaptureCount[0] >= vars.DSOD[UnitNum].FFTAvgResetCount[0]))
@@ -2935,7 +2935,7 @@ namespace MSO1800
                     vars.DSOD[UnitNum].LogicData[i] = (byte)((i + TrigDataNum) % 0x100);
                 }
                 InvertLAData(UnitNum);
-                if (frmDSO.Disp.DisplayMode == 2)
+                if (frmDSO.Disp.DisplayMode == (byte)frmDSO.DispModes.DISP_FFT)
                 {
                     if ((vars.DSOD[UnitNum].FFTAvgResetCount[0] > 0) &&
                       (vars.DSOD[UnitNum].FFTAVGCaptureCount[0] >= vars.DSOD[UnitNum].FFTAvgResetCount[0]))
@@ -3164,7 +3164,7 @@ namespace MSO1800
                         wbstart = wbstart - QuickCompVal;
                     }
                 }
-                if (frmDSO.Disp.DisplayMode == 2)
+                if (frmDSO.Disp.DisplayMode == (byte)frmDSO.DispModes.DISP_FFT)
                 {
                     if ((vars.DSOD[UnitNum].FFTAvgResetCount[0] > 0) &&
                       (vars.DSOD[UnitNum].FFTAVGCaptureCount[0] >= vars.DSOD[UnitNum].FFTAvgResetCount[0]))
@@ -3705,7 +3705,7 @@ namespace MSO1800
                         {
                             Filter1(1, UnitNum);
                         }
-                        if (frmDSO.Disp.DisplayMode == 2)
+                        if (frmDSO.Disp.DisplayMode == (byte)frmDSO.DispModes.DISP_FFT)
                         {
                             if ((vars.DSOD[UnitNum].FFTAvgResetCount[0] > 0) &&
                               (vars.DSOD[UnitNum].FFTAVGCaptureCount[0] >= vars.DSOD[UnitNum].FFTAvgResetCount[0]))
