@@ -546,30 +546,30 @@ namespace MSO1800
 
         private void tbSerialWd1_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
         {
-            TrigWordKeyPres(ref tbSerialWd1, ref e);
+            TrigWordKeyPress(ref tbSerialWd1, ref e);
         }
 
         private void tbSerialWd2_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
         {
-            TrigWordKeyPres(ref tbSerialWd2, ref e);
+            TrigWordKeyPress(ref tbSerialWd2, ref e);
 
         }
 
         private void tbSerialWd3_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
         {
-            TrigWordKeyPres(ref tbSerialWd3, ref e);
+            TrigWordKeyPress(ref tbSerialWd3, ref e);
 
         }
 
         private void tbSerialWd4_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
         {
-            TrigWordKeyPres(ref tbSerialWd4, ref e);
+            TrigWordKeyPress(ref tbSerialWd4, ref e);
 
         }
 
         private void tbTrigWord_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
         {
-            TrigWordKeyPres(ref tbTrigWord, ref e);
+            TrigWordKeyPress(ref tbTrigWord, ref e);
 
         }
 
@@ -579,7 +579,7 @@ namespace MSO1800
         /// is deleted before the key is processed, and a full 8-character box acts as overwrite, so
         /// the typed character replaces the one after the caret.
         /// </summary>
-        private void TrigWordKeyPres(ref System.Windows.Forms.TextBox tmpTextBox, ref System.Windows.Forms.KeyPressEventArgs e)
+        private void TrigWordKeyPress(ref System.Windows.Forms.TextBox tmpTextBox, ref System.Windows.Forms.KeyPressEventArgs e)
         {
             int oldpos = tmpTextBox.SelectionStart;
 
