@@ -71,7 +71,7 @@ namespace MSO1800.Tests
                 u.LogicData[0] = 0x10;
                 u.TrigLAWord = "XXXX1XXX";
                 Dialogs.WhenOpen<frmSetup>(f => Dialogs.Click(f, "button1"));
-                ((ToolStripItem)typeof(frmDSO).GetField("menuDropDownSetup", Hidden).GetValue(form)).PerformClick();
+                Ui.Click(form, "menuDropDownSetup");
                 Assert.Equal(0x10, u.LogicData[0]);
                 Assert.Equal("XXXX1XXX", u.TrigLAWord);
                 form.Close();
