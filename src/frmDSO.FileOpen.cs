@@ -157,10 +157,7 @@ namespace MSO1800
                                     s3 = fp.ReadLine();
                                     if (s3 == null)
                                         break;
-                                    // An empty line here makes s3[0] throw, which lands in the
-                                    // outer catch and aborts the load, so sections must contain no
-                                    // blank lines.
-                                    if (s3[0] == '[')
+                                    if (s3.StartsWith("["))
                                         break;
                                 }
                             }
@@ -202,7 +199,7 @@ namespace MSO1800
                                     s3 = fp.ReadLine();
                                     if (s3 == null)
                                         break;
-                                    if (s3[0] == '[')
+                                    if (s3.StartsWith("["))
                                         break;
                                 }
                             }
@@ -250,7 +247,7 @@ namespace MSO1800
                                     s3 = fp.ReadLine();
                                     if (s3 == null)
                                         break;
-                                    if (s3[0] == '[')
+                                    if (s3.StartsWith("["))
                                         break;
                                 }
                             }
@@ -282,7 +279,7 @@ namespace MSO1800
                                     s3 = fp.ReadLine();
                                     if (s3 == null)
                                         break;
-                                    if (s3[0] == '[')
+                                    if (s3.StartsWith("["))
                                         break;
                                 }
                             }
@@ -836,7 +833,7 @@ namespace MSO1800
                                     s3 = fp.ReadLine();
                                     if (s3 == null)
                                         break;
-                                    if (s3[0] == '[')
+                                    if (s3.StartsWith("["))
                                         break;
                                 }
                             }
@@ -1405,7 +1402,7 @@ namespace MSO1800
                                     s3 = fp.ReadLine();
                                     if (s3 == null)
                                         break;
-                                    if (s3[0] == '[')
+                                    if (s3.StartsWith("["))
                                         break;
                                 }
 
@@ -1486,7 +1483,7 @@ namespace MSO1800
                                     s3 = fp.ReadLine();
                                     if (s3 == null)
                                         break;
-                                    if (s3[0] == '[')
+                                    if (s3.StartsWith("["))
                                         break;
                                 }
 
@@ -1615,7 +1612,7 @@ namespace MSO1800
                                     s3 = fp.ReadLine();
                                     if (s3 == null)
                                         break;
-                                    if (s3[0] == '[')
+                                    if (s3.StartsWith("["))
                                         break;
                                 }
 

@@ -86,8 +86,12 @@ namespace MSO1800.Tests
                 Field<KnobControl.KnobControl>(form, "knobVDiv").Value = 8;
                 Field<ToolStripItem>(form, "TrigEdgeRising").PerformClick();
 
-                // As btnFileOpen_Click opens the chosen file.
+                // As btnFileOpen_Click opens the chosen file; a blank line that ends a section is
+                // passed over.
+                File.WriteAllText(file, File.ReadAllText(file).Replace("[Hardware]", "\r\n[Hardware]"));
+                var message = AnswerMessage("OK");
                 form.FileOpenBody(file);
+                Assert.Null(message());
                 Assert.Equal((byte)frmDSO.DispModes.DISP_DSO_TIMING, frmDSO.Disp.DisplayMode);
                 Assert.Equal(vDiv, u.vDiv[0]);
                 Assert.Equal(offset, u.OffsetDbl[0]);
