@@ -301,14 +301,16 @@ namespace MSO1800
         }
 
         /// <summary>
-        /// Draws from SPIScrollPos, which the print button set to the start of the print range.
+        /// Draws from SPIScrollPos, which the print button set to the start of the print range,
+        /// and moves it on to the next page's first entry until PrintEndAddr is passed.
         /// </summary>
         private void Doc_PrintPage(object sender, PrintPageEventArgs e)
         {
             Graphics grfx = e.Graphics;
             int LineHeight = frmDSO.Disp.FontText.Height;
             int LinesPerPage = e.MarginBounds.Height / LineHeight;
-            frm1.DisplaySPI(grfx, e.MarginBounds.Top, e.MarginBounds.Left, e.MarginBounds.Width, e.MarginBounds.Height, frmDSO.Disp.SPIScrollPos, frm1.HW.vars.DSOD[frmDSO.ActiveMSO].LogicData, false, true, frmDSO.ActiveMSO);
+            frmDSO.Disp.SPIScrollPos = frm1.DisplaySPI(grfx, e.MarginBounds.Top, e.MarginBounds.Left, e.MarginBounds.Width, e.MarginBounds.Height, frmDSO.Disp.SPIScrollPos, frm1.HW.vars.DSOD[frmDSO.ActiveMSO].LogicData, false, true, frmDSO.ActiveMSO);
+            e.HasMorePages = frmDSO.Disp.SPIScrollPos <= frmDSO.Disp.PrintEndAddr;
         }
 
         private void btnScreenCapture_Click(object sender, EventArgs e)

@@ -921,9 +921,10 @@ namespace MSO1800
 
         /// <summary>
         /// Lists decoded SPI bytes as one row each, starting at SPIScrollPos. Entries without the
-        /// valid bits in MaskValid8Bit are skipped and take no row.
+        /// valid bits in MaskValid8Bit are skipped and take no row. Returns the entry after the
+        /// last one looked at, where a next printed page starts.
         /// </summary>
-        public void DisplaySPI(Graphics ggg, int DispLeft, int DispTop, int DispWidth, int DispHeight, int ScrollPos, byte[] DataBuffer, bool DrawBackground, bool UseColorPen, int UnitNum)
+        public int DisplaySPI(Graphics ggg, int DispLeft, int DispTop, int DispWidth, int DispHeight, int ScrollPos, byte[] DataBuffer, bool DrawBackground, bool UseColorPen, int UnitNum)
         {
 
             Brush brushColor = Setup.GetBrush(0, UnitNum, 0);
@@ -950,8 +951,8 @@ namespace MSO1800
             Int32 Count;
 
             // Count only goes up for rows that are drawn, so the list stops once DispHeight /
-            // Spacing rows are full, or after SPILastCommand.
-            for (x = Disp.SPIScrollPos, Count = 0; (x <= Disp.SPILastCommand) && (Count < (DispHeight / Spacing)); x++)
+            // Spacing rows are full, or after SPILastCommand (PrintEndAddr while printing).
+            for (x = Disp.SPIScrollPos, Count = 0; (x <= (Disp.ScreenDisplay ? Disp.SPILastCommand : Disp.PrintEndAddr)) && (Count < (DispHeight / Spacing)); x++)
             {
                 if ((HW.vars.DSOD[ActiveMSO].SPIDecodedSIData[x] & MaskValid8Bit) == MaskValid8Bit)
                 {
@@ -979,6 +980,7 @@ namespace MSO1800
                     Count++;
                 }
             }
+            return x;
         }
 
     }

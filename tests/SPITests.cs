@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Printing;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -87,6 +89,28 @@ namespace MSO1800.Tests
                 Mouse(dlg, "OnMouseMove", MouseButtons.Left, 2);
                 Mouse(dlg, "OnMouseUp", MouseButtons.Left, 2);
                 Assert.Equal(44, frmDSO.Disp.CurAPos);
+
+                // Printing from 4 (as the print button sets cursors A..B) at two rows a page: to 44
+                // takes a second page, and to 14 leaves the byte at 24 off the page.
+                frmDSO.Disp.ScreenDisplay = false;
+                foreach (var (end, pages, next) in new[] { (44, 2, 45), (14, 1, 15) })
+                {
+                    frmDSO.Disp.SPIScrollPos = frmDSO.Disp.PrintStartAddr = 4;
+                    frmDSO.Disp.PrintEndAddr = end;
+                    int printed = 0;
+                    using (var page = new Bitmap(850, 1100))
+                    using (var g = Graphics.FromImage(page))
+                    {
+                        var e = new PrintPageEventArgs(g, new Rectangle(100, 100, 650, 2 * frmDSO.Disp.FontLA.Height), new Rectangle(0, 0, 850, 1100), null);
+                        do
+                        {
+                            printed++;
+                            typeof(SPI).GetMethod("Doc_PrintPage", Hidden).Invoke(dlg, new object[] { null, e });
+                        } while (e.HasMorePages && printed < 5);
+                    }
+                    Assert.Equal((pages, next), (printed, frmDSO.Disp.SPIScrollPos));
+                }
+                frmDSO.Disp.ScreenDisplay = true;
 
                 dlg.Close();
                 Assert.False(form.btnSPI.Checked);
