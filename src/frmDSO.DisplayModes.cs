@@ -155,10 +155,12 @@ namespace MSO1800 {
 			tmpDSODSettings.PGLoopCnt = HW.vars.DSOD[ActiveMSO].PGLoopCnt;
 
 			// Sets up the cable-fault toolbar before the step or pulse choice below is clicked.
+			// The toolbar hides Step, and on .NET Framework a hidden item ignores PerformClick, so
+			// its handler is called directly.
 			SetupDispButtonsAndBars();
 
 			if (HW.vars.DSOD[ActiveMSO].TDRMode == 0) {
-				TDRstep.PerformClick();
+				TDRstep_Click(TDRstep, EventArgs.Empty);
 			} else if (HW.vars.DSOD[ActiveMSO].TDRMode == 1) {
 				TDRpulse.PerformClick();
 			}
